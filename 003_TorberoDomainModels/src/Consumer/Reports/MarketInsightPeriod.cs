@@ -1,0 +1,11 @@
+using System;
+using Torbero.Domain.Models.MarketInsights;
+
+namespace Torbero.Domain.Models.Consumer.Reports
+{
+    /// <summary>
+    /// Kept only as an alias of the shared type.
+    /// </summary>
+    [Obsolete("Use s.Domain.Models.MarketInsights.ReportPeriod")]
+    public class MarketInsightPeriod : ReportPeriod { }
+}

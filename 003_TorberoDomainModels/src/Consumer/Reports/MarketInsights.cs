@@ -1,0 +1,14 @@
+using System;
+using Torbero.Domain.Models.MarketInsights;
+
+namespace Torbero.Domain.Models.Consumer.Reports
+{
+    /// <summary>
+    /// Kept only as an alias of the shared type.
+    /// </summary>
+    [Obsolete("Use Torbero.Domain.Models.MarketInsights.Report")]
+    public class MarketInsights : Report
+    {
+
+    }
+}

@@ -1,0 +1,10 @@
+namespace Torbero.Domain.Models.Contracts
+{
+    /// <summary>
+    /// Record with a Name.
+    /// </summary>
+    public interface INamed
+    {
+        string Name { get; set; }
+    }
+}

@@ -1,0 +1,8 @@
+namespace Torbero.Domain.Models.Crm
+{
+    public class ContactExport
+    {
+        public bool Success { get; set; }
+        public string CsvContent { get; set; }
+    }
+}

@@ -1,0 +1,11 @@
+using System;
+
+namespace Torbero.Domain.Models.Crm
+{
+    public class FoundContacts
+    {
+        public Guid Id { get; set; }
+
+        public string PrimaryEmailAddress { get; set; }
+    }
+}

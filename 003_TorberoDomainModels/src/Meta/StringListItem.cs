@@ -1,0 +1,9 @@
+namespace Torbero.Domain.Models.Meta
+{
+    /// <summary>
+    /// List item with a string id.
+    /// </summary>
+    public class StringListItem : MetaListItem<string>
+    {
+    }
+}

@@ -1,0 +1,11 @@
+namespace Torbero.Domain.Models.Mobile
+{
+    /// <summary>
+    /// Services is 0, the default.
+    /// </summary>
+    public enum TargetSource
+    {
+        Services,
+        Rabbit
+    }
+}

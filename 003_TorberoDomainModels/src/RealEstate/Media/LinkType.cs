@@ -1,0 +1,18 @@
+using Torbero.Domain.Models.Json;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Torbero.Domain.Models.RealEstate.Media
+{
+    /// <summary>
+    /// Unknown is 0, the default.
+    /// </summary>
+    [JsonConverter(typeof(TolerantEnumConverter<LinkType>))]
+    public enum LinkType
+    {
+        Unknown = 0,
+        Document,
+        Video,
+        Web
+    }
+}

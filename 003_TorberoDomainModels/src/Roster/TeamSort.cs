@@ -1,0 +1,16 @@
+using Torbero.Domain.Models.Json;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Torbero.Domain.Models.Roster
+{
+    /// <summary>
+    /// Unknown is 0, the default.
+    /// </summary>
+    [JsonConverter(typeof(TolerantEnumConverter<TeamSort>))]
+    public enum TeamSort
+    {
+        Unknown = 0,
+        Name
+    }
+}

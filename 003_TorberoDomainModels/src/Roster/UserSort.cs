@@ -1,0 +1,19 @@
+using Torbero.Domain.Models.Json;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Converters;
+
+namespace Torbero.Domain.Models.Roster
+{
+    /// <summary>
+    /// Unknown is 0, the default.
+    /// </summary>
+    [JsonConverter(typeof(TolerantEnumConverter<UserSort>))]
+    public enum UserSort
+    {
+        Unknown = 0,
+        Distance,
+        FirstName,
+        LastName,
+        Office
+    }
+}

@@ -1,0 +1,42 @@
+using System;
+using SQLite;
+
+namespace TORBERO.Mobile.Shared.Models {
+
+    /// <summary>
+    /// Push notification kept in the local SQLite store; ID is assigned by SQLite on insert.
+    /// </summary>
+    public class Notification
+    {
+        public enum ItemType
+        {
+            None = 0,
+            Listing,
+            SavedSearch,
+        }
+
+        [PrimaryKey, AutoIncrement]
+        public int ID { get; set; }
+
+        /// <summary>
+        /// TargetType tells whether this id names a listing or a saved search.
+        /// </summary>
+        public int TargetId { get; set; }
+
+        public int? PropertyTrackerID { get; set; }
+
+        public string Title { get; set; }
+
+        public string Body { get; set; }
+
+        public string ThumbnailUrl { get; set; }
+
+        public string SubTargetIds { get; set; }
+
+        public ItemType TargetType { get; set; }
+
+        public DateTime DateReceived { get; set; }
+        
+        public override string ToString() => Title;
+    }
+}
