@@ -5,7 +5,7 @@ using System.Reflection;
 
 namespace Torbero.Domain.Models
 {
-    public static class Extensions
+    public static class DomainModelExtensions
     {
         /// <summary>
         /// A null request, missing header or unparsable header value all give null.
@@ -23,7 +23,7 @@ namespace Torbero.Domain.Models
         public static Guid? ToApiSessionId(this IEnumerable<KeyValuePair<string, IEnumerable<string>>>? value)
         {
             // First header value only; later values under the same name are ignored.
-            var headerValue = CollectionExtensions.FirstValue(value, ApiKeys.RequestHeader, StringComparison.OrdinalIgnoreCase);
+            var headerValue = Torbero.Utility.CollectionExtensions.FirstValue(value, ApiKeys.RequestHeader, StringComparison.OrdinalIgnoreCase);
 
             return ToGuid(headerValue);
         }

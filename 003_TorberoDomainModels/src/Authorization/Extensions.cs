@@ -292,7 +292,7 @@ namespace Torbero.Domain.Models.Authorization
                 case "contact":
                     return typeof(Contact).AssemblyQualifiedName;
                 case "email":
-                    return typeof(Email).AssemblyQualifiedName;
+                    return typeof(Crm.Email).AssemblyQualifiedName;
                 case "filemetadata":
                     return typeof(Files.FileMetadata).AssemblyQualifiedName;
                 case "listing":
@@ -800,10 +800,10 @@ namespace Torbero.Domain.Models.Authorization
         }
 
         /// <summary>
-        /// Ownership holds when id equals the resource id, is a direct owner, or, when inherit is
+        /// Ownership holds when id equals the resource id, is a direct owner, or, when includeDelegations is
         /// true, appears under any parent key.
         /// </summary>
-        public static bool HasOwnership<K, PK>(this IResource<K, PK> value, int id, bool inherit = true)
+        public static bool HasOwnership<K, PK>(this IResource<K, PK> value, int id, bool includeDelegations = true)
         {
             if (value == null)
             {
@@ -820,7 +820,7 @@ namespace Torbero.Domain.Models.Authorization
                 return true;
             }
 
-            if (!inherit)
+            if (!includeDelegations)
             {
                 return false;
             }

@@ -5,7 +5,6 @@ namespace Torbero.Domain.Models.Authorization
     /// <summary>
     /// Principal checked by IAuthorizer, with direct and delegated type rights.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IAuthorizable : IDelegatable
     {
         int Id { get; }

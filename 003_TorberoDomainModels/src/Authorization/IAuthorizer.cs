@@ -6,7 +6,6 @@ namespace Torbero.Domain.Models.Authorization
     /// <summary>
     /// Access checks for a principal over typed resources, plus delegation and impersonation.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IAuthorizer
     {
         /// <summary>

@@ -6,7 +6,6 @@ namespace Torbero.Domain.Models.Authorization
     /// <summary>
     /// Resource with owner ids and parent owners keyed by parent id type PK.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IResource<K, PK> : IIdentifiable<K>
     {
         IEnumerable<int> Owners { get; }

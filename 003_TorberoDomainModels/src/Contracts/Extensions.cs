@@ -44,7 +44,7 @@ namespace Torbero.Domain.Models.Contracts
                 return false;
             }
 
-            if (value.Type == AliasType.None)
+            if (value.Type == Roster.AccountType.Unknown)
             {
                 return false;
             }

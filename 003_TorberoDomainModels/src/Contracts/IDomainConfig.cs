@@ -5,7 +5,6 @@ namespace Torbero.Domain.Models.Contracts
     /// <summary>
     /// Connection strings, file storage and consumer timing settings.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IDomainConfig
     {
         string BiConnectionString { get; }

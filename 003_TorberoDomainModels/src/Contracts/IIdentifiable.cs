@@ -8,3 +8,22 @@ namespace Torbero.Domain.Models.Contracts
         T Id { get; set; }
     }
 }
+
+namespace Torbero.Domain.Models.Contracts
+{
+    /// <summary>
+    /// Models keyed by an int id.
+    /// </summary>
+    public interface IIdentifiable
+    {
+        int Id { get; set; }
+    }
+
+    /// <summary>
+    /// Models keyed by a Guid id.
+    /// </summary>
+    public interface IUnique
+    {
+        System.Guid Id { get; set; }
+    }
+}

@@ -6,13 +6,11 @@ namespace Torbero.Domain.Models.Contracts
     /// <summary>
     /// Predicate over one or two inputs.
     /// </summary>
-    [ExcludeFromCodeCoverage]
     public interface IToBoolean<in T>
     {
         bool Evaluate(T value);
     }
 
-    [ExcludeFromCodeCoverage]
     public interface IToBoolean<in A, in B>
     {
         bool Evaluate(A a, B b);

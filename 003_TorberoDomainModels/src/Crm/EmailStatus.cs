@@ -18,6 +18,7 @@ namespace Torbero.Domain.Models.Crm
         Sending,
         Sent,
         Failed,
-        Deleted
+        Deleted,
+        Pending
     }
 }

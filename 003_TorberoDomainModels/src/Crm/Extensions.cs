@@ -321,7 +321,7 @@ namespace Torbero.Domain.Models.Crm
                 return false;
             }
 
-            return value.Scope != SharedResourceScope.Private;
+            return value.Scope != SharingScope.Owner;
         }
 
         public static ISharedResource<System.Guid, int> ToSharedResource(this ISharedResource<System.Guid, int> value)

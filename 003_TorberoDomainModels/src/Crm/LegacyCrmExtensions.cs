@@ -592,12 +592,12 @@ namespace Torbero.Domain.Models.Crm {
 			if (schedule != null) {
 				if (schedule.DateComplete.HasValue) {
 					// Only set when the schedule has completed; otherwise DateSent is left unset.
-					result.DateSent = schedule.DateComplete.Value.DateTime.ToUnixTime();
+					result.DateSent = schedule.DateComplete.Value.DateTime.ToSecondsSinceEpoch();
 				}
 
 				result.CampaignType = CampaignType.Scheduled;
 				result.CampaignId = schedule.CampaignGuid;
-				result.DateScheduled = schedule.DateScheduled.DateTime.ToUnixTime();
+				result.DateScheduled = schedule.DateScheduled.DateTime.ToSecondsSinceEpoch();
 				result.Status = schedule.Status.ToLegacyEmailStatus();
 				return result;
 			}

@@ -16,7 +16,7 @@ namespace Torbero.Domain.Models.Email
 	/// in some way. While these are not always exposed to the outside world, the data is stored so that e-mail marketing
 	/// efforts are tracked for future use.
 	/// </summary>
-	public class EmailCampaign : SingleOwnerResource<int>, IIdentifiable
+	public class EmailCampaign : SingleOwnerResource<int>, Contracts.IIdentifiable
 	{
 		public EmailCampaign()
 		{

@@ -7,7 +7,6 @@ using Torbero.Domain.Models.Crm;
 using Torbero.Utility;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using IContact = Torbero.Domain.Models.Contracts.IContact;
 using IIdentifiable = Torbero.Domain.Models.Contracts.IIdentifiable;
 
 namespace Torbero.Domain.Models.Email

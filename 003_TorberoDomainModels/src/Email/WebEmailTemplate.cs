@@ -1,6 +1,5 @@
 using System;
 using System.Text;
-using Torbero.Domain.Models.Core;
 using Torbero.Utility;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;

@@ -6,6 +6,9 @@ namespace Torbero.Domain.Models.Mobile
     public enum TargetSource
     {
         Services,
-        Rabbit
+        Rabbit,
+        None,
+        ViaListing,
+        ViaSavedSearches
     }
 }

@@ -2,7 +2,6 @@ using Torbero.Domain.Models.Attributes;
 using Torbero.Domain.Models.Geography;
 using Torbero.Domain.Models.RealEstate.Media;
 using Torbero.Domain.Models.Roster;
-using Torbero.Domain.Models.Toolkit.Solargraph;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System;
@@ -14,7 +13,7 @@ namespace Torbero.Domain.Models.RealEstate
     /// <summary>
     /// Represent an individual real estate listing
     /// </summary>
-    public class Listing : Authorization.Resource<int, int>
+    public class Listing : Authorization.Resource<int, int>, Contracts.IIdentifiable
     {
         /// <summary>
         /// Backing store for the lot size in square feet. It is null whenever the value set was
@@ -414,7 +413,7 @@ namespace Torbero.Domain.Models.RealEstate
         /// </summary>
         /// <value></value>
         [JsonConverter(typeof(StringEnumConverter))]
-        public OverrideState OverrideState { get; set; } = OverrideState.Default;
+        public OverrideState OverrideState { get; set; } = default(OverrideState);
 
         /// <summary>
         /// Gets or sets a value indicating whether [new on market].

@@ -1,5 +1,4 @@
 using Torbero.Domain.Models.Contracts;
-using Torbero.Domain.Models.Toolkit.Solargraph;
 using System.Runtime.Serialization;
 
 namespace Torbero.Domain.Models.RealEstate

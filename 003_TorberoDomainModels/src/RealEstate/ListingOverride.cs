@@ -1,7 +1,6 @@
 using Torbero.Domain.Models.Authorization;
 using Torbero.Domain.Models.RealEstate.Media;
 using Torbero.Domain.Models.Roster;
-using Torbero.Domain.Models.Toolkit.Solargraph;
 using Torbero.Utility;
 using Newtonsoft.Json;
 using System;

@@ -1,5 +1,4 @@
 using Torbero.Domain.Models.Geography;
-using Torbero.Domain.Models.Integration;
 using Torbero.Domain.Models.RealEstate;
 using Torbero.Utility;
 using System;

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
-using System.Spatial;
 using System.Text;
 using Torbero.Domain.Models.RealEstate;
 using Torbero.Utility;
@@ -333,7 +332,7 @@ namespace Torbero.Domain.Models.Search
             builder.AppendLine(BuildStatusStatement(StatementSegments.Count > 0));
 
             if (complianceLevel == ComplianceLevelType.All)
-                builder.Append(string.Format($"AND {nameof(Listing.DisplayState)} = 1 "));
+                builder.Append(string.Format($"AND {SearchFields.ListingColumns.DisplayState} = 1 "));
 
             builder.AppendLine(DetermineGeospatialType());
 
@@ -675,7 +674,7 @@ namespace Torbero.Domain.Models.Search
             var keyWord = " ";
             if (andRequired)
                 keyWord += " AND ";
-            keyWord += string.Format(" {0} IN ({1}) ", nameof(Listing.StatusCategoryName), sb);
+            keyWord += string.Format(" {0} IN ({1}) ", SearchFields.ListingColumns.Status.ColumnName, sb);
             return keyWord;
         }
 
@@ -778,7 +777,7 @@ namespace Torbero.Domain.Models.Search
             // Pairs are read as latitude then longitude and emitted as "longitude latitude". Index
             // 0 is appended again so the ring closes on its first point. Example: inputs
             // "40,-100,35,-90" give "POLYGON((-100 40, -90 35, -100 40))".
-            var tr = Enumerable.Range(0, numbers.Length / 2).Append(0)
+            var tr = Enumerable.Append(Enumerable.Range(0, numbers.Length / 2), 0)
                 .Select(i => numbers[i * 2 + 1] + " " + numbers[i * 2]);
             //The first point is repeated as the last point to close the ring
             var coordinates = string.Join(", ", tr);
@@ -787,7 +786,7 @@ namespace Torbero.Domain.Models.Search
 
         private static string ContainsPolygonStatement(string polygonData)
         {
-            return "GEOGRAPHY_CONTAINS(\"" + polygonData + "\", " + nameof(Listing.GeogLocation) + ")";
+            return "GEOGRAPHY_CONTAINS(\"" + polygonData + "\", " + SearchFields.ListingColumns.GeogLocation + ")";
         }
 
         /// <summary>
@@ -823,23 +822,23 @@ namespace Torbero.Domain.Models.Search
                 {"Listing:ListDate", nameof(Listing.ListDate)},
                 {"Listing:ListPrice", nameof(Listing.ListPrice)},
                 {"Listing:LivingArea", nameof(Listing.Sqft)},
-                {"Listing:Mls", nameof(Listing.MLS)},
-                {"Listing:OpenHouse", nameof(Listing.OpenHouse)},
+                {"Listing:Mls", SearchFields.ListingColumns.Mls},
+                {"Listing:OpenHouse", SearchFields.ListingColumns.OpenHouse},
                 {"Listing:Price", nameof(Listing.Price)},
-                {"Listing:PropertyType", nameof(Listing.PropCategoryId)},
-                {"Listing:SoldDays", $"DATEDIFF(CURDATE(),{nameof(Listing.CloseDate)})"},
-                {"Listing:ShortSale", nameof(Listing.ShortSale)},
-                {"Listing:Stories", nameof(Listing.Stories)},
-                {"Listing:View", nameof(Listing.HasView)},
-                {"Listing:Waterfront", nameof(Listing.IsWaterfront)},
+                {"Listing:PropertyType", SearchFields.ListingColumns.PropertyType},
+                {"Listing:SoldDays", $"DATEDIFF(CURDATE(),{SearchFields.ListingColumns.CloseDate})"},
+                {"Listing:ShortSale", SearchFields.ListingColumns.ShortSale},
+                {"Listing:Stories", SearchFields.ListingColumns.Stories},
+                {"Listing:View", SearchFields.ListingColumns.View},
+                {"Listing:Waterfront", SearchFields.ListingColumns.Waterfront},
                 {"Listing:YearBuilt", nameof(Listing.YearBuilt)},
-                {"Listing:Status:Active", nameof(Listing.Active)},
+                {"Listing:Status:Active", SearchFields.ListingColumns.Status.Active},
                 {"Listing:Status:OffMarket", "Off Market"},
-                {"Listing:Status:Pending", nameof(Listing.Pending)},
-                {"Listing:Status:Sold", nameof(Listing.Sold)},
-                {"Common:MaxResults", nameof(Listing.MaxResults)},
-                {"GeoSpatial:Area:Rectangle", nameof(Listing.Rectangle)},
-                {"GeoSpatial:Area:Polygon", nameof(Listing.Polygon)}
+                {"Listing:Status:Pending", SearchFields.ListingColumns.Status.Pending},
+                {"Listing:Status:Sold", SearchFields.ListingColumns.Status.Sold},
+                {"Common:MaxResults", SearchFields.ListingColumns.MaxResults},
+                {"GeoSpatial:Area:Rectangle", SearchFields.ListingColumns.Rectangle},
+                {"GeoSpatial:Area:Polygon", SearchFields.ListingColumns.Polygon}
             };
         }
 

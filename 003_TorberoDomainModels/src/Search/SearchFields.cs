@@ -248,6 +248,8 @@ namespace Torbero.Domain.Models.Search
 
             public const string Idx = "IDX";
             public const string DisplayState = "DisplayState";
+            public const string GeogLocation = "GeogLocation";
+            public const string CloseDate = "CloseDate";
             public const string GalleryVisibility = "GalleryVisibility";
             public class Status
             {

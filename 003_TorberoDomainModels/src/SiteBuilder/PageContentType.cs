@@ -1,4 +1,3 @@
-using Torbero.Domain.Models.Location;
 using Torbero.Domain.Models.Search;
 using Torbero.Utility;
 
