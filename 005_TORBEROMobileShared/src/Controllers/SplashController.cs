@@ -9,6 +9,7 @@ using Torbero.Domain.Models.Web.PublicApi;
 using TORBERO.Mobile.Shared.Tools;
 using Microsoft.Maui.ApplicationModel;
 using Newtonsoft.Json;
+using Notification = TORBERO.Mobile.Shared.Models.Notification;
 
 namespace TORBERO.Mobile.Shared.Controllers
 {

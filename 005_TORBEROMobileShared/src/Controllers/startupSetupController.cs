@@ -1,8 +1,6 @@
 using System.Net;
 using TORBERO.Mobile.Shared.Interfaces;
 using TORBERO.Mobile.Shared.Resources;
-using Microsoft.Maui;
-using Microsoft.Maui.Networking;
 
 namespace TORBERO.Mobile.Shared.Controllers
 {

@@ -21,6 +21,7 @@ using System;
 using System.Net;
 using System.Threading.Tasks;
 using ListingSearchCriteria = Torbero.Domain.Models.Search.ListingSearchCriteria;
+using Broker = Torbero.Domain.Models.Web.PublicApi.Broker;
 
 namespace TORBERO.Mobile.Shared.Handlers
 {

@@ -79,7 +79,7 @@ internal class FavoritesHandler
             FavoriteDetails.Add(compatListing);
             
             //capture unknown listings in the logs
-            if (compatListing.StatusIcon != StatusIcon.Unknown) continue;
+            if (compatListing.StatusIcon != CompatListing.Status.Unknown) continue;
 
             var properties = new Dictionary<string, string>
             {

@@ -58,7 +58,7 @@ namespace TORBERO.Mobile.Shared.Handlers
 
                 // Unknown status listings are still added and shown; they are only logged, with
                 // the listing id and, when signed in, the account id.
-                if (found.StatusIcon == StatusIconType.Unknown)
+                if (found.StatusIcon == CompatListing.Status.Unknown)
                 {
                     Dictionary<string, string> param = new Dictionary<string, string>() { { "Listing Id", listing.Id.ToString() } };
 
@@ -229,7 +229,7 @@ namespace TORBERO.Mobile.Shared.Handlers
             // Add new detail listing to cache
             _detailListings[id] = compatListing;
 
-            if (compatListing.StatusIcon == StatusIconType.Unknown)
+            if (compatListing.StatusIcon == CompatListing.Status.Unknown)
             {
                 Dictionary<string, string> param = new Dictionary<string, string>() { { "Listing Id", newListing.Id.ToString() } };
 

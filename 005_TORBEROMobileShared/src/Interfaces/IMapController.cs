@@ -4,7 +4,6 @@ using System.Threading.Tasks;
 using Torbero.Domain.Models.RealEstate;
 using TORBERO.Mobile.Shared.Models;
 using Listing = Torbero.Domain.Models.RealEstate.Listing;
-using SchoolData = Torbero.Domain.Models.RealEstate.SchoolData;
 
 namespace TORBERO.Mobile.Shared.Interfaces
 {

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.Threading.Tasks;
 using TORBERO.Mobile.Shared.Models;
-using View = Torbero.Domain.Models.RealEstate.View;
 
 namespace TORBERO.Mobile.Shared.Interfaces
 {

@@ -13,7 +13,6 @@ using TORBERO.Mobile.Shared.Models;
 using RestSharp;
 using ContactRequest = TORBERO.Mobile.Shared.Models.ContactRequest;
 using ListingContactRequest = TORBERO.Mobile.Shared.Models.ListingContactRequest;
-using Microsoft.Maui.Networking;
 using System.Net;
 using Favorite = Torbero.Domain.Models.Consumer.Favorite;
 using SavedSearch = Torbero.Domain.Models.Consumer.SavedSearch;

@@ -138,7 +138,7 @@ namespace TORBERO.Mobile.Shared.Models
                         case (int)Torbero.Domain.Models.Roster.SocialType.Facebook:
                             FacebookUrl = url;
                             break;
-                        case (int)Torbero.Domain.Models.Roster.SocialType.Google:
+                        case (int)Torbero.Domain.Models.Roster.SocialType.GooglePlus:
                             GoogleUrl = url;
                             break;
                         case (int)Torbero.Domain.Models.Roster.SocialType.Instagram:

@@ -1,4 +1,5 @@
 using Torbero.Domain.Models.RealEstate;
+using RealEstate = Torbero.Domain.Models.RealEstate;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -311,16 +312,16 @@ namespace TORBERO.Mobile.Shared.Models
 
             switch (listing.PropertyType)
             {
-                case PropertyType.SingleFamily:
+                case PropertyType.SingleFamilyHome:
                     builder += " Property Type: Single family home";
                     break;
-                case PropertyType.Condo:
+                case PropertyType.CondoOrTownhouse:
                     builder += " Property Type: Condo/Townhouse";
                     break;
-                case PropertyType.Business:
+                case PropertyType.BusinessOpportunity:
                     builder += " Property Type: Business Opportunity";
                     break;
-                case PropertyType.Farm:
+                case PropertyType.FarmAndRanch:
                     builder += " Property Type: Farm and ranch";
                     break;
                 default:
@@ -334,7 +335,7 @@ namespace TORBERO.Mobile.Shared.Models
             builder += $"\n SqFt: {listing.Sqft:N0}";
 
             // Condos omit the lot line because the lot is shared.
-            if (listing.PropertyType != PropertyType.Condo)
+            if (listing.PropertyType != PropertyType.CondoOrTownhouse)
             {
                 builder += $"\n Lot SqFt: {listing.LotSize:N0}";
             }
@@ -412,11 +413,11 @@ namespace TORBERO.Mobile.Shared.Models
             List<Media> media = new List<Media>();
             if (listing?.Gallery != null)
             {
-                // Media whose type resolves to NA are dropped, so the gallery only holds
+                // Media whose type resolves to Unknown are dropped, so the gallery only holds
                 // displayable items, and it is never null.
                 foreach (Media p in listing.Gallery.Select(x => new Media(x)))
                 {
-                    if (p.Type != Media.MediaType.NA)
+                    if (p.Type != Media.MediaType.Unknown)
                     {
                         media.Add(p);
                     }

@@ -3,16 +3,16 @@ using Newtonsoft.Json;
 namespace TORBERO.Mobile.Shared.Models
 {
     /// <summary>
-    /// Properties are internal, so Newtonsoft.Json would not fill them by default without extra
-    /// settings.
+    /// The handshake reply (url, message, forceAppUpdate); the properties are public so that
+    /// Newtonsoft.Json fills them.
     /// </summary>
     internal class HandshakeResponse
     {
-        internal string Url { get; set; }
+        public string Url { get; set; }
 
-        internal string Message { get; set; }
+        public string Message { get; set; }
 
-        internal bool ForceAppUpdate { get; set; }
+        public bool ForceAppUpdate { get; set; }
 
     }
 }

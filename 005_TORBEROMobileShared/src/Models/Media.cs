@@ -74,7 +74,7 @@ namespace TORBERO.Mobile.Shared.Models
                     Type = MediaType.Vimeo;
                     VideoLink = media.Video;
                     break;
-                case GalleryType.Youtube:
+                case GalleryType.YouTube:
                     Type = MediaType.Youtube;
                     VideoLink = media.Video;
                     break;

@@ -9,6 +9,7 @@ namespace TORBERO.Mobile.Shared.Models
     [Flags]
     public enum PropertyTypes
     {
+        None               = 0,
         SingleFamilyHome   = 1 << 0,
         CondoOrTownhouse   = 1 << 1,
         Land               = 1 << 2,
@@ -18,7 +19,7 @@ namespace TORBERO.Mobile.Shared.Models
         BusinessOpportunity= 1 << 6,
         FarmAndRanch       = 1 << 7,
         /// <summary>
-        /// The highest bit is 256. No named value is zero, so an empty selection is 0.
+        /// The highest bit is 256. An empty selection is None, 0.
         /// </summary>
         Other              = 1 << 8,
     }
@@ -29,6 +30,7 @@ namespace TORBERO.Mobile.Shared.Models
     [Flags]
     public enum ShowOnly
     {
+        None                   = 0,
         Favorites              = 1 << 0,
         OpenHouse              = 1 << 1,
         View                   = 1 << 2,

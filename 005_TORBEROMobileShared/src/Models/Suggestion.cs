@@ -19,7 +19,8 @@ namespace TORBERO.Mobile.Shared.Models {
             Agents = 6,
             Teams = 7,
             SavedSearches = 8,
-            Favorites = 9
+            Favorites = 9,
+            Cities = 10
         }
 
         public enum IconType

@@ -8,7 +8,7 @@ public static class CurrencyFormatter
     /// Each comma before the point divides by 1000: 1,500 gives "$1.5K", 2,345,678 gives "$2.35M"
     /// and -1,500 gives "$-1.5K". Rounding can carry over, so 999,950 gives "$1000K".
     /// </summary>
-    public static string ToKMB(int num)
+    public static string ToKMB(this int num)
     {
         if (num > 999999999 || num < -999999999)
         {

@@ -263,7 +263,7 @@ namespace TORBERO.Mobile.Shared.Tools
         /// exception from either step is caught and replaced by one console line, so a tracking
         /// failure does not reach the caller.
         /// </summary>
-        public static void Log(string text, IDictionary<string, string> properties) 
+        public static void Log(string text, IDictionary<string, string> properties = null) 
         {
             try
             {
