@@ -12,7 +12,7 @@ namespace Torbero.Configuration;
 /// </summary>
 public static class ConfigurationUtil
 {
-    private static readonly ConcurrentBag<System.Configuration.Configuration> _cacheConfigurations = new();
+    private static readonly ConcurrentQueue<System.Configuration.Configuration> _cacheConfigurations = new();
 
 
 
@@ -42,10 +42,10 @@ public static class ConfigurationUtil
             if (overrideFile.Exists)
             {
                 System.Configuration.Configuration o = Configuration(file: overrideFile);
-                _cacheConfigurations.Add(o);
+                _cacheConfigurations.Enqueue(o);
             }
 
-            _cacheConfigurations.Add(current);
+            _cacheConfigurations.Enqueue(current);
         }
         return _cacheConfigurations.ToList();
     }

@@ -21,9 +21,8 @@ namespace System {
         }
 
         public static System.Collections.Generic.IEnumerable<T> GetFlags<T>(this T value) where T : Enum {
-            // A zero-valued member always matches because HasFlag(0) is true, so it appears in
-            // every result.
-            return Enum.GetValues(typeof(T)).Cast<T>().Where(f => value.HasFlag(f));
+            // A zero-valued member is skipped, because HasFlag(0) is always true.
+            return Enum.GetValues(typeof(T)).Cast<T>().Where(f => !f.Equals(default(T)) && value.HasFlag(f));
         }
 
         public static System.Collections.Generic.IEnumerable<string> GetFlagNames<T>(this T value) where T : Enum {

@@ -5,10 +5,8 @@ using System.Linq;
 namespace Torbero.Utility {
     public static class IEnumerableExtensions {
         public static IEnumerable<IEnumerable<TSource>> Partition<TSource>(this IEnumerable<TSource> source, Int32 partitionSize) {
-            var i = 0;
-            // The shared counter is captured, so each fresh enumeration keeps counting from where
-            // the last stopped and groups shift; partitionSize 0 throws DivideByZeroException.
-            return from x in source group x by i++ / partitionSize;
+            // partitionSize 0 throws DivideByZeroException.
+            return from p in source.Select((x, i) => (x, i)) group p.x by p.i / partitionSize;
         }
 
         public static IEnumerable<TSource> Append<TSource>(this IEnumerable<TSource> source, TSource element) {
@@ -26,10 +24,8 @@ namespace Torbero.Utility {
 
         public static IEnumerable<TSource> DistinctBy<TSource, TKey>(this IEnumerable<TSource> source,
             Func<TSource, TKey> keySelector) {
-            var knownKeys = new HashSet<TKey>();
-            // HashSet.Add returns false for a repeated key, so only the first element per key is
-            // kept; the set lives across enumerations, so a second pass yields nothing.
-            return source.Where(element => knownKeys.Add(keySelector(element)));
+            // Only the first element per key is kept.
+            return source.GroupBy(keySelector).Select(g => g.First());
         }
     }
 }
