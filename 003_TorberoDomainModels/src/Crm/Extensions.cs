@@ -392,7 +392,7 @@ namespace Torbero.Domain.Models.Crm
 
         public static string ExtractInitialsFromName(this string name)
         {
-            return name.ToInitials();
+            return Torbero.Utility.SystemExtensions.ToInitials(name);
         }
 
         /// <summary>

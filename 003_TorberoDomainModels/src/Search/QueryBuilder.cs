@@ -308,8 +308,7 @@ namespace Torbero.Domain.Models.Search
         /// <summary>
         /// Expects the FROM text to end in "WHERE", so the first AND segment is written without an
         /// operator. The clause order is AND segments, status, DisplayState, spatial, OR segments,
-        /// ORDER BY, LIMIT. If there are no AND segments and no statuses, the text after WHERE
-        /// begins with "AND" and the SQL is invalid.
+        /// ORDER BY, LIMIT. With no AND segments and no statuses, DisplayState opens the clause.
         /// </summary>
         public string GenerateSearchBody(ComplianceLevelType complianceLevel = ComplianceLevelType.All)
         {
@@ -332,7 +331,7 @@ namespace Torbero.Domain.Models.Search
             builder.AppendLine(BuildStatusStatement(StatementSegments.Count > 0));
 
             if (complianceLevel == ComplianceLevelType.All)
-                builder.Append(string.Format($"AND {SearchFields.ListingColumns.DisplayState} = 1 "));
+                builder.Append(string.Format($"{(andStatements.Count > 0 || StatusList.Count > 0 ? "AND " : "")}{SearchFields.ListingColumns.DisplayState} = 1 "));
 
             builder.AppendLine(DetermineGeospatialType());
 
@@ -466,14 +465,13 @@ namespace Torbero.Domain.Models.Search
 
         static string BuildListDetailConstantSections(List<int> listingIds)
         {
-            var inStatement = string.Join(",", listingIds.Select(x => x.ToString()).ToArray());
+            var inStatement = listingIds.Any() ? string.Join(",", listingIds.Select(x => x.ToString()).ToArray()) : "-1";
             var builder = new StringBuilder();
             builder.AppendLine(@"SELECT 
                             " + BuildDetailColumnSection() + @" 
                             " + BuildDetailFromSection() + @" ");
 
-            // With an empty id list, no WHERE clause is written. The caller then appends " AND
-            // DisplayState = 1" with no WHERE before it.
+            // An empty id list falls back to -1, so no rows match.
             if (!string.IsNullOrWhiteSpace(inStatement))
                 builder.AppendLine(" WHERE l.ListingId in (" + inStatement + ") AND l.IDX = 1 ");
 
