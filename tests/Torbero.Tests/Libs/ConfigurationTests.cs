@@ -49,6 +49,8 @@ namespace Torbero.Tests.Libs
             var e = Assert.Throws<ApplicationException>(() => AppSettingReader.EmailSendGridApiKey);
             Assert.StartsWith("config does not contain valid value for sendgrid:api:key ", e.Message);
             Assert.Contains("web.config.override", e.Message);
+            e = Assert.Throws<ApplicationException>(() => ConfigurationUtil.Configuration().RequireAppSettingString("none"));
+            Assert.Equal($"config {ConfigurationUtil.Configuration().FilePath} does not contain valid value for none", e.Message);
             Assert.Throws<ApplicationException>(() => ConfigurationUtil.RequireAppSettingInt32("Ints"));
             Assert.Throws<ApplicationException>(() => ConfigurationUtil.RequireAppSettingTimeSpan("none"));
             Assert.Throws<InvalidOperationException>(() => AppSettingReader.MyDeskLocalApiKey);

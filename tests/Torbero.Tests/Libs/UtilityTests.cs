@@ -134,6 +134,7 @@ namespace Torbero.Tests.Libs
             Assert.Equal("", "abc".SubstringSafe(5));
             Assert.Equal(12, "a1-b2".DigitsToInt64());
             Assert.Equal("JS", "John Q. Smith Jr.".ToInitials());
+            Assert.Equal("JS", Torbero.Domain.Models.Crm.Extensions.ExtractInitialsFromName("John Smith"));
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", "abc".ToMd5());
             Assert.True(" Ab ".EqualsIgnoreCaseTrim("aB"));
             Assert.Equal("abXYef", "abcdef".OverwriteAt(2, "XY"));
