@@ -42,7 +42,21 @@ namespace TORBERO.Mobile.Shared.Models
             PendingTour = 19,
             Sold = 20,
             SoldFavorite = 21,
-            SoldTour = 22
+            SoldTour = 22,
+            ActiveShow = Active,
+            NewShow = New,
+            ActiveWithContingencyShow = 23,
+            ActiveContingentShow = 24,
+            NewContingentShow = 25,
+            NewWithContingentShow = 26,
+            ChangeShow = 27,
+            ChangeContingentShow = 28,
+            ChangeWithContingentShow = 29,
+            ActiveUnderContract = 30,
+            ActiveWithContingencyUnderContract = 31,
+            ActiveContingentUnderContract = 32,
+            SoldContingent = 33,
+            SoldWithContingent = 34
         }
 
 

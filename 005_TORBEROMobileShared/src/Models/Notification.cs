@@ -13,6 +13,8 @@ namespace TORBERO.Mobile.Shared.Models {
             None = 0,
             Listing,
             SavedSearch,
+            Saved_Search = SavedSearch,
+            Generic = None,
         }
 
         [PrimaryKey, AutoIncrement]

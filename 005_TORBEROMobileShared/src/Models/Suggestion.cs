@@ -28,7 +28,9 @@ namespace TORBERO.Mobile.Shared.Models {
             None = 0,
             CurrentLocation = 1,
             Search = 2,
-            PhotoUrl = 3
+            PhotoUrl = 3,
+            CallIcon = 4,
+            RadioButton = 5
         }
 
         public Suggestion(JQuerySuggestion suggestion)

@@ -14,5 +14,9 @@ namespace TORBERO.Mobile.Shared.Resources
         /// The only environment in which a custom API address takes effect at once.
         /// </summary>
         Other,
+        Production = Prod,
+        LIVE = Prod,
+        Staging = Qa,
+        Android = Default,
     }
 }

@@ -11,6 +11,10 @@ namespace TORBERO.Mobile.Shared.Resources
         Bedrooms,
         LivingSqFt,
         LotSize,
-        OpenHouseDate
+        OpenHouseDate,
+        Location,
+        PropertyType,
+        Email,
+        TreeCount
     }
 }

@@ -7,6 +7,7 @@ namespace TORBERO.Mobile.Shared.Resources
         /// </summary>
         Unspecified,
         Dark,
-        Light
+        Light,
+        Universal = Unspecified
     }
 }
