@@ -157,7 +157,7 @@ namespace TORBERO.Mobile.Shared.Data
                 else
                 {
                     RecentNotificationAdded = notification;
-                    return await _syncDatabase.InsertAsync(notification);
+                    return await _syncDatabase.InsertOrReplaceAsync(notification);
                 }
             }
             else

@@ -4,7 +4,8 @@ using SQLite;
 namespace TORBERO.Mobile.Shared.Models {
 
     /// <summary>
-    /// Push notification kept in the local SQLite store; ID is assigned by SQLite on insert.
+    /// Push notification kept in the local SQLite store; ID is the server's id for synced rows and
+    /// is assigned by SQLite when a local row (ID 0) is inserted.
     /// </summary>
     public class Notification
     {
