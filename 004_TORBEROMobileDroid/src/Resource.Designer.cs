@@ -3126,6 +3126,63 @@ namespace TORBERO.Mobile.Droid
 			{
 			}
 		}
+		
+		public partial class Styleable
+		{
+		
+			/// <summary>
+			/// The private constructor keeps this generated container from being instantiated; it only
+			/// groups constants.
+			/// </summary>
+			private Styleable ()
+			{
+			}
+		
+		}
+	
+		public class Xml
+		{
+		
+			// aapt resource value: 0x7f150000
+			public const int image_share_filepaths = 2132082688;
+		
+			// aapt resource value: 0x7f150001
+			public const int microsoft_maui_essentials_fileprovider_file_paths = 2132082689;
+		
+			// aapt resource value: 0x7f150002
+			public const int shortcuts = 2132082690;
+		
+			// aapt resource value: 0x7f150003
+			public const int standalone_badge = 2132082691;
+		
+			// aapt resource value: 0x7f150004
+			public const int standalone_badge_gravity_bottom_end = 2132082692;
+		
+			// aapt resource value: 0x7f150005
+			public const int standalone_badge_gravity_bottom_start = 2132082693;
+		
+			// aapt resource value: 0x7f150006
+			public const int standalone_badge_gravity_top_start = 2132082694;
+		
+			// aapt resource value: 0x7f150007
+			public const int standalone_badge_offset = 2132082695;
+		
+			/// <summary>
+			/// The static constructor runs before any constant here is read through the type, so
+			/// runtime resource ids are applied first.
+			/// </summary>
+			static Xml()
+			{
+				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
+			}
+		
+			/// <summary>
+			/// Private so the class serves only as a holder of ids.
+			/// </summary>
+			private Xml()
+			{
+			}
+		}
 	}
 }
 #pragma warning restore 1591
