@@ -1,0 +1,1191 @@
+// Stand-in for the AndroidX libraries the app calls: fragments (transactions run the fragment
+// lifecycle and put each fragment's view in its container), AppCompat (activity, action bar,
+// toolbar, AlertDialog, widgets), RecyclerView and ViewPager (every item is bound as a child
+// view), ConstraintLayout (a ConstraintSet carries the visibility of each id), DrawerLayout,
+// CardView, CoordinatorLayout, NestedScrollView, SwipeRefreshLayout, and AndroidX.Core helpers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Linq;
+using Android.App;
+using Android.Content;
+using Android.OS;
+using Android.Util;
+using Android.Views;
+using Android.Widget;
+
+namespace AndroidX.Fragment.App
+{
+    public class Fragment : Java.Lang.Object
+    {
+        internal FragmentManager Manager;
+        internal int ContainerId;
+        internal int Level;
+        internal View Holder;
+        FragmentManager _child;
+
+        public FragmentActivity Activity => Manager?.Activity;
+        public Context Context => Manager?.Activity;
+        public View View { get; internal set; }
+        public Bundle Arguments { get; set; }
+        public FragmentManager FragmentManager => Manager;
+        public FragmentManager ParentFragmentManager => Manager ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not associated with a fragment manager.");
+        public FragmentManager ChildFragmentManager => _child ??= new FragmentManager(null, this);
+        internal FragmentManager ChildIfAny => _child;
+        public Fragment ParentFragment => Manager?.ParentFragment;
+        public string Tag { get; internal set; }
+        public int Id => ContainerId;
+        public bool IsAdded => Manager != null && Level > 0;
+        public bool IsHidden { get; internal set; }
+        public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
+        public bool IsResumed => Level >= 4;
+        public bool IsDetached => Manager == null;
+        public bool IsRemoving { get; internal set; }
+        public bool RetainInstance { get; set; }
+        public bool UserVisibleHint { get; set; } = true;
+        public Android.Content.Res.Resources Resources => Context?.Resources ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to a context.");
+        public LayoutInflater LayoutInflater => LayoutInflater.ForFragments(Context, ChildFragmentManager);
+
+        public virtual void OnAttach(Context context) { }
+        public virtual void OnCreate(Bundle savedInstanceState) { }
+        public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
+        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
+        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
+        public virtual void OnStart() { }
+        public virtual void OnResume() { }
+        public virtual void OnPause() { }
+        public virtual void OnStop() { }
+        public virtual void OnDestroyView() { }
+        public virtual void OnDestroy() { }
+        public virtual void OnDetach() { }
+        public virtual void OnHiddenChanged(bool hidden) { }
+        public virtual void OnSaveInstanceState(Bundle outState) { }
+        public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
+        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
+        public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
+        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
+        public void SetHasOptionsMenu(bool hasMenu) { }
+
+        public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to an activity.");
+        public Context RequireContext() => Context ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to a context.");
+        public View RequireView() => View ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " did not return a View from onCreateView().");
+        public Bundle RequireArguments() => Arguments ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " does not have any arguments.");
+        public string GetString(int resId) => Resources.GetString(resId);
+        public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
+
+        public void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
+        public void StartActivityForResult(Intent intent, int requestCode) => HostRuntime.StartActivity(RequireActivity(), intent, requestCode, RequireActivity(), this);
+        public void RequestPermissions(string[] permissions, int requestCode)
+        {
+            var results = permissions.Select(_ => HostRuntime.GrantPermissions ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied).ToArray();
+            HostRuntime.Post(() => OnRequestPermissionsResult(requestCode, permissions, results));
+        }
+
+        internal virtual void AfterViewCreated() { }
+        internal virtual void AfterStart() { }
+        internal virtual void BeforeStop() { }
+
+        public override string ToString() => GetType().Name + (Tag != null ? "{" + Tag + "}" : "");
+    }
+
+    public class MenuInflater : Java.Lang.Object { }
+
+    public class FragmentActivity : Android.App.Activity
+    {
+        FragmentManager _fragments;
+        public FragmentManager SupportFragmentManager => _fragments ??= new FragmentManager(this, null);
+        internal override void DispatchFragments(LifeState state) => SupportFragmentManager.HostChanged();
+
+        /// <summary>Pops the fragment back stack first; an empty stack finishes the activity.</summary>
+        public override void OnBackPressed()
+        {
+            if (SupportFragmentManager.PopBackStackImmediate()) return;
+            base.OnBackPressed();
+        }
+    }
+
+    /// <summary>Keeps the fragments of an activity (or a parent fragment) and moves them with their host's state.</summary>
+    public class FragmentManager : Java.Lang.Object
+    {
+        readonly FragmentActivity _activity;
+        readonly List<Fragment> _added = new List<Fragment>();
+        readonly List<FragmentTransaction> _pending = new List<FragmentTransaction>();
+        readonly List<FragmentTransaction> _backStack = new List<FragmentTransaction>();
+        bool _executing;
+
+        internal FragmentManager(FragmentActivity activity, Fragment parent) { _activity = activity; ParentFragment = parent; }
+
+        internal FragmentActivity Activity => _activity ?? ParentFragment?.Activity;
+        internal Fragment ParentFragment { get; }
+        public IList<Fragment> Fragments => _added.ToList();
+        public int BackStackEntryCount => _backStack.Count;
+        public bool IsDestroyed => HostLevel == 0 && Activity?.IsDestroyed == true;
+
+        public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
+        public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.ContainerId == id) ?? _added.Select(f => f.ChildIfAny?.FindFragmentById(id)).FirstOrDefault(f => f != null);
+        public Fragment FindFragmentByTag(string tag) => tag == null ? null : _added.LastOrDefault(f => f.Tag == tag) ?? _added.Select(f => f.ChildIfAny?.FindFragmentByTag(tag)).FirstOrDefault(f => f != null);
+
+        public bool ExecutePendingTransactions()
+        {
+            if (_executing) return false;
+            bool any = false;
+            _executing = true;
+            try
+            {
+                while (_pending.Count > 0)
+                {
+                    var t = _pending[0];
+                    _pending.RemoveAt(0);
+                    t.Run(false);
+                    if (t.BackStackName != null || t.AddedToBackStack) _backStack.Add(t);
+                    any = true;
+                }
+            }
+            finally { _executing = false; }
+            foreach (var f in _added.ToList()) f.ChildIfAny?.ExecutePendingTransactions();
+            return any;
+        }
+
+        public void PopBackStack() => HostRuntime.Post(() => PopBackStackImmediate());
+        public bool PopBackStackImmediate()
+        {
+            ExecutePendingTransactions();
+            if (_backStack.Count == 0) return false;
+            var t = _backStack[^1];
+            _backStack.RemoveAt(_backStack.Count - 1);
+            t.Run(true);
+            return true;
+        }
+
+        internal void Enqueue(FragmentTransaction t, bool now)
+        {
+            _pending.Add(t);
+            if (now) ExecutePendingTransactions();
+            else HostRuntime.Post(() => ExecutePendingTransactions());
+        }
+
+        /// <summary>The level fragments may reach: 2 view created, 3 started, 4 resumed (0 when the host is gone).</summary>
+        internal int HostLevel
+        {
+            get
+            {
+                if (ParentFragment != null) return ParentFragment.Level;
+                if (_activity == null) return 0;
+                return _activity.State switch
+                {
+                    Android.App.Activity.LifeState.Created => 2,
+                    Android.App.Activity.LifeState.Started or Android.App.Activity.LifeState.Paused => _activity.State == Android.App.Activity.LifeState.Paused ? 3 : 3,
+                    Android.App.Activity.LifeState.Resumed => 4,
+                    Android.App.Activity.LifeState.Stopped => 2,
+                    _ => 0,
+                };
+            }
+        }
+
+        internal void HostChanged()
+        {
+            if (HostLevel > 0) ExecutePendingTransactions();
+            foreach (var f in _added.ToList()) Move(f, HostLevel);
+        }
+
+        internal void AddFragment(Fragment f, int containerId, string tag)
+        {
+            if (f.Manager != null && f.Manager != this) throw new Java.Lang.IllegalStateException("Fragment already added: " + f);
+            f.Manager = this; f.ContainerId = containerId; f.Tag = tag ?? f.Tag; f.IsRemoving = false;
+            if (!_added.Contains(f)) _added.Add(f);
+            Move(f, HostLevel);
+        }
+
+        internal void RemoveFragment(Fragment f)
+        {
+            if (!_added.Contains(f)) return;
+            f.IsRemoving = true;
+            Move(f, 0);
+            _added.Remove(f);
+            f.Manager = null;
+        }
+
+        internal void SetHidden(Fragment f, bool hidden)
+        {
+            if (f.IsHidden == hidden) return;
+            f.IsHidden = hidden;
+            if (f.View != null) f.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
+            f.OnHiddenChanged(hidden);
+        }
+
+        /// <summary>A &lt;fragment android:name=...&gt; tag: the fragment is created and its view goes into the holder.</summary>
+        internal void AddFromLayout(string className, FrameLayout holder, string tag)
+        {
+            var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(HostRuntime.SafeTypes)
+                .FirstOrDefault(t => typeof(Fragment).IsAssignableFrom(t) && (t.FullName == className || string.Equals(t.FullName, className, StringComparison.OrdinalIgnoreCase) || t.Name == className.Split('.').Last()));
+            if (type == null) { HostRuntime.WriteLog("E/FragmentManager: no fragment class " + className); return; }
+            var id = holder.Id;
+            var f = FindFragmentById(id) is Fragment existing && existing.GetType() == type ? existing : (Fragment)Activator.CreateInstance(type);
+            f.Holder = holder;
+            if (f.Manager == null) AddFragment(f, id, tag);
+            else Move(f, HostLevel);
+            if (f.Level < 2) Move(f, 2);
+        }
+
+        View FindContainer(int id)
+        {
+            if (id == 0) return null;
+            if (ParentFragment != null) return ParentFragment.View?.FindViewById(id);
+            return _activity?.DecorView.FindViewById(id);
+        }
+
+        internal void Move(Fragment f, int target)
+        {
+            try { MoveUnsafe(f, target); }
+            catch (Exception e)
+            {
+                lock (HostRuntime.Errors) HostRuntime.Errors.Add(e);
+                HostRuntime.WriteLog("E/FragmentManager: " + f + ": " + e);
+            }
+        }
+
+        void MoveUnsafe(Fragment f, int target)
+        {
+            var ctx = Activity;
+            if (f.Level < 1 && target >= 1)
+            {
+                f.Level = 1;
+                f.OnAttach(ctx);
+                f.OnCreate(null);
+            }
+            if (f.Level < 2 && target >= 2)
+            {
+                f.Level = 2;
+                var container = (f.Holder ?? FindContainer(f.ContainerId)) as ViewGroup;
+                if (f.ContainerId != 0 && container == null && f.Holder == null)
+                    HostRuntime.WriteLog("W/FragmentManager: no view found for id " + (HostRuntime.IdName(f.ContainerId) ?? f.ContainerId.ToString()) + " for " + f);
+                var view = f.OnCreateView(LayoutInflater.ForFragments(ctx, f.ChildFragmentManager), container, null);
+                if (view != null)
+                {
+                    f.View = view;
+                    view.OwnerFragment = f;
+                    if (view.ParentGroup == null) container?.AddView(view);
+                    if (f.IsHidden) view.Visibility = ViewStates.Gone;
+                    f.OnViewCreated(view, null);
+                }
+                f.OnActivityCreated(null);
+                f.AfterViewCreated();
+                f.ChildIfAny?.HostChanged();
+            }
+            if (f.Level < 3 && target >= 3)
+            {
+                f.Level = 3;
+                f.OnStart();
+                f.AfterStart();
+                f.ChildIfAny?.HostChanged();
+            }
+            if (f.Level < 4 && target >= 4)
+            {
+                f.Level = 4;
+                f.OnResume();
+                f.ChildIfAny?.HostChanged();
+            }
+            if (f.Level > 3 && target <= 3)
+            {
+                f.Level = 3;
+                f.ChildIfAny?.HostChanged();
+                f.OnPause();
+            }
+            if (f.Level > 2 && target <= 2)
+            {
+                f.Level = 2;
+                f.ChildIfAny?.HostChanged();
+                f.BeforeStop();
+                f.OnStop();
+            }
+            if (f.Level > 1 && target <= 1)
+            {
+                f.Level = 1;
+                f.ChildIfAny?.HostChanged();
+                f.OnDestroyView();
+                f.View?.ParentGroup?.RemoveView(f.View);
+                f.View = null;
+            }
+            if (f.Level > 0 && target <= 0)
+            {
+                f.Level = 0;
+                f.ChildIfAny?.HostChanged();
+                f.OnDestroy();
+                f.OnDetach();
+            }
+        }
+    }
+
+    public class FragmentTransaction : Java.Lang.Object
+    {
+        enum Op { Add, Replace, Remove, Show, Hide }
+        readonly FragmentManager _manager;
+        readonly List<(Op op, Fragment f, int container, string tag)> _ops = new List<(Op, Fragment, int, string)>();
+        readonly List<Fragment> _replaced = new List<Fragment>();
+        bool _committed;
+        internal string BackStackName;
+        internal bool AddedToBackStack;
+
+        internal FragmentTransaction(FragmentManager manager) { _manager = manager; }
+
+        public FragmentTransaction Add(int containerViewId, Fragment fragment) => Do(Op.Add, fragment, containerViewId, null);
+        public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Do(Op.Add, fragment, containerViewId, tag);
+        public FragmentTransaction Add(Fragment fragment, string tag) => Do(Op.Add, fragment, 0, tag);
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Do(Op.Replace, fragment, containerViewId, null);
+        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Do(Op.Replace, fragment, containerViewId, tag);
+        public FragmentTransaction Remove(Fragment fragment) => Do(Op.Remove, fragment, 0, null);
+        public FragmentTransaction Show(Fragment fragment) => Do(Op.Show, fragment, 0, null);
+        public FragmentTransaction Hide(Fragment fragment) => Do(Op.Hide, fragment, 0, null);
+        public FragmentTransaction Detach(Fragment fragment) => Do(Op.Remove, fragment, 0, null);
+        public FragmentTransaction Attach(Fragment fragment) => Do(Op.Add, fragment, fragment.ContainerId, fragment.Tag);
+        public FragmentTransaction AddToBackStack(string name) { AddedToBackStack = true; BackStackName = name; return this; }
+        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
+        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
+        public FragmentTransaction SetTransition(int transit) => this;
+        public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
+        public bool IsEmpty => _ops.Count == 0;
+
+        FragmentTransaction Do(Op op, Fragment f, int container, string tag)
+        {
+            if (f == null) throw new Java.Lang.IllegalArgumentException("Cannot " + op + " a null fragment");
+            _ops.Add((op, f, container, tag));
+            return this;
+        }
+
+        /// <summary>Runs after the current work (on the main thread), as on a device.</summary>
+        public int Commit() => Enqueue(false);
+        public int CommitAllowingStateLoss() => Enqueue(false);
+        public void CommitNow() => Enqueue(true);
+        public void CommitNowAllowingStateLoss() => Enqueue(true);
+
+        int Enqueue(bool now)
+        {
+            if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
+            _committed = true;
+            _manager.Enqueue(this, now);
+            return AddedToBackStack ? _manager.BackStackEntryCount : -1;
+        }
+
+        internal void Run(bool reverse)
+        {
+            if (!reverse)
+            {
+                foreach (var (op, f, container, tag) in _ops)
+                    switch (op)
+                    {
+                        case Op.Add: _manager.AddFragment(f, container, tag); break;
+                        case Op.Replace:
+                            foreach (var old in _manager.Fragments.Where(x => x.ContainerId == container && x != f)) { _replaced.Add(old); _manager.RemoveFragment(old); }
+                            _manager.AddFragment(f, container, tag);
+                            break;
+                        case Op.Remove: _manager.RemoveFragment(f); break;
+                        case Op.Show: _manager.SetHidden(f, false); break;
+                        case Op.Hide: _manager.SetHidden(f, true); break;
+                    }
+                return;
+            }
+            foreach (var (op, f, container, tag) in Enumerable.Reverse(_ops))
+                switch (op)
+                {
+                    case Op.Add: _manager.RemoveFragment(f); break;
+                    case Op.Replace:
+                        _manager.RemoveFragment(f);
+                        foreach (var old in _replaced) _manager.AddFragment(old, old.ContainerId, old.Tag);
+                        break;
+                    case Op.Remove: _manager.AddFragment(f, f.ContainerId, f.Tag); break;
+                    case Op.Show: _manager.SetHidden(f, true); break;
+                    case Op.Hide: _manager.SetHidden(f, false); break;
+                }
+        }
+    }
+
+    /// <summary>A fragment shown as a dialog: OnCreateDialog gives the dialog, which shows while the fragment is started.</summary>
+    public class DialogFragment : Fragment
+    {
+        public const int StyleNormal = 0;
+        public const int StyleNoTitle = 1;
+
+        public Dialog Dialog { get; private set; }
+        public bool Cancelable { get; set; } = true;
+        public bool ShowsDialog { get; set; } = true;
+
+        public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext());
+        public void SetStyle(int style, int theme) { }
+        public void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
+        public void ShowNow(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).CommitNow();
+
+        public void Dismiss()
+        {
+            Dialog?.Dismiss();
+            if (Manager != null) Manager.BeginTransaction().Remove(this).Commit();
+        }
+
+        public void DismissAllowingStateLoss() => Dismiss();
+
+        internal override void AfterViewCreated()
+        {
+            if (!ShowsDialog) return;
+            Dialog = OnCreateDialog(null);
+            if (Dialog == null) return;
+            Dialog.SetCancelable(Cancelable);
+            if (View != null) { View.ParentGroup?.RemoveView(View); Dialog.SetContentView(View); }
+            Dialog.DismissEvent += (s, e) => { if (Manager != null && !IsRemoving) { IsRemoving = true; Manager.BeginTransaction().Remove(this).Commit(); } };
+        }
+
+        internal override void AfterStart() => Dialog?.Show();
+        internal override void BeforeStop() { }
+        public override void OnDestroyView() { Dialog?.Dismiss(); base.OnDestroyView(); }
+    }
+}
+
+namespace AndroidX.AppCompat.App
+{
+    public class AppCompatActivity : AndroidX.Fragment.App.FragmentActivity
+    {
+        public ActionBar SupportActionBar { get; private set; }
+
+        public void SetSupportActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar)
+        {
+            SupportActionBar = toolbar == null ? null : new ActionBar(toolbar, this);
+            if (toolbar != null) toolbar.Title ??= Title;
+        }
+
+        public virtual bool OnSupportNavigateUp()
+        {
+            var parent = AndroidX.Core.App.NavUtils.GetParentActivityType(this);
+            if (parent == null) return false;
+            AndroidX.Core.App.NavUtils.NavigateUpFromSameTask(this);
+            return true;
+        }
+    }
+
+    public class ActionBar : Java.Lang.Object
+    {
+        readonly AndroidX.AppCompat.Widget.Toolbar _toolbar;
+        readonly AppCompatActivity _activity;
+        internal ActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar, AppCompatActivity activity) { _toolbar = toolbar; _activity = activity; toolbar.ActionBarOf = this; }
+        public bool DisplayHomeAsUp { get; private set; }
+        public bool DisplayShowTitle { get; private set; } = true;
+        public string Title { get => _toolbar.Title; set => _toolbar.Title = value; }
+        public bool IsShowing => _toolbar.Visibility == ViewStates.Visible;
+        public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUp = showHomeAsUp;
+        public void SetDisplayShowTitleEnabled(bool showTitle) => DisplayShowTitle = showTitle;
+        public void SetHomeAsUpIndicator(int resId) { }
+        public void SetDisplayShowHomeEnabled(bool show) { }
+        public void Hide() => _toolbar.Visibility = ViewStates.Gone;
+        public void Show() => _toolbar.Visibility = ViewStates.Visible;
+
+        /// <summary>The up arrow was tapped: OnOptionsItemSelected(home), else up navigation.</summary>
+        internal void Up()
+        {
+            var home = new MenuItem { ItemId = Android.Resource.Id.Home };
+            if (!_activity.OnOptionsItemSelected(home) && DisplayHomeAsUp) _activity.OnSupportNavigateUp();
+        }
+    }
+
+    public class AlertDialog : Android.App.AlertDialog
+    {
+        protected internal AlertDialog(Context context, int theme) : base(context, theme) { }
+
+        public new class Builder : AlertDialogBuilder<Builder, AlertDialog>
+        {
+            public Builder(Context context) : base(context, 0) { }
+            public Builder(Context context, int themeResId) : base(context, themeResId) { }
+            protected override AlertDialog NewDialog(Context context, int theme) => new AlertDialog(context, theme);
+        }
+    }
+
+    public class AppCompatDialog : Dialog
+    {
+        public AppCompatDialog(Context context) : base(context) { }
+    }
+}
+
+namespace AndroidX.AppCompat.Widget
+{
+    public class Toolbar : ViewGroup
+    {
+        Android.Views.Menu _menu;
+        public Toolbar(Context context) : base(context) { }
+        public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        internal AndroidX.AppCompat.App.ActionBar ActionBarOf;
+        public string Title { get; set; }
+        public string Subtitle { get; set; }
+        public IMenu Menu => _menu ??= new Android.Views.Menu();
+        public event EventHandler NavigationClick;
+        public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
+
+        public void InflateMenu(int resId) { var m = Android.Views.Menu.Load(resId); _menu ??= new Android.Views.Menu(); foreach (var i in m.Items) _menu.Add(i.GroupId, i.ItemId, 0, i.TitleFormatted); }
+        public void SetTitle(int resId) => Title = Context.GetString(resId);
+        public void SetNavigationIcon(int resId) { }
+        public void SetNavigationOnClickListener(View.IOnClickListener listener) => NavigationClick += (s, e) => listener.OnClick(this);
+
+        /// <summary>The user taps the navigation (up) button (host).</summary>
+        public void PerformNavigationClick()
+        {
+            if (NavigationClick != null) NavigationClick(this, EventArgs.Empty);
+            else ActionBarOf?.Up();
+        }
+
+        /// <summary>The user picks a toolbar menu item (host).</summary>
+        public bool PerformMenuItemClick(int itemId)
+        {
+            var item = Menu.FindItem(itemId);
+            if (item == null) return false;
+            var e = new MenuItemClickEventArgs(item);
+            MenuItemClick?.Invoke(this, e);
+            return e.Handled;
+        }
+
+        internal override void ApplyAttributes(Android.Views.AttributeSet a)
+        {
+            base.ApplyAttributes(a);
+            var t = a.Get("title");
+            if (t != null) Title = Android.ResourceTable.ResolveText(t);
+            var m = Android.ResourceTable.ResolveReference(a.Get("menu"));
+            if (m != 0) _menu = Android.Views.Menu.Load(m);
+        }
+
+        public override string Describe() => Title;
+
+        public class MenuItemClickEventArgs : EventArgs
+        {
+            public MenuItemClickEventArgs(IMenuItem item) { Item = item; }
+            public IMenuItem Item { get; }
+            public bool Handled { get; set; } = true;
+        }
+    }
+
+    public class AppCompatSpinner : Spinner
+    {
+        public AppCompatSpinner(Context context) : base(context) { }
+        public AppCompatSpinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class AppCompatTextView : TextView
+    {
+        public AppCompatTextView(Context context) : base(context) { }
+        public AppCompatTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class AppCompatEditText : EditText
+    {
+        public AppCompatEditText(Context context) : base(context) { }
+        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class AppCompatButton : Button
+    {
+        public AppCompatButton(Context context) : base(context) { }
+        public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class AppCompatImageView : ImageView
+    {
+        public AppCompatImageView(Context context) : base(context) { }
+        public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class AppCompatImageButton : ImageButton
+    {
+        public AppCompatImageButton(Context context) : base(context) { }
+        public AppCompatImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class AppCompatCheckBox : CheckBox
+    {
+        public AppCompatCheckBox(Context context) : base(context) { }
+        public AppCompatCheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class AppCompatRadioButton : RadioButton
+    {
+        public AppCompatRadioButton(Context context) : base(context) { }
+        public AppCompatRadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    public class SwitchCompat : CompoundButton
+    {
+        public SwitchCompat(Context context) : base(context) { }
+        public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+}
+
+namespace AndroidX.RecyclerView.Widget
+{
+    /// <summary>A recycler view: every item of its adapter is created and bound as a child view (no recycling, no scrolling).</summary>
+    public class RecyclerView : ViewGroup
+    {
+        Adapter _adapter;
+        LayoutManager _layoutManager;
+        readonly List<ViewHolder> _holders = new List<ViewHolder>();
+        readonly List<OnScrollListener> _scrollListeners = new List<OnScrollListener>();
+        bool _binding, _again;
+
+        public RecyclerView(Context context) : base(context) { }
+        public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public IReadOnlyList<ViewHolder> Holders => _holders.ToList();
+        public bool HasFixedSize { get; private set; }
+
+        public void SetAdapter(Adapter adapter)
+        {
+            _adapter?.Detach(this);
+            _adapter = adapter;
+            _adapter?.Attach(this);
+            Rebind();
+        }
+
+        public Adapter GetAdapter() => _adapter;
+        public void SetLayoutManager(LayoutManager layout) { _layoutManager = layout; if (layout != null) layout.Recycler = this; }
+        public LayoutManager GetLayoutManager() => _layoutManager;
+        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
+        public void AddItemDecoration(ItemDecoration decor) { }
+        public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
+        public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
+        public void ScrollToPosition(int position) { }
+        public void SmoothScrollToPosition(int position) { }
+        public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.LayoutPosition == position);
+        public ViewHolder FindViewHolderForLayoutPosition(int position) => FindViewHolderForAdapterPosition(position);
+        public int GetChildAdapterPosition(View child) => _holders.FirstOrDefault(h => h.ItemView == child)?.LayoutPosition ?? -1;
+
+        /// <summary>The list scrolled to its end (host): the scroll listeners hear it.</summary>
+        public void PerformScroll(int dy) { foreach (var l in _scrollListeners.ToList()) { l.OnScrolled(this, 0, dy); l.OnScrollStateChanged(this, 0); } }
+
+        internal void Rebind()
+        {
+            if (_binding) { _again = true; return; }
+            _binding = true;
+            try
+            {
+                do
+                {
+                    _again = false;
+                    foreach (var h in _holders) _adapter?.OnViewRecycled(h);
+                    _holders.Clear();
+                    RemoveAllViews();
+                    if (_adapter == null) break;
+                    int count = _adapter.ItemCount;
+                    for (int i = 0; i < count; i++)
+                    {
+                        var holder = _adapter.OnCreateViewHolder(this, _adapter.GetItemViewType(i));
+                        holder.Position = i;
+                        holder.ItemViewType = _adapter.GetItemViewType(i);
+                        _adapter.OnBindViewHolder(holder, i);
+                        _holders.Add(holder);
+                        holder.ItemView.ParentGroup?.RemoveView(holder.ItemView);
+                        AddView(holder.ItemView);
+                    }
+                } while (_again);
+            }
+            finally { _binding = false; }
+        }
+
+        internal void RebindItem(int position)
+        {
+            var h = _holders.FirstOrDefault(x => x.Position == position);
+            if (h == null || _adapter == null || _binding || position >= _adapter.ItemCount || _adapter.GetItemViewType(position) != h.ItemViewType) { Rebind(); return; }
+            _adapter.OnBindViewHolder(h, position);
+        }
+
+        public abstract class Adapter : Java.Lang.Object
+        {
+            readonly List<RecyclerView> _views = new List<RecyclerView>();
+            internal void Attach(RecyclerView rv) => _views.Add(rv);
+            internal void Detach(RecyclerView rv) => _views.Remove(rv);
+
+            public abstract int ItemCount { get; }
+            public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
+            public abstract void OnBindViewHolder(ViewHolder holder, int position);
+            public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
+            public virtual int GetItemViewType(int position) => 0;
+            public virtual long GetItemId(int position) => -1;
+            public virtual void OnViewRecycled(Java.Lang.Object holder) { }
+            public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
+            public bool HasStableIds { get; set; }
+
+            void All(Action<RecyclerView> a) { foreach (var rv in _views.ToList()) HostRuntime.RunOnMain(() => a(rv)); }
+            public void NotifyDataSetChanged() => All(rv => rv.Rebind());
+            public void NotifyItemChanged(int position) => All(rv => rv.RebindItem(position));
+            public void NotifyItemChanged(int position, Java.Lang.Object payload) => All(rv => rv.RebindItem(position));
+            public void NotifyItemInserted(int position) => All(rv => rv.Rebind());
+            public void NotifyItemRemoved(int position) => All(rv => rv.Rebind());
+            public void NotifyItemMoved(int fromPosition, int toPosition) => All(rv => rv.Rebind());
+            public void NotifyItemRangeChanged(int positionStart, int itemCount) => All(rv => rv.Rebind());
+            public void NotifyItemRangeInserted(int positionStart, int itemCount) => All(rv => rv.Rebind());
+            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => All(rv => rv.Rebind());
+        }
+
+        public abstract class ViewHolder : Java.Lang.Object
+        {
+            protected ViewHolder(View itemView) { ItemView = itemView ?? throw new Java.Lang.IllegalArgumentException("itemView may not be null"); }
+            public View ItemView { get; }
+            internal int Position = -1;
+            public int LayoutPosition => Position;
+            public int AdapterPosition => Position;
+            public int BindingAdapterPosition => Position;
+            public int AbsoluteAdapterPosition => Position;
+            public int ItemViewType { get; internal set; }
+            public bool IsRecyclable { get; set; } = true;
+        }
+
+        public abstract class LayoutManager : Java.Lang.Object
+        {
+            internal RecyclerView Recycler;
+            public int ItemCount => Recycler?.GetAdapter()?.ItemCount ?? 0;
+            public View FindViewByPosition(int position) => Recycler?.FindViewHolderForAdapterPosition(position)?.ItemView;
+        }
+
+        public abstract class ItemDecoration : Java.Lang.Object { }
+
+        public abstract class OnScrollListener : Java.Lang.Object
+        {
+            public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
+            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
+        }
+    }
+
+    public class LinearLayoutManager : RecyclerView.LayoutManager
+    {
+        public const int Horizontal = 0;
+        public const int Vertical = 1;
+        public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
+        public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
+        public int Orientation { get; set; }
+        public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : -1;
+        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
+        public int FindLastVisibleItemPosition() => ItemCount - 1;
+        public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
+        public void ScrollToPositionWithOffset(int position, int offset) { }
+    }
+
+    public class GridLayoutManager : LinearLayoutManager
+    {
+        public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
+        public int SpanCount { get; set; }
+    }
+
+    public class DividerItemDecoration : RecyclerView.ItemDecoration
+    {
+        public DividerItemDecoration(Context context, int orientation) { }
+    }
+}
+
+namespace AndroidX.ViewPager.Widget
+{
+    public abstract class PagerAdapter : Java.Lang.Object
+    {
+        public const int PositionUnchanged = -1;
+        public const int PositionNone = -2;
+        internal event Action Changed;
+
+        public abstract int Count { get; }
+        public abstract bool IsViewFromObject(View view, Java.Lang.Object @object);
+        public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => throw new Java.Lang.RuntimeException("Required method instantiateItem was not overridden");
+        public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object) => throw new Java.Lang.RuntimeException("Required method destroyItem was not overridden");
+        public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
+        public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
+        public virtual void StartUpdate(ViewGroup container) { }
+        public virtual void FinishUpdate(ViewGroup container) { }
+        public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
+        public void NotifyDataSetChanged() => Changed?.Invoke();
+    }
+
+    /// <summary>A pager: every page of its adapter is instantiated; CurrentItem is the one shown.</summary>
+    public class ViewPager : ViewGroup
+    {
+        PagerAdapter _adapter;
+        int _current;
+        readonly List<(int position, Java.Lang.Object item)> _items = new List<(int, Java.Lang.Object)>();
+        readonly List<IOnPageChangeListener> _listeners = new List<IOnPageChangeListener>();
+
+        public ViewPager(Context context) : base(context) { }
+        public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public event EventHandler<PageSelectedEventArgs> PageSelected;
+        public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
+        public event EventHandler<PageScrolledEventArgs> PageScrolled;
+        public int OffscreenPageLimit { get; set; } = 1;
+        public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
+        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Remove(listener);
+
+        public PagerAdapter Adapter
+        {
+            get => _adapter;
+            set
+            {
+                if (_adapter != null) { _adapter.Changed -= DataChanged; DestroyAll(); }
+                _adapter = value;
+                _current = 0;
+                if (_adapter != null) { _adapter.Changed += DataChanged; Populate(); }
+            }
+        }
+
+        public int CurrentItem { get => _current; set => SetCurrentItem(value, true); }
+
+        public void SetCurrentItem(int item, bool smoothScroll)
+        {
+            if (_adapter == null || _adapter.Count == 0) return;
+            item = Math.Max(0, Math.Min(item, _adapter.Count - 1));
+            if (item == _current) return;
+            _current = item;
+            foreach (var l in _listeners.ToList()) l.OnPageSelected(item);
+            PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
+        }
+
+        /// <summary>The page view shown now (host).</summary>
+        public View CurrentPage => _items.Where(i => i.position == _current).Select(i => Children.FirstOrDefault(c => _adapter.IsViewFromObject(c, i.item))).FirstOrDefault();
+
+        public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
+
+        void DestroyAll()
+        {
+            _adapter.StartUpdate(this);
+            foreach (var (p, o) in _items.ToList()) _adapter.DestroyItem(this, p, o);
+            _items.Clear();
+            _adapter.FinishUpdate(this);
+        }
+
+        void Populate()
+        {
+            _adapter.StartUpdate(this);
+            for (int i = 0; i < _adapter.Count; i++) _items.Add((i, _adapter.InstantiateItem(this, i)));
+            if (_current >= _adapter.Count) _current = Math.Max(0, _adapter.Count - 1);
+            if (_items.Count > 0) _adapter.SetPrimaryItem(this, _current, _items[_current].item);
+            _adapter.FinishUpdate(this);
+        }
+
+        void DataChanged()
+        {
+            bool rebuild = _items.Count != _adapter.Count || _items.Any(i => _adapter.GetItemPosition(i.item) == PagerAdapter.PositionNone);
+            if (!rebuild) return;
+            DestroyAll();
+            Populate();
+        }
+
+        public interface IOnPageChangeListener : Android.Runtime.IJavaObject
+        {
+            void OnPageScrollStateChanged(int state);
+            void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
+            void OnPageSelected(int position);
+        }
+
+        public class PageSelectedEventArgs : EventArgs
+        {
+            public PageSelectedEventArgs(int position) { Position = position; }
+            public int Position { get; }
+        }
+
+        public class PageScrollStateChangedEventArgs : EventArgs { public int State { get; set; } }
+        public class PageScrolledEventArgs : EventArgs { public int Position { get; set; } }
+    }
+}
+
+namespace AndroidX.ConstraintLayout.Widget
+{
+    public class ConstraintLayout : ViewGroup
+    {
+        public ConstraintLayout(Context context) : base(context) { }
+        public ConstraintLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+
+    /// <summary>A group shows or hides the views it names (constraint_referenced_ids).</summary>
+    public class Group : View
+    {
+        string[] _refs = Array.Empty<string>();
+        public Group(Context context) : base(context) { }
+        public Group(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public int[] GetReferencedIds() => _refs.Select(Android.App.HostRuntime.IdOf).ToArray();
+        public void SetReferencedIds(int[] ids) => _refs = ids.Select(Android.App.HostRuntime.IdName).Where(n => n != null).ToArray();
+
+        public override ViewStates Visibility
+        {
+            get => base.Visibility;
+            set
+            {
+                base.Visibility = value;
+                var parent = ParentGroup;
+                if (parent == null) return;
+                foreach (var id in GetReferencedIds()) { var v = parent.FindViewById(id); if (v != null) v.Visibility = value; }
+            }
+        }
+
+        internal override void ApplyAttributes(Android.Views.AttributeSet a)
+        {
+            base.ApplyAttributes(a);
+            var refs = a.Get("constraint_referenced_ids");
+            if (refs != null) _refs = refs.Split(',').Select(s => s.Trim()).Where(s => s.Length > 0).ToArray();
+        }
+
+        public override string Describe() => "group " + string.Join(",", _refs);
+    }
+
+    /// <summary>The visibility (and alpha) of each id in a constraint layout; ApplyTo sets them on the views with those ids.</summary>
+    public class ConstraintSet : Java.Lang.Object
+    {
+        public const int ParentId = 0;
+        readonly Dictionary<int, (ViewStates visibility, float alpha)> _states = new Dictionary<int, (ViewStates, float)>();
+
+        public void Clone(Context context, int constraintLayoutId)
+        {
+            _states.Clear();
+            var doc = Android.ResourceTable.LoadXml("layout", "Layout", constraintLayoutId);
+            if (doc != null) foreach (var el in doc.Root.Elements()) Read(el);
+        }
+
+        void Read(XElement el)
+        {
+            if (el.Name.LocalName == "include")
+            {
+                var inc = Android.ResourceTable.LoadXml("layout", "Layout", Android.ResourceTable.ResolveReference(el.Attributes().FirstOrDefault(a => a.Name.LocalName == "layout")?.Value));
+                if (inc != null) Read(inc.Root);
+            }
+            string Attr(string n) => el.Attributes().FirstOrDefault(a => a.Name.LocalName == n)?.Value;
+            var id = Android.ResourceTable.ResolveId(Attr("id"));
+            if (id != 0)
+            {
+                var vis = Attr("visibility") switch { "gone" => ViewStates.Gone, "invisible" => ViewStates.Invisible, _ => ViewStates.Visible };
+                float.TryParse(Attr("alpha") ?? "1", System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var alpha);
+                _states[id] = (vis, alpha);
+            }
+        }
+
+        public void Clone(ConstraintLayout constraintLayout)
+        {
+            _states.Clear();
+            foreach (var c in constraintLayout.Children) if (c.Id != -1) _states[c.Id] = (c.Visibility, c.Alpha);
+        }
+
+        public void Clone(ConstraintSet set)
+        {
+            _states.Clear();
+            foreach (var kv in set._states) _states[kv.Key] = kv.Value;
+        }
+
+        public void SetVisibility(int viewId, int visibility) => _states[viewId] = ((ViewStates)visibility, _states.TryGetValue(viewId, out var s) ? s.alpha : 1);
+        public void SetAlpha(int viewId, float alpha) => _states[viewId] = (_states.TryGetValue(viewId, out var s) ? s.visibility : ViewStates.Visible, alpha);
+        public int GetVisibility(int viewId) => _states.TryGetValue(viewId, out var s) ? (int)s.visibility : 0;
+
+        public void ApplyTo(ConstraintLayout constraintLayout)
+        {
+            foreach (var v in Walk(constraintLayout))
+                if (_states.TryGetValue(v.Id, out var s)) { v.Visibility = s.visibility; v.Alpha = s.alpha; }
+        }
+
+        /// <summary>The layout's own views: those inside a fragment's view belong to that fragment's layout.</summary>
+        static IEnumerable<View> Walk(ViewGroup g)
+        {
+            foreach (var c in g.Children)
+            {
+                yield return c;
+                if (c is ViewGroup cg && c.OwnerFragment == null)
+                    foreach (var d in Walk(cg)) yield return d;
+            }
+        }
+    }
+}
+
+namespace AndroidX.DrawerLayout.Widget
+{
+    /// <summary>A drawer layout: its drawer child (layout_gravity start/end) is shown only while open.</summary>
+    public class DrawerLayout : ViewGroup
+    {
+        bool _open;
+        public DrawerLayout(Context context) : base(context) { }
+        public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+
+        public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
+        public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
+
+        View Drawer => Children.FirstOrDefault(c => c.LayoutGravity != null && (c.LayoutGravity.Contains("start") || c.LayoutGravity.Contains("left") || c.LayoutGravity.Contains("end") || c.LayoutGravity.Contains("right")))
+            ?? Children.OfType<Google.Android.Material.Navigation.NavigationView>().FirstOrDefault();
+
+        public bool IsDrawerOpen(int gravity) => _open;
+        public bool IsDrawerOpen(View drawer) => _open;
+        public void OpenDrawer(int gravity) => SetOpen(true);
+        public void OpenDrawer(View drawer) => SetOpen(true);
+        public void CloseDrawer(int gravity) => SetOpen(false);
+        public void CloseDrawer(View drawer) => SetOpen(false);
+        public void CloseDrawers() => SetOpen(false);
+
+        void SetOpen(bool open)
+        {
+            var drawer = Drawer;
+            if (drawer != null) drawer.Visibility = open ? ViewStates.Visible : ViewStates.Gone;
+            if (_open == open) return;
+            _open = open;
+            if (open) DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer)); else DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
+        }
+
+        protected internal override void OnFinishInflate() { var d = Drawer; if (d != null) d.Visibility = ViewStates.Gone; }
+
+        public override string Describe() => _open ? "drawer open" : "drawer closed";
+
+        public class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(View drawerView) { DrawerView = drawerView; } public View DrawerView { get; } }
+        public class DrawerClosedEventArgs : EventArgs { public DrawerClosedEventArgs(View drawerView) { DrawerView = drawerView; } public View DrawerView { get; } }
+    }
+}
+
+namespace AndroidX.CardView.Widget
+{
+    public class CardView : FrameLayout
+    {
+        public CardView(Context context) : base(context) { }
+        public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+}
+
+namespace AndroidX.CoordinatorLayout.Widget
+{
+    public class CoordinatorLayout : ViewGroup
+    {
+        public CoordinatorLayout(Context context) : base(context) { }
+        public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+    }
+}
+
+namespace AndroidX.Core.Widget
+{
+    public class NestedScrollView : FrameLayout
+    {
+        public NestedScrollView(Context context) : base(context) { }
+        public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public void ScrollTo(int x, int y) { }
+        public void SmoothScrollTo(int x, int y) { }
+    }
+}
+
+namespace AndroidX.SwipeRefreshLayout.Widget
+{
+    public class SwipeRefreshLayout : ViewGroup
+    {
+        public SwipeRefreshLayout(Context context) : base(context) { }
+        public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
+        public bool Refreshing { get; set; }
+        public event EventHandler Refresh;
+        /// <summary>The user pulls to refresh (host).</summary>
+        public void PerformRefresh() { Refreshing = true; Refresh?.Invoke(this, EventArgs.Empty); }
+    }
+}
+
+namespace AndroidX.Core.App
+{
+    public static class ActivityCompat
+    {
+        public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissionsFromHost(permissions, requestCode);
+        /// <summary>No rationale is due: the user has not refused before.</summary>
+        public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
+        public static void FinishAffinity(Android.App.Activity activity) => activity.FinishAffinity();
+    }
+
+    public static class NavUtils
+    {
+        internal static Type GetParentActivityType(Android.App.Activity activity)
+            => activity.GetType().GetCustomAttributes(typeof(ActivityAttribute), true).Cast<ActivityAttribute>().FirstOrDefault()?.ParentActivity;
+
+        /// <summary>Goes to the parent activity ([Activity(ParentActivity=...)]), clearing the screens above it.</summary>
+        public static void NavigateUpFromSameTask(Android.App.Activity sourceActivity)
+        {
+            var parent = GetParentActivityType(sourceActivity);
+            if (parent == null) throw new Java.Lang.IllegalArgumentException("Activity " + sourceActivity.GetType().Name + " does not have a parent activity name specified.");
+            var intent = new Intent(sourceActivity, parent);
+            intent.AddFlags(ActivityFlags.ClearTop);
+            sourceActivity.StartActivity(intent);
+            sourceActivity.Finish();
+        }
+    }
+
+    public static class NotificationCompat
+    {
+        public const int PriorityDefault = 0;
+        public const int PriorityHigh = 1;
+
+        public abstract class Style : Java.Lang.Object { }
+
+        public class BigPictureStyle : Style
+        {
+            public Android.Graphics.Bitmap Picture { get; private set; }
+            public BigPictureStyle BigPicture(Android.Graphics.Bitmap b) { Picture = b; return this; }
+            public BigPictureStyle BigLargeIcon(Android.Graphics.Bitmap b) => this;
+        }
+
+        public class BigTextStyle : Style
+        {
+            public string Text { get; private set; }
+            public BigTextStyle BigText(string text) { Text = text; return this; }
+        }
+
+        public class Builder : Java.Lang.Object
+        {
+            readonly Notification _n;
+            public Builder(Context context, string channelId) { _n = new Notification { ChannelId = channelId }; }
+            public Builder SetSmallIcon(int icon) { _n.SmallIcon = icon; return this; }
+            public Builder SetContentTitle(string title) { _n.Title = title; return this; }
+            public Builder SetContentText(string text) { _n.Text = text; return this; }
+            public Builder SetAutoCancel(bool autoCancel) { _n.AutoCancel = autoCancel; return this; }
+            public Builder SetContentIntent(PendingIntent intent) { _n.ContentIntent = intent; return this; }
+            public Builder SetLargeIcon(Android.Graphics.Bitmap icon) { _n.LargeIcon = icon; return this; }
+            public Builder SetStyle(Style style) { _n.Style = style; return this; }
+            public Builder SetPriority(int priority) => this;
+            public Builder SetChannelId(string channelId) { _n.ChannelId = channelId; return this; }
+            public Notification Build() => _n;
+        }
+    }
+
+    public class NotificationManagerCompat : Java.Lang.Object
+    {
+        NotificationManagerCompat() { }
+        public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
+        public void Notify(int id, Notification notification) => NotificationManager.Instance.Notify(id, notification);
+        public void Cancel(int id) => NotificationManager.Instance.Cancel(id);
+        public bool AreNotificationsEnabled() => true;
+    }
+
+    public class TaskStackBuilder : Java.Lang.Object
+    {
+        readonly Context _context;
+        readonly List<Intent> _intents = new List<Intent>();
+        TaskStackBuilder(Context context) { _context = context; }
+        public static TaskStackBuilder Create(Context context) => new TaskStackBuilder(context);
+        public TaskStackBuilder AddNextIntent(Intent nextIntent) { _intents.Add(nextIntent); return this; }
+        public TaskStackBuilder AddParentStack(Type sourceActivityClass) => this;
+        public PendingIntent GetPendingIntent(int requestCode, int flags) => _intents.Count == 0 ? null : PendingIntent.GetActivity(_context, requestCode, _intents[^1], (PendingIntentFlags)flags);
+        public void StartActivities() { foreach (var i in _intents) _context.StartActivity(i); }
+    }
+}
+
+namespace AndroidX.Core.Content
+{
+    public static class ContextCompat
+    {
+        public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission)
+            => HostRuntime.GrantedPermissions.Contains(permission) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;
+        public static int GetColor(Context context, int id) => context.Resources.GetColor(id, null);
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id, null);
+    }
+}
+
+namespace AndroidX.Core.Content.Resources
+{
+    public static class ResourcesCompat
+    {
+        public static int GetColor(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetColor(id, theme);
+        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id, theme);
+    }
+}
+
+namespace AndroidX.Core.View
+{
+    public static class GravityCompat
+    {
+        public const int Start = 8388611;
+        public const int End = 8388613;
+    }
+
+    public static class ViewCompat
+    {
+        public static void SetElevation(Android.Views.View view, float elevation) => view.Elevation = elevation;
+    }
+}

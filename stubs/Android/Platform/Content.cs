@@ -1,0 +1,387 @@
+// Stand-in for Android.Content (Context, Intent, dialogs' interface), Android.Content.PM,
+// Android.Content.Res (Resources read from the app's Resources folder), Android.Net.Uri,
+// Android.OS (Bundle, Build, Handler) and Android.Provider: state only, backed by HostRuntime.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.OS;
+
+namespace Android.Content
+{
+    public abstract class Context : Java.Lang.Object
+    {
+        public const string InputMethodService = "input_method";
+        public const string NotificationService = "notification";
+        public const string LayoutInflaterService = "layout_inflater";
+        public const string ClipboardService = "clipboard";
+
+        public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
+        public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
+        public virtual string PackageName => HostRuntime.PackageName;
+        public virtual Context ApplicationContext => HostRuntime.Application;
+        public virtual int ThemeResId { get; protected set; }
+        public virtual void SetTheme(int resid) => ThemeResId = resid;
+
+        public string GetString(int resId) => Resources.GetString(resId);
+        public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
+
+        public virtual Java.Lang.Object GetSystemService(string name) => name switch
+        {
+            InputMethodService => Android.Views.InputMethods.InputMethodManager.Instance,
+            NotificationService => NotificationManager.Instance,
+            LayoutInflaterService => Android.Views.LayoutInflater.From(this),
+            _ => null,
+        };
+
+        public virtual void StartActivity(Intent intent) => HostRuntime.StartActivity(this, intent, -1, null, null);
+
+        public virtual ComponentName StartService(Intent service)
+        {
+            lock (HostRuntime.StartedServices) HostRuntime.StartedServices.Add(service);
+            return new ComponentName(PackageName, service.ComponentType?.FullName ?? service.Action);
+        }
+
+        public virtual void SendBroadcast(Intent intent) { }
+
+        public Android.Content.Res.TypedArray ObtainStyledAttributes(int resid, int[] attrs)
+            => new Android.Content.Res.TypedArray(ThemeResId != 0 ? ThemeResId : resid, attrs);
+        public Android.Content.Res.TypedArray ObtainStyledAttributes(int[] attrs)
+            => new Android.Content.Res.TypedArray(ThemeResId, attrs);
+    }
+
+    public class ContextWrapper : Context
+    {
+        public ContextWrapper() { }
+        public ContextWrapper(Context baseContext) { BaseContext = baseContext; }
+        public Context BaseContext { get; private set; }
+        public override int ThemeResId { get => base.ThemeResId != 0 ? base.ThemeResId : BaseContext?.ThemeResId ?? 0; protected set => base.ThemeResId = value; }
+        public override void StartActivity(Intent intent)
+        {
+            if (BaseContext != null) BaseContext.StartActivity(intent); else base.StartActivity(intent);
+        }
+    }
+
+    public class ComponentName : Java.Lang.Object
+    {
+        public ComponentName(string package, string className) { PackageName = package; ClassName = className; }
+        public string PackageName { get; }
+        public string ClassName { get; }
+    }
+
+    public class ContentResolver : Java.Lang.Object { }
+
+    public class ActivityNotFoundException : Java.Lang.RuntimeException
+    {
+        public ActivityNotFoundException() { }
+        public ActivityNotFoundException(string message) : base(message) { }
+    }
+
+    [Flags]
+    public enum ActivityFlags
+    {
+        NoHistory = 0x40000000, SingleTop = 0x20000000, NewTask = 0x10000000, ClearTop = 0x04000000,
+        ClearTask = 0x00008000, ReorderToFront = 0x00020000, NoAnimation = 0x00010000,
+    }
+
+    public enum DialogButtonType { Positive = -1, Negative = -2, Neutral = -3 }
+
+    public class DialogClickEventArgs : EventArgs
+    {
+        public DialogClickEventArgs(int which) { Which = which; }
+        public int Which { get; }
+    }
+
+    public interface IDialogInterface
+    {
+        void Cancel();
+        void Dismiss();
+    }
+
+    public class Intent : Java.Lang.Object, IParcelable
+    {
+        public const string ActionMain = "android.intent.action.MAIN";
+        public const string ActionView = "android.intent.action.VIEW";
+        public const string ActionSend = "android.intent.action.SEND";
+        public const string ActionSendto = "android.intent.action.SENDTO";
+        public const string ActionDial = "android.intent.action.DIAL";
+        public const string ActionChooser = "android.intent.action.CHOOSER";
+        public const string CategoryDefault = "android.intent.category.DEFAULT";
+        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
+        public const string ExtraEmail = "android.intent.extra.EMAIL";
+        public const string ExtraSubject = "android.intent.extra.SUBJECT";
+        public const string ExtraText = "android.intent.extra.TEXT";
+        public const string ExtraIntent = "android.intent.extra.INTENT";
+        public const string ExtraTitle = "android.intent.extra.TITLE";
+
+        Bundle _extras;
+
+        public Intent() { }
+        public Intent(string action) { Action = action; }
+        public Intent(string action, Android.Net.Uri uri) { Action = action; Data = uri; }
+        public Intent(Context packageContext, Type type) { ComponentType = type; }
+        public Intent(Intent other)
+        {
+            Action = other.Action; Data = other.Data; Type = other.Type; Flags = other.Flags; Package = other.Package;
+            ComponentType = other.ComponentType; Categories.AddRange(other.Categories);
+            if (other._extras != null) _extras = new Bundle(other._extras);
+        }
+
+        /// <summary>The activity class this intent names (explicit intent), or null.</summary>
+        public Type ComponentType { get; private set; }
+        public string Action { get; set; }
+        public Android.Net.Uri Data { get; set; }
+        public string DataString => Data?.ToString();
+        public string Type { get; set; }
+        public string Package { get; set; }
+        public ActivityFlags Flags { get; set; }
+        public List<string> Categories { get; } = new List<string>();
+        public Bundle Extras => _extras == null ? null : new Bundle(_extras);
+        Bundle Ext => _extras ??= new Bundle();
+
+        public Intent SetComponent(Type type) { ComponentType = type; return this; }
+        public Intent SetClass(Context packageContext, Type type) { ComponentType = type; return this; }
+        public Intent SetAction(string action) { Action = action; return this; }
+        public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
+        public Intent SetType(string type) { Type = type; return this; }
+        public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
+        public Intent SetPackage(string package) { Package = package; return this; }
+        public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
+        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
+        public Intent AddCategory(string category) { Categories.Add(category); return this; }
+
+        public Intent PutExtra(string name, string value) { Ext.PutString(name, value); return this; }
+        public Intent PutExtra(string name, int value) { Ext.PutInt(name, value); return this; }
+        public Intent PutExtra(string name, long value) { Ext.PutLong(name, value); return this; }
+        public Intent PutExtra(string name, bool value) { Ext.PutBoolean(name, value); return this; }
+        public Intent PutExtra(string name, double value) { Ext.PutDouble(name, value); return this; }
+        public Intent PutExtra(string name, float value) { Ext.PutFloat(name, value); return this; }
+        public Intent PutExtra(string name, string[] value) { Ext.PutStringArray(name, value); return this; }
+        public Intent PutExtra(string name, int[] value) { Ext.PutIntArray(name, value); return this; }
+        public Intent PutExtra(string name, Bundle value) { Ext.PutBundle(name, value); return this; }
+        public Intent PutExtra(string name, IParcelable value) { Ext.PutParcelable(name, value); return this; }
+        public Intent PutExtras(Bundle extras) { Ext.PutAll(extras); return this; }
+        public Intent PutExtras(Intent src) { if (src._extras != null) Ext.PutAll(src._extras); return this; }
+        public void RemoveExtra(string name) => _extras?.Remove(name);
+        public bool HasExtra(string name) => _extras?.ContainsKey(name) == true;
+
+        public string GetStringExtra(string name) => _extras?.GetString(name);
+        public int GetIntExtra(string name, int defaultValue) => _extras == null ? defaultValue : _extras.GetInt(name, defaultValue);
+        public long GetLongExtra(string name, long defaultValue) => _extras == null ? defaultValue : _extras.GetLong(name, defaultValue);
+        public bool GetBooleanExtra(string name, bool defaultValue) => _extras == null ? defaultValue : _extras.GetBoolean(name, defaultValue);
+        public double GetDoubleExtra(string name, double defaultValue) => _extras == null ? defaultValue : _extras.GetDouble(name, defaultValue);
+        public float GetFloatExtra(string name, float defaultValue) => _extras == null ? defaultValue : _extras.GetFloat(name, defaultValue);
+        public string[] GetStringArrayExtra(string name) => _extras?.GetStringArray(name);
+        public int[] GetIntArrayExtra(string name) => _extras?.GetIntArray(name);
+        public Bundle GetBundleExtra(string name) => _extras?.GetBundle(name);
+
+        public static Intent CreateChooser(Intent target, string title)
+        {
+            var chooser = new Intent(ActionChooser);
+            chooser.PutExtra(ExtraIntent, target);
+            chooser.PutExtra(ExtraTitle, title);
+            return chooser;
+        }
+
+        public override string ToString()
+        {
+            var parts = new List<string>();
+            if (Action != null) parts.Add("act=" + Action);
+            if (Data != null) parts.Add("dat=" + Data);
+            if (Type != null) parts.Add("typ=" + Type);
+            if (ComponentType != null) parts.Add("cmp=" + ComponentType.Name);
+            if (_extras != null && !_extras.IsEmpty) parts.Add("extras=" + _extras);
+            return "Intent { " + string.Join(" ", parts) + " }";
+        }
+    }
+}
+
+namespace Android.Content.PM
+{
+    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    public enum Permission { Denied = -1, Granted = 0 }
+    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
+    [Flags]
+    public enum ConfigChanges { Orientation = 0x80, ScreenSize = 0x400, UiMode = 0x200, Keyboard = 0x10, KeyboardHidden = 0x20 }
+}
+
+namespace Android.Content.Res
+{
+    [Flags]
+    public enum UiMode { NightUndefined = 0, NightNo = 0x10, NightYes = 0x20, NightMask = 0x30, TypeNormal = 1, TypeMask = 0xf }
+
+    public class Configuration : Java.Lang.Object
+    {
+        public UiMode UiMode { get; set; } = UiMode.TypeNormal | (HostRuntime.NightMode ? UiMode.NightYes : UiMode.NightNo);
+    }
+
+    /// <summary>The app's resources: strings, arrays, colours and layouts read from HostRuntime.ResourcesPath, names from the designer class.</summary>
+    public class Resources : Java.Lang.Object
+    {
+        internal static readonly Resources Instance = new Resources();
+        public Configuration Configuration { get; } = new Configuration();
+        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
+
+        public string GetString(int id) => ResourceTable.GetString(id);
+        public string GetString(int id, params object[] formatArgs) => ResourceTable.Format(GetString(id), formatArgs);
+        public string GetText(int id) => GetString(id);
+        public string[] GetStringArray(int id) => ResourceTable.GetArray(id);
+        public int GetColor(int id, Theme theme) => ResourceTable.GetColor(id);
+        public int GetColor(int id) => ResourceTable.GetColor(id);
+        public int GetInteger(int id) => int.TryParse(ResourceTable.GetValue("Integer", "integer", id), out var v) ? v : 0;
+        public bool GetBoolean(int id) => ResourceTable.GetValue("Boolean", "bool", id) == "true";
+        public float GetDimension(int id) => ResourceTable.GetDimension(id);
+        public int GetDimensionPixelSize(int id) => (int)GetDimension(id);
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => Android.Graphics.Drawables.Drawable.FromResource(id);
+        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Android.Graphics.Drawables.Drawable.FromResource(id);
+        public System.IO.Stream OpenRawResource(int id) => ResourceTable.OpenRaw(id);
+        public string GetResourceEntryName(int id) => ResourceTable.NameOfAny(id);
+        public int GetIdentifier(string name, string defType, string defPackage) => ResourceTable.Identifier(name, defType, defPackage);
+
+        public class Theme : Java.Lang.Object { }
+        public class NotFoundException : Java.Lang.RuntimeException { public NotFoundException(string message) : base(message) { } }
+    }
+
+    /// <summary>Theme attribute values: resolved through the theme's style items in values/*.xml.</summary>
+    public class TypedArray : Java.Lang.Object
+    {
+        readonly int _style;
+        readonly int[] _attrs;
+        internal TypedArray(int style, int[] attrs) { _style = style; _attrs = attrs; }
+        public int Length() => _attrs.Length;
+        public int GetColor(int index, int defValue) => ResourceTable.ThemeColor(_style, _attrs[index]) ?? defValue;
+        public string GetString(int index) => ResourceTable.ThemeValue(_style, _attrs[index]);
+        public void Recycle() { }
+    }
+}
+
+namespace Android.Net
+{
+    public class Uri : Java.Lang.Object
+    {
+        readonly string _text;
+        Uri(string text) { _text = text; }
+        public static Uri Parse(string uriString) => new Uri(uriString);
+        public static Uri FromParts(string scheme, string ssp, string fragment) => new Uri(scheme + ":" + ssp + (fragment == null ? "" : "#" + fragment));
+        System.Uri Sys => System.Uri.TryCreate(_text, UriKind.Absolute, out var u) ? u : null;
+        public string Scheme => _text?.Contains(':') == true ? _text.Substring(0, _text.IndexOf(':')) : null;
+        public string Host => Sys?.Host;
+        public string Path => Sys?.AbsolutePath;
+        public string GetQueryParameter(string key)
+        {
+            var q = Sys?.Query?.TrimStart('?');
+            if (string.IsNullOrEmpty(q)) return null;
+            foreach (var pair in q.Split('&'))
+            {
+                var kv = pair.Split('=', 2);
+                if (System.Uri.UnescapeDataString(kv[0]) == key) return kv.Length > 1 ? System.Uri.UnescapeDataString(kv[1].Replace('+', ' ')) : "";
+            }
+            return null;
+        }
+        public override string ToString() => _text;
+    }
+}
+
+namespace Android.OS
+{
+    public interface IParcelable : Android.Runtime.IJavaObject { }
+    public interface IBinder : Android.Runtime.IJavaObject { }
+
+    internal sealed class Binder : Java.Lang.Object, IBinder { }
+
+    /// <summary>Key-value extras and saved state.</summary>
+    public class Bundle : Java.Lang.Object, IParcelable
+    {
+        readonly Dictionary<string, object> _map = new Dictionary<string, object>();
+        public Bundle() { }
+        public Bundle(Bundle other) { if (other != null) foreach (var kv in other._map) _map[kv.Key] = kv.Value; }
+
+        public bool IsEmpty => _map.Count == 0;
+        public int Size() => _map.Count;
+        public ICollection<string> KeySet() => _map.Keys.ToList();
+        public bool ContainsKey(string key) => _map.ContainsKey(key);
+        public void Remove(string key) => _map.Remove(key);
+        public void Clear() => _map.Clear();
+        public void PutAll(Bundle bundle) { if (bundle != null) foreach (var kv in bundle._map) _map[kv.Key] = kv.Value; }
+        /// <summary>The raw .NET value under key (host use).</summary>
+        public object GetValue(string key) => _map.TryGetValue(key, out var v) ? v : null;
+
+        public void PutString(string key, string value) => _map[key] = value;
+        public void PutInt(string key, int value) => _map[key] = value;
+        public void PutLong(string key, long value) => _map[key] = value;
+        public void PutBoolean(string key, bool value) => _map[key] = value;
+        public void PutDouble(string key, double value) => _map[key] = value;
+        public void PutFloat(string key, float value) => _map[key] = value;
+        public void PutStringArray(string key, string[] value) => _map[key] = value;
+        public void PutIntArray(string key, int[] value) => _map[key] = value;
+        public void PutBundle(string key, Bundle value) => _map[key] = value;
+        public void PutParcelable(string key, IParcelable value) => _map[key] = value;
+
+        T Get<T>(string key, T def) => _map.TryGetValue(key, out var v) && v is T t ? t : def;
+        public string GetString(string key) => Get<string>(key, null);
+        public string GetString(string key, string defaultValue) => Get(key, defaultValue);
+        public int GetInt(string key) => Get(key, 0);
+        public int GetInt(string key, int defaultValue) => Get(key, defaultValue);
+        public long GetLong(string key) => Get(key, 0L);
+        public long GetLong(string key, long defaultValue) => Get(key, defaultValue);
+        public bool GetBoolean(string key) => Get(key, false);
+        public bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
+        public double GetDouble(string key) => Get(key, 0d);
+        public double GetDouble(string key, double defaultValue) => Get(key, defaultValue);
+        public float GetFloat(string key) => Get(key, 0f);
+        public float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
+        public string[] GetStringArray(string key) => Get<string[]>(key, null);
+        public int[] GetIntArray(string key) => Get<int[]>(key, null);
+        public Bundle GetBundle(string key) => Get<Bundle>(key, null);
+        public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
+
+        public override string ToString() => "{" + string.Join(", ", _map.Select(kv => kv.Key + "=" + (kv.Value is Array a ? "[" + string.Join(",", a.Cast<object>()) + "]" : kv.Value))) + "}";
+    }
+
+    public enum BuildVersionCodes
+    {
+        Kitkat = 19, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31, SV2 = 32, Tiramisu = 33, UpsideDownCake = 34,
+    }
+
+    public static class Build
+    {
+        public static string Serial => "unknown";
+        public static string Model => "Stand-in";
+        public static string Manufacturer => "Android";
+        public static class VERSION
+        {
+            public static BuildVersionCodes SdkInt => BuildVersionCodes.UpsideDownCake;
+            public static string Release => "14";
+        }
+    }
+
+    public class Looper : Java.Lang.Object
+    {
+        public static Looper MainLooper { get; } = new Looper();
+        public static Looper MyLooper() => HostRuntime.IsMainThread ? MainLooper : null;
+    }
+
+    /// <summary>Posts work to the main thread's queue.</summary>
+    public class Handler : Java.Lang.Object
+    {
+        public Handler() { }
+        public Handler(Looper looper) { }
+        public bool Post(Action action) { HostRuntime.Post(action); return true; }
+        public bool PostDelayed(Action action, long delayMillis) { HostRuntime.PostDelayed(action, delayMillis); return true; }
+    }
+}
+
+namespace Android.Provider
+{
+    public static class Settings
+    {
+        public static class Secure
+        {
+            public const string AndroidId = "android_id";
+            /// <summary>The device's id (env ANDROID_ID, else one derived from the machine name).</summary>
+            public static string GetString(Android.Content.ContentResolver resolver, string name)
+                => name == AndroidId ? System.Environment.GetEnvironmentVariable("ANDROID_ID")
+                    ?? Android.ResourceTable.StableId("android-id:" + System.Environment.MachineName) : null;
+        }
+    }
+}

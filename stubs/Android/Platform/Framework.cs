@@ -1,0 +1,383 @@
+// Stand-in for the smaller Android framework namespaces the app calls: Android.Graphics (colours,
+// bitmaps as named placeholders, geometry), Android.Graphics.Drawables, Android.Text (text
+// events, HTML to plain text), Android.Transitions (listeners told at once), Android.Util (Log to
+// stderr), Android.Locations. No pixels are drawn anywhere.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Android.App;
+using Android.Content;
+using Android.Views;
+
+namespace Android.Graphics
+{
+    public struct Color
+    {
+        readonly int _argb;
+        public Color(int argb) { _argb = argb; }
+        public Color(byte r, byte g, byte b) : this(r, g, b, 255) { }
+        public Color(byte r, byte g, byte b, byte a) { _argb = (a << 24) | (r << 16) | (g << 8) | b; }
+        public byte A => (byte)(_argb >> 24);
+        public byte R => (byte)(_argb >> 16);
+        public byte G => (byte)(_argb >> 8);
+        public byte B => (byte)_argb;
+        public int ToArgb() => _argb;
+        public static implicit operator int(Color c) => c._argb;
+        public static implicit operator Color(int argb) => new Color(argb);
+        public static Color White => new Color(unchecked((int)0xffffffff));
+        public static Color Black => new Color(unchecked((int)0xff000000));
+        public static Color Transparent => new Color(0);
+        public static Color Red => new Color(unchecked((int)0xffff0000));
+        public static Color Gray => new Color(unchecked((int)0xff888888));
+        public static Color ParseColor(string colorString) => new Color(ResourceTable.ParseColor(colorString) ?? throw new ArgumentException("Unknown color"));
+        public static int Argb(int a, int r, int g, int b) => (a << 24) | (r << 16) | (g << 8) | b;
+        public static int Rgb(int r, int g, int b) => Argb(255, r, g, b);
+        public override string ToString() => "#" + ((uint)_argb).ToString("x8");
+    }
+
+    public class Point : Java.Lang.Object
+    {
+        public Point() { }
+        public Point(int x, int y) { X = x; Y = y; }
+        public int X { get; set; }
+        public int Y { get; set; }
+    }
+
+    public class PointF : Java.Lang.Object
+    {
+        public PointF() { }
+        public PointF(float x, float y) { X = x; Y = y; }
+        public float X { get; set; }
+        public float Y { get; set; }
+    }
+
+    public class Rect : Java.Lang.Object
+    {
+        public Rect() { }
+        public Rect(int left, int top, int right, int bottom) { Set(left, top, right, bottom); }
+        public int Left { get; set; }
+        public int Top { get; set; }
+        public int Right { get; set; }
+        public int Bottom { get; set; }
+        public int Width() => Right - Left;
+        public int Height() => Bottom - Top;
+        public void Set(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
+    }
+
+    /// <summary>A bitmap is only its size and where it came from (a URL or resource name).</summary>
+    public class Bitmap : Java.Lang.Object
+    {
+        internal Bitmap(int width, int height, string source) { Width = width; Height = height; Source = source; }
+        public int Width { get; }
+        public int Height { get; }
+        public string Source { get; }
+        public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height, null);
+        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(dstWidth, dstHeight, src?.Source);
+        public void Recycle() { }
+        public override string ToString() => Source ?? $"bitmap {Width}x{Height}";
+
+        public sealed class Config : Java.Lang.Object
+        {
+            Config() { }
+            public static Config Argb8888 { get; } = new Config();
+            public static Config Rgb565 { get; } = new Config();
+        }
+    }
+
+    public static class BitmapFactory
+    {
+        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => new Bitmap(1, 1, ResourceTable.NameOfAny(id));
+    }
+
+    public class Canvas : Java.Lang.Object
+    {
+        public Canvas() { }
+        public Canvas(Bitmap bitmap) { }
+        public int Width => 0;
+        public int Height => 0;
+        public void DrawColor(Color color) { }
+    }
+
+    public class Paint : Java.Lang.Object
+    {
+        public Color Color { get; set; }
+        public bool AntiAlias { get; set; }
+    }
+
+    public class PorterDuff : Java.Lang.Object
+    {
+        public sealed class Mode : Java.Lang.Object
+        {
+            Mode() { }
+            public static Mode SrcAtop { get; } = new Mode();
+            public static Mode SrcIn { get; } = new Mode();
+            public static Mode Multiply { get; } = new Mode();
+        }
+    }
+
+    public sealed class BlendMode : Java.Lang.Object
+    {
+        BlendMode() { }
+        public static BlendMode SrcAtop { get; } = new BlendMode();
+        public static BlendMode SrcIn { get; } = new BlendMode();
+        public static BlendMode Multiply { get; } = new BlendMode();
+    }
+
+    public class ColorFilter : Java.Lang.Object
+    {
+        public Color Color { get; protected set; }
+    }
+
+    public class BlendModeColorFilter : ColorFilter
+    {
+        public BlendModeColorFilter(int color, BlendMode mode) { Color = color; }
+    }
+
+    public class PorterDuffColorFilter : ColorFilter
+    {
+        public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { Color = color; }
+    }
+
+    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
+
+    public class Typeface : Java.Lang.Object
+    {
+        public static Typeface Default { get; } = new Typeface();
+        public static Typeface DefaultBold { get; } = new Typeface();
+        public static Typeface Create(Typeface family, TypefaceStyle style) => family;
+    }
+}
+
+namespace Android.Graphics.Drawables
+{
+    /// <summary>A drawable is its resource name (or colour, or bitmap) and its filter.</summary>
+    public class Drawable : Java.Lang.Object
+    {
+        public string Name { get; protected set; }
+        public int ResourceId { get; private set; }
+        public ColorFilter ColorFilter { get; private set; }
+        public int Alpha { get; set; } = 255;
+
+        public static Drawable FromResource(int id) => new Drawable { ResourceId = id, Name = ResourceTable.NameOfAny(id) ?? "#" + id };
+        public void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
+        public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
+        public void ClearColorFilter() => ColorFilter = null;
+        public void SetTint(int tintColor) => ColorFilter = new BlendModeColorFilter(tintColor, BlendMode.SrcIn);
+        public void SetBounds(int left, int top, int right, int bottom) { }
+        public int IntrinsicWidth => 24;
+        public int IntrinsicHeight => 24;
+        public Drawable Mutate() => this;
+        public override string ToString() => Name;
+    }
+
+    public class ColorDrawable : Drawable
+    {
+        public ColorDrawable(Color color) { Color = color; Name = color.ToString(); }
+        public Color Color { get; }
+    }
+
+    public class BitmapDrawable : Drawable
+    {
+        public BitmapDrawable(Bitmap bitmap) { Bitmap = bitmap; Name = bitmap?.ToString(); }
+        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap) : this(bitmap) { }
+        public Bitmap Bitmap { get; }
+    }
+
+    public class Icon : Java.Lang.Object
+    {
+        public static Icon CreateWithResource(Context context, int resId) => new Icon();
+    }
+}
+
+namespace Android.Text
+{
+    public interface ISpanned : Java.Lang.ICharSequence { }
+    public interface IEditable : ISpanned { }
+
+    /// <summary>Plain text standing for styled text.</summary>
+    public class SpannedString : Java.Lang.Object, ISpanned
+    {
+        readonly string _text;
+        public SpannedString(string text) { _text = text ?? ""; }
+        public int Length() => _text.Length;
+        public char CharAt(int index) => _text[index];
+        public IEnumerator<char> GetEnumerator() => _text.GetEnumerator();
+        IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
+        public override string ToString() => _text;
+    }
+
+    public class SpannableString : SpannedString
+    {
+        public SpannableString(string text) : base(text) { }
+        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }
+    }
+
+    public enum SpanTypes { ExclusiveExclusive = 33, InclusiveExclusive = 17 }
+
+    public class Editable : SpannedString, IEditable
+    {
+        public Editable(string text) : base(text) { }
+    }
+
+    public interface ITextWatcher : Android.Runtime.IJavaObject
+    {
+        void AfterTextChanged(IEditable s);
+        void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after);
+        void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
+    }
+
+    public class TextChangedEventArgs : EventArgs
+    {
+        public TextChangedEventArgs(IEnumerable<char> text, int start, int before, int after) { Text = text is string s ? new SpannedString(s) : text; Start = start; BeforeCount = before; AfterCount = after; }
+        /// <summary>The text (its ToString() is the text).</summary>
+        public IEnumerable<char> Text { get; }
+        public int Start { get; }
+        public int BeforeCount { get; }
+        public int AfterCount { get; }
+    }
+
+    public class AfterTextChangedEventArgs : EventArgs
+    {
+        public AfterTextChangedEventArgs(IEditable editable) { Editable = editable; }
+        public IEditable Editable { get; }
+    }
+
+    [Flags]
+    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
+
+    [Flags]
+    public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, TextVariationEmailAddress = 32, TextVariationPassword = 128 }
+
+    public static class Html
+    {
+        /// <summary>HTML to its text: line breaks kept, tags dropped, entities decoded.</summary>
+        public static ISpanned FromHtml(string source, FromHtmlOptions flags) => FromHtml(source);
+        public static ISpanned FromHtml(string source)
+        {
+            if (source == null) return new SpannedString("");
+            var s = Regex.Replace(source, @"<\s*br\s*/?\s*>", "\n", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"<\s*/\s*(p|div|li|h\d)\s*>", "\n", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"<\s*li\s*>", "• ", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, "<[^>]+>", "");
+            return new SpannedString(System.Net.WebUtility.HtmlDecode(s).Trim('\n'));
+        }
+    }
+
+    public static class TextUtils
+    {
+        public static bool IsEmpty(string s) => string.IsNullOrEmpty(s);
+    }
+}
+
+namespace Android.Text.Format
+{
+    public static class DateFormat
+    {
+        public static bool Is24HourFormat(Context context) => System.Globalization.CultureInfo.CurrentCulture.DateTimeFormat.ShortTimePattern.Contains('H');
+    }
+}
+
+namespace Android.Text.Method
+{
+    public interface IMovementMethod : Android.Runtime.IJavaObject { }
+
+    public class LinkMovementMethod : Java.Lang.Object, IMovementMethod
+    {
+        public static IMovementMethod Instance { get; } = new LinkMovementMethod();
+    }
+}
+
+namespace Android.Transitions
+{
+    /// <summary>A transition: no animation runs, so the listeners hear start and end at once (end after the current work).</summary>
+    public class Transition : Java.Lang.Object
+    {
+        internal readonly List<ITransitionListener> Listeners = new List<ITransitionListener>();
+        public Transition AddListener(ITransitionListener listener) { Listeners.Add(listener); return this; }
+        public Transition RemoveListener(ITransitionListener listener) { Listeners.Remove(listener); return this; }
+        public Transition ExcludeChildren(View target, bool exclude) => this;
+        public Transition ExcludeTarget(View target, bool exclude) => this;
+        public Transition SetDuration(long duration) => this;
+
+        public interface ITransitionListener : Android.Runtime.IJavaObject
+        {
+            void OnTransitionCancel(Transition transition);
+            void OnTransitionEnd(Transition transition);
+            void OnTransitionPause(Transition transition);
+            void OnTransitionResume(Transition transition);
+            void OnTransitionStart(Transition transition);
+        }
+    }
+
+    public class TransitionSet : Transition { }
+
+    public class AutoTransition : TransitionSet { }
+
+    public static class TransitionManager
+    {
+        public static void BeginDelayedTransition(ViewGroup sceneRoot) => BeginDelayedTransition(sceneRoot, null);
+        public static void BeginDelayedTransition(ViewGroup sceneRoot, Transition transition)
+        {
+            if (transition == null) return;
+            var listeners = transition.Listeners.ToList();
+            foreach (var l in listeners) l.OnTransitionStart(transition);
+            HostRuntime.Post(() => { foreach (var l in listeners) l.OnTransitionEnd(transition); });
+        }
+    }
+}
+
+namespace Android.Util
+{
+    public interface IAttributeSet : Android.Runtime.IJavaObject
+    {
+        int AttributeCount { get; }
+        string GetAttributeValue(string namespaceUri, string name);
+    }
+
+    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
+
+    public class DisplayMetrics : Java.Lang.Object
+    {
+        public float Density { get; set; } = 1;
+        public int WidthPixels { get; set; } = 1080;
+        public int HeightPixels { get; set; } = 2340;
+    }
+
+    public class TypedValue : Java.Lang.Object
+    {
+        public int Data { get; set; }
+        public int ResourceId { get; set; }
+        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit == ComplexUnitType.Px ? value : value * metrics.Density;
+    }
+
+    /// <summary>Logcat: lines go to standard error as "L/tag: message".</summary>
+    public static class Log
+    {
+        static int Write(char level, string tag, string msg) { HostRuntime.WriteLog(level + "/" + tag + ": " + msg); return 0; }
+        static string F(string format, object[] args) => args == null || args.Length == 0 ? format : string.Format(format, args);
+        public static int Debug(string tag, string msg) => Write('D', tag, msg);
+        public static int Debug(string tag, string format, params object[] args) => Write('D', tag, F(format, args));
+        public static int Info(string tag, string msg) => Write('I', tag, msg);
+        public static int Info(string tag, string format, params object[] args) => Write('I', tag, F(format, args));
+        public static int Warn(string tag, string msg) => Write('W', tag, msg);
+        public static int Warn(string tag, string format, params object[] args) => Write('W', tag, F(format, args));
+        public static int Error(string tag, string msg) => Write('E', tag, msg);
+        public static int Error(string tag, string format, params object[] args) => Write('E', tag, F(format, args));
+        public static int Verbose(string tag, string msg) => Write('V', tag, msg);
+        public static int Verbose(string tag, string format, params object[] args) => Write('V', tag, F(format, args));
+    }
+}
+
+namespace Android.Locations
+{
+    public class Location : Java.Lang.Object
+    {
+        public Location(string provider) { Provider = provider; }
+        public string Provider { get; }
+        public double Latitude { get; set; }
+        public double Longitude { get; set; }
+        public float Accuracy { get; set; }
+    }
+}

@@ -1,0 +1,592 @@
+// Stand-in for Google Play services as the app calls them: availability (always available),
+// the API client, fused location (the host's location from env ANDROID_LOCATION="lat,lng", else
+// no fix), tasks, and Maps. The map draws nothing: GoogleMap keeps its markers, polygons,
+// polylines, circles and camera; a nominal 1080x1920 viewport gives the projection and the
+// visible region; OnMapReady comes after GetMapAsync; the host taps markers through ClickMarker.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Android.App;
+using Android.Content;
+using Android.Graphics;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using Android.Gms.Maps.Model;
+
+namespace Android.Gms.Common
+{
+    public static class ConnectionResult
+    {
+        public const int Success = 0;
+        public const int ServiceMissing = 1;
+        public const int ServiceVersionUpdateRequired = 2;
+        public const int ServiceDisabled = 3;
+    }
+
+    public class GoogleApiAvailability : Java.Lang.Object
+    {
+        public static GoogleApiAvailability Instance { get; } = new GoogleApiAvailability();
+        public int IsGooglePlayServicesAvailable(Context context) => ConnectionResult.Success;
+        public bool IsUserResolvableError(int errorCode) => errorCode != ConnectionResult.Success;
+        public string GetErrorString(int errorCode) => errorCode == ConnectionResult.Success ? "SUCCESS" : "SERVICE_ERROR_" + errorCode;
+        public Dialog GetErrorDialog(Android.App.Activity activity, int errorCode, int requestCode) => new AlertDialog.Builder(activity).SetMessage(GetErrorString(errorCode)).Create();
+    }
+}
+
+namespace Android.Gms.Common.Apis
+{
+    public class Api : Java.Lang.Object
+    {
+        public Api(string name) { Name = name; }
+        public string Name { get; }
+    }
+
+    public class GoogleApiClient : Java.Lang.Object
+    {
+        GoogleApiClient() { }
+        public bool IsConnected { get; private set; }
+        public void Connect() => IsConnected = true;
+        public void Disconnect() => IsConnected = false;
+
+        public class Builder : Java.Lang.Object
+        {
+            public Builder(Context context) { }
+            public Builder AddApi(Api api) => this;
+            public GoogleApiClient Build() => new GoogleApiClient();
+        }
+    }
+}
+
+namespace Android.Gms.Tasks
+{
+    public interface IOnCompleteListener : Android.Runtime.IJavaObject { void OnComplete(Task task); }
+    public interface IOnSuccessListener : Android.Runtime.IJavaObject { void OnSuccess(Java.Lang.Object result); }
+    public interface IOnFailureListener : Android.Runtime.IJavaObject { void OnFailure(Exception e); }
+
+    /// <summary>A finished Play services task (its result is known when it is made).</summary>
+    public class Task : Java.Lang.Object
+    {
+        internal Task(Java.Lang.Object result, Exception error) { Result = result; Error = error; }
+        public bool IsComplete => true;
+        public bool IsCanceled => false;
+        public bool IsSuccessful => Error == null;
+        public Java.Lang.Object Result { get; }
+        public Exception Error { get; }
+
+        public Task AddOnCompleteListener(IOnCompleteListener listener) { HostRuntime.Post(() => listener.OnComplete(this)); return this; }
+        public Task AddOnCompleteListener(Android.App.Activity activity, IOnCompleteListener listener) => AddOnCompleteListener(listener);
+        public Task AddOnSuccessListener(IOnSuccessListener listener) { if (IsSuccessful) HostRuntime.Post(() => listener.OnSuccess(Result)); return this; }
+    }
+}
+
+namespace Android.Gms.Extensions
+{
+    public static class TasksExtensions
+    {
+        public static System.Threading.Tasks.Task<TResult> AsAsync<TResult>(this Android.Gms.Tasks.Task task) where TResult : class, Android.Runtime.IJavaObject
+            => task.IsSuccessful ? System.Threading.Tasks.Task.FromResult(task.Result as TResult) : System.Threading.Tasks.Task.FromException<TResult>(task.Error);
+        public static System.Threading.Tasks.Task AsAsync(this Android.Gms.Tasks.Task task)
+            => task.IsSuccessful ? System.Threading.Tasks.Task.CompletedTask : System.Threading.Tasks.Task.FromException(task.Error);
+    }
+}
+
+namespace Android.Gms.Location
+{
+    public interface IFusedLocationProviderClient : Android.Runtime.IJavaObject
+    {
+        System.Threading.Tasks.Task<Android.Locations.Location> GetLastLocationAsync();
+        Android.Gms.Tasks.Task LastLocation { get; }
+    }
+
+    public class FusedLocationProviderClient : Java.Lang.Object, IFusedLocationProviderClient
+    {
+        /// <summary>The device's last fix: env ANDROID_LOCATION="lat,lng", else none (null).</summary>
+        static Android.Locations.Location Fix()
+        {
+            var s = System.Environment.GetEnvironmentVariable("ANDROID_LOCATION")?.Split(',');
+            var ci = System.Globalization.CultureInfo.InvariantCulture;
+            if (s == null || s.Length != 2 || !double.TryParse(s[0], System.Globalization.NumberStyles.Float, ci, out var lat) || !double.TryParse(s[1], System.Globalization.NumberStyles.Float, ci, out var lng)) return null;
+            return new Android.Locations.Location("fused") { Latitude = lat, Longitude = lng, Accuracy = 10 };
+        }
+
+        public System.Threading.Tasks.Task<Android.Locations.Location> GetLastLocationAsync() => System.Threading.Tasks.Task.FromResult(Fix());
+        public Android.Gms.Tasks.Task LastLocation => new Android.Gms.Tasks.Task(Fix(), null);
+    }
+
+    public static class LocationServices
+    {
+        public static Android.Gms.Common.Apis.Api API { get; } = new Android.Gms.Common.Apis.Api("LocationServices.API");
+        public static IFusedLocationProviderClient GetFusedLocationProviderClient(Context context) => new FusedLocationProviderClient();
+        public static IFusedLocationProviderClient GetFusedLocationProviderClient(Android.App.Activity activity) => new FusedLocationProviderClient();
+    }
+}
+
+namespace Android.Gms.Location.Places
+{
+    public static class PlacesClass
+    {
+        public static Android.Gms.Common.Apis.Api GEO_DATA_API { get; } = new Android.Gms.Common.Apis.Api("Places.GEO_DATA_API");
+        public static Android.Gms.Common.Apis.Api PLACE_DETECTION_API { get; } = new Android.Gms.Common.Apis.Api("Places.PLACE_DETECTION_API");
+    }
+}
+
+namespace Android.Gms.Maps
+{
+    public interface IOnMapReadyCallback : Android.Runtime.IJavaObject { void OnMapReady(GoogleMap googleMap); }
+    public interface IOnMapsSdkInitializedCallback : Android.Runtime.IJavaObject { void OnMapsSdkInitialized(MapsInitializer.Renderer renderer); }
+
+    public class MapsInitializer : Java.Lang.Object
+    {
+        public static int Initialize(Context context) => 0;
+        public static int Initialize(Context context, Renderer preferredRenderer, IOnMapsSdkInitializedCallback callback)
+        {
+            if (callback != null) HostRuntime.Post(() => callback.OnMapsSdkInitialized(Renderer.Latest));
+            return 0;
+        }
+
+        public sealed class Renderer : Java.Lang.Object
+        {
+            readonly string _name;
+            Renderer(string name) { _name = name; }
+            public static Renderer Latest { get; } = new Renderer("LATEST");
+            public static Renderer Legacy { get; } = new Renderer("LEGACY");
+            public override string ToString() => _name;
+        }
+    }
+
+    public class GoogleMapOptions : Java.Lang.Object
+    {
+        public int MapType { get; private set; } = GoogleMap.MapTypeNormal;
+        public bool CompassEnabled { get; private set; }
+        public CameraPosition Camera { get; private set; }
+        public GoogleMapOptions InvokeMapType(int mapType) { MapType = mapType; return this; }
+        public GoogleMapOptions InvokeCompassEnabled(bool enabled) { CompassEnabled = enabled; return this; }
+        public GoogleMapOptions InvokeZoomControlsEnabled(bool enabled) => this;
+        public GoogleMapOptions InvokeLiteMode(bool enabled) => this;
+        public GoogleMapOptions InvokeCamera(CameraPosition camera) { Camera = camera; return this; }
+    }
+
+    public class UiSettings : Java.Lang.Object
+    {
+        public bool MapToolbarEnabled { get; set; } = true;
+        public bool MyLocationButtonEnabled { get; set; } = true;
+        public bool ZoomControlsEnabled { get; set; }
+        public bool CompassEnabled { get; set; } = true;
+        public bool RotateGesturesEnabled { get; set; } = true;
+        public bool ScrollGesturesEnabled { get; set; } = true;
+        public bool TiltGesturesEnabled { get; set; } = true;
+        public bool ZoomGesturesEnabled { get; set; } = true;
+        public void SetAllGesturesEnabled(bool enabled) { RotateGesturesEnabled = ScrollGesturesEnabled = TiltGesturesEnabled = ZoomGesturesEnabled = enabled; }
+    }
+
+    public class CameraUpdate : Java.Lang.Object
+    {
+        internal readonly Func<CameraPosition, CameraPosition> Apply;
+        internal CameraUpdate(Func<CameraPosition, CameraPosition> apply) { Apply = apply; }
+    }
+
+    public static class CameraUpdateFactory
+    {
+        public static CameraUpdate NewCameraPosition(CameraPosition cameraPosition) => new CameraUpdate(_ => cameraPosition);
+        public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate(c => new CameraPosition(latLng, c.Zoom, c.Tilt, c.Bearing));
+        public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate(c => new CameraPosition(latLng, zoom, c.Tilt, c.Bearing));
+        public static CameraUpdate ZoomTo(float zoom) => new CameraUpdate(c => new CameraPosition(c.Target, zoom, c.Tilt, c.Bearing));
+        public static CameraUpdate ZoomIn() => new CameraUpdate(c => new CameraPosition(c.Target, c.Zoom + 1, c.Tilt, c.Bearing));
+        public static CameraUpdate ZoomOut() => new CameraUpdate(c => new CameraPosition(c.Target, c.Zoom - 1, c.Tilt, c.Bearing));
+        public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding) => new CameraUpdate(c => Projection.Fit(bounds, padding, c));
+        public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int width, int height, int padding) => NewLatLngBounds(bounds, padding);
+    }
+
+    /// <summary>Web Mercator over a nominal 1080x1920 pixel viewport (density 2.625).</summary>
+    public class Projection : Java.Lang.Object
+    {
+        internal const int Width = 1080, Height = 1920;
+        const double Density = 2.625;
+        readonly CameraPosition _camera;
+        internal Projection(CameraPosition camera) { _camera = camera; }
+
+        static double WorldSize(float zoom) => 256 * Math.Pow(2, zoom) * Density;
+        static double X(double lng) => (lng + 180) / 360;
+        static double Y(double lat)
+        {
+            var s = Math.Sin(Math.Max(-85.05, Math.Min(85.05, lat)) * Math.PI / 180);
+            return 0.5 - Math.Log((1 + s) / (1 - s)) / (4 * Math.PI);
+        }
+        static double Lng(double x) => x * 360 - 180;
+        static double Lat(double y) => 90 - 360 * Math.Atan(Math.Exp((y - 0.5) * 2 * Math.PI)) / Math.PI;
+
+        public LatLng FromScreenLocation(Point point)
+        {
+            var size = WorldSize(_camera.Zoom);
+            var x = X(_camera.Target.Longitude) + (point.X - Width / 2.0) / size;
+            var y = Y(_camera.Target.Latitude) + (point.Y - Height / 2.0) / size;
+            return new LatLng(Lat(y), Lng(x));
+        }
+
+        public Point ToScreenLocation(LatLng location)
+        {
+            var size = WorldSize(_camera.Zoom);
+            return new Point((int)Math.Round(Width / 2.0 + (X(location.Longitude) - X(_camera.Target.Longitude)) * size),
+                             (int)Math.Round(Height / 2.0 + (Y(location.Latitude) - Y(_camera.Target.Latitude)) * size));
+        }
+
+        public VisibleRegion VisibleRegion
+        {
+            get
+            {
+                var nl = FromScreenLocation(new Point(0, Height));
+                var nr = FromScreenLocation(new Point(Width, Height));
+                var fl = FromScreenLocation(new Point(0, 0));
+                var fr = FromScreenLocation(new Point(Width, 0));
+                return new VisibleRegion(nl, nr, fl, fr, new LatLngBounds(nl, fr));
+            }
+        }
+
+        internal static CameraPosition Fit(LatLngBounds b, int padding, CameraPosition current)
+        {
+            double x1 = X(b.Southwest.Longitude), x2 = X(b.Northeast.Longitude), y1 = Y(b.Northeast.Latitude), y2 = Y(b.Southwest.Latitude);
+            if (x2 < x1) x2 += 1;
+            double w = Math.Max(x2 - x1, 1e-9), h = Math.Max(y2 - y1, 1e-9);
+            double zx = Math.Log((Width - 2 * padding) / (256 * Density * w), 2), zy = Math.Log((Height - 2 * padding) / (256 * Density * h), 2);
+            var zoom = (float)Math.Max(2, Math.Min(21, Math.Min(zx, zy)));
+            var center = new LatLng(Lat((y1 + y2) / 2), Lng(((x1 + x2) / 2) % 1));
+            return new CameraPosition(center, zoom, current.Tilt, current.Bearing);
+        }
+    }
+
+    /// <summary>The map's state: markers, shapes and camera. It draws nothing.</summary>
+    public class GoogleMap : Java.Lang.Object
+    {
+        public const int MapTypeNone = 0, MapTypeNormal = 1, MapTypeSatellite = 2, MapTypeTerrain = 3, MapTypeHybrid = 4;
+
+        readonly List<Marker> _markers = new List<Marker>();
+        readonly List<Polygon> _polygons = new List<Polygon>();
+        readonly List<Polyline> _polylines = new List<Polyline>();
+        readonly List<Circle> _circles = new List<Circle>();
+        IOnMarkerClickListener _markerListener;
+        IOnMapClickListener _mapListener;
+
+        internal GoogleMap(GoogleMapOptions options)
+        {
+            MapType = options?.MapType ?? MapTypeNormal;
+            CameraPosition = options?.Camera ?? new CameraPosition(new LatLng(0, 0), 2, 0, 0);
+            Current = this;
+        }
+
+        /// <summary>The map made last (host).</summary>
+        public static GoogleMap Current { get; private set; }
+
+        public int MapType { get; set; }
+        public CameraPosition CameraPosition { get; private set; }
+        public UiSettings UiSettings { get; } = new UiSettings();
+        public bool MyLocationEnabled { get; set; }
+        public bool TrafficEnabled { get; set; }
+        public MapStyleOptions Style { get; private set; }
+        public Projection Projection => new Projection(CameraPosition);
+        public IReadOnlyList<Marker> Markers => _markers.Where(m => !m.Removed).ToList();
+        public IReadOnlyList<Polygon> Polygons => _polygons.Where(p => !p.Removed).ToList();
+        public IReadOnlyList<Polyline> Polylines => _polylines.Where(p => !p.Removed).ToList();
+        public IReadOnlyList<Circle> Circles => _circles.Where(c => !c.Removed).ToList();
+
+        public event EventHandler<CameraChangeEventArgs> CameraChange;
+        public event EventHandler CameraIdle;
+        public event EventHandler<MarkerClickEventArgs> MarkerClick;
+        public event EventHandler<MapClickEventArgs> MapClick;
+        public event EventHandler<InfoWindowClickEventArgs> InfoWindowClick;
+
+        public Marker AddMarker(MarkerOptions options) { var m = new Marker(options); _markers.Add(m); return m; }
+        public Polygon AddPolygon(PolygonOptions options) { var p = new Polygon(options); _polygons.Add(p); return p; }
+        public Polyline AddPolyline(PolylineOptions options) { var p = new Polyline(options); _polylines.Add(p); return p; }
+        public Circle AddCircle(CircleOptions options) { var c = new Circle(options); _circles.Add(c); return c; }
+        public void Clear() { _markers.Clear(); _polygons.Clear(); _polylines.Clear(); _circles.Clear(); }
+        public bool SetMapStyle(MapStyleOptions style) { Style = style; return true; }
+        public void SetOnMarkerClickListener(IOnMarkerClickListener listener) => _markerListener = listener;
+        public void SetOnMapClickListener(IOnMapClickListener listener) => _mapListener = listener;
+        public void SetPadding(int left, int top, int right, int bottom) { }
+
+        public void MoveCamera(CameraUpdate update) => SetCamera(update.Apply(CameraPosition));
+        public void AnimateCamera(CameraUpdate update) => SetCamera(update.Apply(CameraPosition));
+        public void AnimateCamera(CameraUpdate update, int durationMs, ICancelableCallback callback) { SetCamera(update.Apply(CameraPosition)); if (callback != null) HostRuntime.Post(callback.OnFinish); }
+
+        /// <summary>The camera moves (by the app, or by the user through the host): the change is reported after the current work.</summary>
+        public void SetCamera(CameraPosition position)
+        {
+            CameraPosition = position;
+            HostRuntime.Post(() =>
+            {
+                CameraChange?.Invoke(this, new CameraChangeEventArgs(CameraPosition));
+                CameraIdle?.Invoke(this, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>The user taps a marker (host): the listener, else the camera centres on it.</summary>
+        public bool ClickMarker(Marker marker)
+        {
+            bool handled = _markerListener?.OnMarkerClick(marker) ?? false;
+            if (MarkerClick != null) { var e = new MarkerClickEventArgs(true, marker); MarkerClick(this, e); handled |= e.Handled; }
+            if (!handled) { marker.ShowInfoWindow(); AnimateCamera(CameraUpdateFactory.NewLatLng(marker.Position)); }
+            return handled;
+        }
+
+        /// <summary>The user taps the map at a place (host).</summary>
+        public void ClickMap(LatLng point)
+        {
+            _mapListener?.OnMapClick(point);
+            MapClick?.Invoke(this, new MapClickEventArgs(point));
+        }
+
+        public void ClickInfoWindow(Marker marker) => InfoWindowClick?.Invoke(this, new InfoWindowClickEventArgs(marker));
+
+        public interface IOnMarkerClickListener : Android.Runtime.IJavaObject { bool OnMarkerClick(Marker marker); }
+        public interface IOnMapClickListener : Android.Runtime.IJavaObject { void OnMapClick(LatLng point); }
+        public interface IOnCameraIdleListener : Android.Runtime.IJavaObject { void OnCameraIdle(); }
+        public interface ICancelableCallback : Android.Runtime.IJavaObject { void OnCancel(); void OnFinish(); }
+
+        public class CameraChangeEventArgs : EventArgs { public CameraChangeEventArgs(CameraPosition position) { Position = position; } public CameraPosition Position { get; } }
+        public class MarkerClickEventArgs : EventArgs { public MarkerClickEventArgs(bool handled, Marker marker) { Handled = handled; Marker = marker; } public bool Handled { get; set; } public Marker Marker { get; } }
+        public class MapClickEventArgs : EventArgs { public MapClickEventArgs(LatLng point) { Point = point; } public LatLng Point { get; } }
+        public class InfoWindowClickEventArgs : EventArgs { public InfoWindowClickEventArgs(Marker marker) { Marker = marker; } public Marker Marker { get; } }
+    }
+
+    /// <summary>The view a map fragment shows; the host finds the map through it.</summary>
+    public class MapView : FrameLayout
+    {
+        public MapView(Context context) : base(context) { }
+        public MapView(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs) { }
+        public MapView(Context context, GoogleMapOptions options) : base(context) { Map = new GoogleMap(options); }
+        public GoogleMap Map { get; internal set; }
+        public void GetMapAsync(IOnMapReadyCallback callback) { Map ??= new GoogleMap(null); HostRuntime.Post(() => callback.OnMapReady(Map)); }
+        public void OnCreate(Bundle savedInstanceState) { }
+        public void OnResume() { }
+        public void OnPause() { }
+        public void OnDestroy() { }
+        public override string Describe() => Map == null ? "map" : $"map at {Map.CameraPosition.Target} zoom {Map.CameraPosition.Zoom:0.#}, {Map.Markers.Count} markers, {Map.Polygons.Count} polygons";
+    }
+
+    public class SupportMapFragment : AndroidX.Fragment.App.Fragment
+    {
+        GoogleMapOptions _options;
+        MapView _view;
+        public static SupportMapFragment NewInstance() => new SupportMapFragment();
+        public static SupportMapFragment NewInstance(GoogleMapOptions options) => new SupportMapFragment { _options = options };
+
+        /// <summary>The fragment's map (host).</summary>
+        public GoogleMap Map => MapViewOf.Map;
+        MapView MapViewOf => _view ??= new MapView(Context ?? HostRuntime.Application, _options);
+
+        public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => MapViewOf;
+
+        /// <summary>OnMapReady comes after the current work, as on a device.</summary>
+        public void GetMapAsync(IOnMapReadyCallback callback) => MapViewOf.GetMapAsync(callback);
+    }
+}
+
+namespace Android.Gms.Maps.Model
+{
+    public class LatLng : Java.Lang.Object
+    {
+        public LatLng(double latitude, double longitude) { Latitude = latitude; Longitude = longitude; }
+        public double Latitude { get; }
+        public double Longitude { get; }
+        public override bool Equals(object obj) => obj is LatLng o && o.Latitude == Latitude && o.Longitude == Longitude;
+        public override int GetHashCode() => HashCode.Combine(Latitude, Longitude);
+        public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.#####},{1:0.#####})", Latitude, Longitude);
+    }
+
+    public class LatLngBounds : Java.Lang.Object
+    {
+        public LatLngBounds(LatLng southwest, LatLng northeast) { Southwest = southwest; Northeast = northeast; }
+        public LatLng Southwest { get; }
+        public LatLng Northeast { get; }
+        public LatLng Center => new LatLng((Southwest.Latitude + Northeast.Latitude) / 2,
+            Southwest.Longitude <= Northeast.Longitude ? (Southwest.Longitude + Northeast.Longitude) / 2 : ((Southwest.Longitude + Northeast.Longitude + 360) / 2) % 360 - (((Southwest.Longitude + Northeast.Longitude + 360) / 2) % 360 > 180 ? 360 : 0));
+        public bool Contains(LatLng p) => p.Latitude >= Southwest.Latitude && p.Latitude <= Northeast.Latitude &&
+            (Southwest.Longitude <= Northeast.Longitude ? p.Longitude >= Southwest.Longitude && p.Longitude <= Northeast.Longitude : p.Longitude >= Southwest.Longitude || p.Longitude <= Northeast.Longitude);
+        public LatLngBounds Including(LatLng p) => new LatLngBounds(new LatLng(Math.Min(Southwest.Latitude, p.Latitude), Math.Min(Southwest.Longitude, p.Longitude)), new LatLng(Math.Max(Northeast.Latitude, p.Latitude), Math.Max(Northeast.Longitude, p.Longitude)));
+        public static Builder InvokeBuilder() => new Builder();
+
+        public class Builder : Java.Lang.Object
+        {
+            readonly List<LatLng> _points = new List<LatLng>();
+            public Builder Include(LatLng point) { _points.Add(point); return this; }
+            public LatLngBounds Build()
+            {
+                if (_points.Count == 0) throw new Java.Lang.IllegalStateException("no included points");
+                return new LatLngBounds(new LatLng(_points.Min(p => p.Latitude), _points.Min(p => p.Longitude)), new LatLng(_points.Max(p => p.Latitude), _points.Max(p => p.Longitude)));
+            }
+        }
+    }
+
+    public class VisibleRegion : Java.Lang.Object
+    {
+        public VisibleRegion(LatLng nearLeft, LatLng nearRight, LatLng farLeft, LatLng farRight, LatLngBounds bounds) { NearLeft = nearLeft; NearRight = nearRight; FarLeft = farLeft; FarRight = farRight; LatLngBounds = bounds; }
+        public LatLng NearLeft { get; }
+        public LatLng NearRight { get; }
+        public LatLng FarLeft { get; }
+        public LatLng FarRight { get; }
+        public LatLngBounds LatLngBounds { get; }
+    }
+
+    public class CameraPosition : Java.Lang.Object
+    {
+        public CameraPosition(LatLng target, float zoom, float tilt, float bearing) { Target = target; Zoom = zoom; Tilt = tilt; Bearing = bearing; }
+        public LatLng Target { get; }
+        public float Zoom { get; }
+        public float Tilt { get; }
+        public float Bearing { get; }
+        public static CameraPosition FromLatLngZoom(LatLng target, float zoom) => new CameraPosition(target, zoom, 0, 0);
+        public static Builder InvokeBuilder() => new Builder();
+        public static Builder InvokeBuilder(CameraPosition camera) => new Builder().Target(camera.Target).Zoom(camera.Zoom).Tilt(camera.Tilt).Bearing(camera.Bearing);
+
+        public class Builder : Java.Lang.Object
+        {
+            LatLng _target = new LatLng(0, 0);
+            float _zoom, _tilt, _bearing;
+            public Builder Target(LatLng target) { _target = target; return this; }
+            public Builder Zoom(float zoom) { _zoom = zoom; return this; }
+            public Builder Tilt(float tilt) { _tilt = tilt; return this; }
+            public Builder Bearing(float bearing) { _bearing = bearing; return this; }
+            public CameraPosition Build() => new CameraPosition(_target, _zoom, _tilt, _bearing);
+        }
+    }
+
+    public class BitmapDescriptor : Java.Lang.Object
+    {
+        internal BitmapDescriptor(string name) { Name = name; }
+        public string Name { get; }
+        public override string ToString() => Name;
+    }
+
+    public static class BitmapDescriptorFactory
+    {
+        public const float HueRed = 0, HueOrange = 30, HueYellow = 60, HueGreen = 120, HueAzure = 210, HueBlue = 240, HueViolet = 270;
+        public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor(Android.ResourceTable.NameOfAny(resourceId) ?? "#" + resourceId);
+        public static BitmapDescriptor FromBitmap(Bitmap image) => new BitmapDescriptor(image?.ToString() ?? "bitmap");
+        public static BitmapDescriptor DefaultMarker() => new BitmapDescriptor("default");
+        public static BitmapDescriptor DefaultMarker(float hue) => new BitmapDescriptor("default hue " + hue);
+    }
+
+    public class MapStyleOptions : Java.Lang.Object
+    {
+        public MapStyleOptions(string json) { Json = json; }
+        public string Json { get; }
+        public static MapStyleOptions LoadRawResourceStyle(Context context, int resourceId)
+        {
+            using var reader = new System.IO.StreamReader(context.Resources.OpenRawResource(resourceId));
+            return new MapStyleOptions(reader.ReadToEnd());
+        }
+    }
+
+    public class MarkerOptions : Java.Lang.Object
+    {
+        public LatLng Position { get; private set; }
+        public string Title { get; private set; }
+        public string Snippet { get; private set; }
+        public BitmapDescriptor Icon { get; private set; }
+        public float AnchorU { get; private set; } = 0.5f;
+        public float AnchorV { get; private set; } = 1f;
+        public float ZIndex { get; private set; }
+        public bool Visible { get; private set; } = true;
+        public MarkerOptions SetPosition(LatLng position) { Position = position; return this; }
+        public MarkerOptions SetTitle(string title) { Title = title; return this; }
+        public MarkerOptions SetSnippet(string snippet) { Snippet = snippet; return this; }
+        public MarkerOptions SetIcon(BitmapDescriptor icon) { Icon = icon; return this; }
+        public MarkerOptions Anchor(float u, float v) { AnchorU = u; AnchorV = v; return this; }
+        public MarkerOptions InvokeZIndex(float zIndex) { ZIndex = zIndex; return this; }
+    }
+
+    public class Marker : Java.Lang.Object
+    {
+        static int _next;
+        internal bool Removed;
+        internal Marker(MarkerOptions o)
+        {
+            Id = "m" + System.Threading.Interlocked.Increment(ref _next);
+            Position = o.Position; Title = o.Title; Snippet = o.Snippet; Icon = o.Icon; ZIndex = o.ZIndex; Visible = o.Visible;
+        }
+        public string Id { get; }
+        public LatLng Position { get; set; }
+        public string Title { get; set; }
+        public string Snippet { get; set; }
+        public BitmapDescriptor Icon { get; private set; }
+        public Java.Lang.Object Tag { get; set; }
+        public bool Visible { get; set; }
+        public float ZIndex { get; set; }
+        public bool IsInfoWindowShown { get; private set; }
+        public void SetIcon(BitmapDescriptor icon) => Icon = icon;
+        public void SetAnchor(float u, float v) { }
+        public void ShowInfoWindow() => IsInfoWindowShown = true;
+        public void HideInfoWindow() => IsInfoWindowShown = false;
+        public void Remove() => Removed = true;
+        public override string ToString() => $"{Id} {Title} {Position} {Icon}";
+    }
+
+    public class PolygonOptions : Java.Lang.Object
+    {
+        internal readonly List<LatLng> PointList = new List<LatLng>();
+        public int FillColor { get; private set; }
+        public int StrokeColor { get; private set; }
+        public float StrokeWidth { get; private set; }
+        public PolygonOptions Add(LatLng point) { PointList.Add(point); return this; }
+        public PolygonOptions Add(params LatLng[] points) { PointList.AddRange(points); return this; }
+        public PolygonOptions AddAll(IEnumerable<LatLng> points) { PointList.AddRange(points); return this; }
+        public PolygonOptions InvokeFillColor(int color) { FillColor = color; return this; }
+        public PolygonOptions InvokeStrokeColor(int color) { StrokeColor = color; return this; }
+        public PolygonOptions InvokeStrokeWidth(float width) { StrokeWidth = width; return this; }
+        public PolygonOptions Clickable(bool clickable) => this;
+    }
+
+    public class Polygon : Java.Lang.Object
+    {
+        internal bool Removed;
+        internal Polygon(PolygonOptions o) { Points = o.PointList.ToList(); FillColor = o.FillColor; StrokeColor = o.StrokeColor; StrokeWidth = o.StrokeWidth; }
+        public IList<LatLng> Points { get; set; }
+        public int FillColor { get; set; }
+        public int StrokeColor { get; set; }
+        public float StrokeWidth { get; set; }
+        public Java.Lang.Object Tag { get; set; }
+        public void Remove() => Removed = true;
+    }
+
+    public class PolylineOptions : Java.Lang.Object
+    {
+        internal readonly List<LatLng> PointList = new List<LatLng>();
+        public int Color { get; private set; }
+        public float Width { get; private set; }
+        public PolylineOptions Add(LatLng point) { PointList.Add(point); return this; }
+        public PolylineOptions Add(params LatLng[] points) { PointList.AddRange(points); return this; }
+        public PolylineOptions InvokeColor(int color) { Color = color; return this; }
+        public PolylineOptions InvokeWidth(float width) { Width = width; return this; }
+    }
+
+    public class Polyline : Java.Lang.Object
+    {
+        internal bool Removed;
+        internal Polyline(PolylineOptions o) { Points = o.PointList.ToList(); Color = o.Color; Width = o.Width; }
+        public IList<LatLng> Points { get; set; }
+        public int Color { get; set; }
+        public float Width { get; set; }
+        public void Remove() => Removed = true;
+    }
+
+    public class CircleOptions : Java.Lang.Object
+    {
+        public LatLng Center { get; private set; }
+        public double Radius { get; private set; }
+        public CircleOptions InvokeCenter(LatLng center) { Center = center; return this; }
+        public CircleOptions InvokeRadius(double radius) { Radius = radius; return this; }
+        public CircleOptions InvokeFillColor(int color) => this;
+        public CircleOptions InvokeStrokeColor(int color) => this;
+        public CircleOptions InvokeStrokeWidth(float width) => this;
+    }
+
+    public class Circle : Java.Lang.Object
+    {
+        internal bool Removed;
+        internal Circle(CircleOptions o) { Center = o.Center; Radius = o.Radius; }
+        public LatLng Center { get; set; }
+        public double Radius { get; set; }
+        public void Remove() => Removed = true;
+    }
+}
