@@ -1136,9 +1136,9 @@ namespace TORBERO.Mobile.Shared.Handlers
 
 		public async Task<string> ValidateEmail(TrackingSession session, string email)
 		{
-			// The double slash is kept in the path as written. email is concatenated unescaped, so
-			// a '+' in an address may reach the server as a space.
-			var request = new RestRequest("validation//email?value=" + email, Method.GET) { Timeout = TimeOut };
+			// The double slash is kept in the path as written. email is escaped, so a '+' in an
+			// address reaches the server as a '+'.
+			var request = new RestRequest("validation//email?value=" + Uri.EscapeDataString(email ?? ""), Method.GET) { Timeout = TimeOut };
 
 			if (session != null)
 			{

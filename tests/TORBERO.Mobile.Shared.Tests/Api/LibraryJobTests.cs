@@ -349,7 +349,7 @@ public class LibraryJobTests : IAsyncLifetime
     public async Task Email_checks_pass_good_addresses_and_explain_bad_ones()
     {
         var contact = F.CreateContactController(EnvironmentType.Prod);
-        Assert.Equal("", await contact.TorberoValidateEmail("pat@mail.example"));
+        Assert.Equal("", await contact.TorberoValidateEmail("pat+home@mail.example"));
         Assert.Equal("Email failed deliverability check. Suggestion: pat@gmail.com", await contact.TorberoValidateEmail("pat@gmial.com"));
         Assert.Equal("Email is invalid", await contact.TorberoValidateEmail("pat@mail"));
 
