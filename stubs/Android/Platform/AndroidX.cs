@@ -1109,6 +1109,7 @@ namespace AndroidX.Core.App
             public Android.Graphics.Bitmap Picture { get; private set; }
             public BigPictureStyle BigPicture(Android.Graphics.Bitmap b) { Picture = b; return this; }
             public BigPictureStyle BigLargeIcon(Android.Graphics.Bitmap b) => this;
+            public BigPictureStyle BigLargeIcon(Android.Graphics.Drawables.Icon icon) => this;
         }
 
         public class BigTextStyle : Style

@@ -355,6 +355,12 @@ namespace Android.OS
         }
     }
 
+    public static class Environment
+    {
+        public const string MediaMounted = "mounted";
+        public static string ExternalStorageState => MediaMounted;
+    }
+
     public class Looper : Java.Lang.Object
     {
         public static Looper MainLooper { get; } = new Looper();

@@ -72,7 +72,7 @@ namespace Android.Graphics
         internal Bitmap(int width, int height, string source) { Width = width; Height = height; Source = source; }
         public int Width { get; }
         public int Height { get; }
-        public string Source { get; }
+        public string Source { get; internal set; }
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height, null);
         public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(dstWidth, dstHeight, src?.Source);
         public void Recycle() { }
@@ -268,6 +268,14 @@ namespace Android.Text
     public static class TextUtils
     {
         public static bool IsEmpty(string s) => string.IsNullOrEmpty(s);
+    }
+}
+
+namespace Android.Text.Style
+{
+    public class ForegroundColorSpan : Java.Lang.Object
+    {
+        public ForegroundColorSpan(Android.Graphics.Color color) { }
     }
 }
 

@@ -60,7 +60,8 @@ namespace Android.Gms.Common.Apis
 
 namespace Android.Gms.Tasks
 {
-    public interface IOnCompleteListener : Android.Runtime.IJavaObject { void OnComplete(Task task); }
+    /// <summary>OnComplete has a default body: a listener that is never registered need not write it.</summary>
+    public interface IOnCompleteListener : Android.Runtime.IJavaObject { void OnComplete(Task task) { } }
     public interface IOnSuccessListener : Android.Runtime.IJavaObject { void OnSuccess(Java.Lang.Object result); }
     public interface IOnFailureListener : Android.Runtime.IJavaObject { void OnFailure(Exception e); }
 

@@ -191,6 +191,9 @@ namespace Bumptech.Glide
             return new ViewTarget(view);
         }
 
+        /// <summary>The bitmap is filled from the URL (its source is recorded).</summary>
+        public void Into(Bitmap bitmap) { if (bitmap != null) bitmap.Source = _url ?? Android.ResourceTable.NameOfAny(_resource); }
+
         public IFutureTarget Submit() => new Future(_url, _resource);
         public IFutureTarget Submit(int width, int height) => new Future(_url, _resource);
 
