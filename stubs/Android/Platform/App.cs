@@ -38,7 +38,7 @@ namespace Android.App
         public void SetTitle(int resId) => Title = GetString(resId);
 
         /// <summary>The window's root view (android:id/content); the content view is its child.</summary>
-        public FrameLayout DecorView => _decor ??= new FrameLayout(this) { Id = Android.Resource.Id.Content };
+        public FrameLayout DecorView => _decor ??= new FrameLayout(this) { Id = Android.Resource.Id.Content, Width = 1080, Height = 2340 };
         public LayoutInflater LayoutInflater => LayoutInflater.From(this);
         public View CurrentFocus => HostRuntime.Walk(DecorView).FirstOrDefault(v => v.IsFocused);
 

@@ -165,7 +165,6 @@ namespace Android.App
             var type = intent.ComponentType;
             if (type == null || !typeof(Activity).IsAssignableFrom(type))
             {
-                if (type == null && intent.Action == Intent.ActionMain && intent.Package == null) throw new ActivityNotFoundException("No activity for " + intent);
                 lock (ExternalIntents) ExternalIntents.Add(intent);
                 WriteLog("I/ActivityManager: START " + intent + " (another app)");
                 return;
@@ -272,6 +271,25 @@ namespace Android.App
         });
 
         // ---- helpers for a host ----
+        /// <summary>The user taps a shown, enabled view: touch down and up reach it (an edit text gets focus and the keyboard).</summary>
+        public static bool Tap(View view)
+        {
+            if (view == null || !view.IsShown || !view.Enabled) return false;
+            if (view is Android.Widget.EditText) { view.RequestFocus(); Android.Views.InputMethods.InputMethodManager.Instance.IsKeyboardShown = true; }
+            float x = view.Width / 2f, y = view.Height / 2f;
+            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
+            return view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));
+        }
+
+        /// <summary>The user types text into an edit text (replacing what it held).</summary>
+        public static bool Type(Android.Widget.TextView view, string text)
+        {
+            if (view == null || !view.IsShown || !view.Enabled) return false;
+            Tap(view);
+            view.Text = text;
+            return true;
+        }
+
         /// <summary>The name of a view id (Resource.Id constant name), or null.</summary>
         public static string IdName(int id) => ResourceTable.NameOf("Id", id);
         public static int IdOf(string name) => ResourceTable.ValueOf("Id", name);

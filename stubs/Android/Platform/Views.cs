@@ -107,7 +107,9 @@ namespace Android.Views
         public bool HasFocus => _focused;
         public bool IsAttachedToWindow => RootView is FrameLayout f && f.Id == Android.Resource.Id.Content;
         public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.Content.Res.Resources.Instance;
+        /// <summary>The observer of the tree this view is in (a detached tree's listeners join the window's when attached).</summary>
         public ViewTreeObserver ViewTreeObserver => RootView == this ? (_observer ??= new ViewTreeObserver()) : RootView.ViewTreeObserver;
+        internal ViewTreeObserver OwnObserver { get => _observer; set => _observer = value; }
         public IBinder WindowToken { get; } = new Binder();
         /// <summary>The fragment whose view this is (set by the fragment manager).</summary>
         internal AndroidX.Fragment.App.Fragment OwnerFragment { get; set; }
@@ -150,7 +152,7 @@ namespace Android.Views
 
         public virtual bool OnTouchEvent(MotionEvent e)
         {
-            if (e.Action == MotionEventActions.Up && Enabled && HasOnClickListeners) return PerformClick();
+            if (e.Action == MotionEventActions.Up && Enabled && (HasOnClickListeners || Clickable)) return PerformClick();
             return Clickable;
         }
 
@@ -175,7 +177,7 @@ namespace Android.Views
         public void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Drawable.FromResource(resid);
         public void SetBackgroundDrawable(Drawable d) => Background = d;
         public void SetPadding(int left, int top, int right, int bottom) { }
-        public void GetWindowVisibleDisplayFrame(Rect outRect) { outRect.Set(0, 0, 1080, RootView.Height > 0 ? RootView.Height : 2340); }
+        public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, 1080, 2340 - (Android.Views.InputMethods.InputMethodManager.Instance.IsKeyboardShown ? 900 : 0));
         public void GetLocationOnScreen(int[] location) { location[0] = 0; location[1] = 0; }
         public bool Post(Action action) { HostRuntime.Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { HostRuntime.PostDelayed(action, delayMillis); return true; }
@@ -276,6 +278,7 @@ namespace Android.Views
             if (child == null) return;
             if (child.ParentGroup != null) throw new Java.Lang.IllegalStateException("The specified child already has a parent. You must call RemoveView() on the child's parent first.");
             child.ParentGroup = this;
+            if (child.OwnObserver != null) { RootView.ViewTreeObserver.MergeFrom(child.OwnObserver); child.OwnObserver = null; }
             if (index < 0 || index > _children.Count) _children.Add(child); else _children.Insert(index, child);
         }
         public void AddView(View child, LayoutParams p) { child.LayoutParameters = p; AddView(child); }
@@ -332,6 +335,8 @@ namespace Android.Views
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => _layout.Add(listener);
         public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => _layout.Remove(listener);
         public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener listener) => _layout.Remove(listener);
+
+        internal void MergeFrom(ViewTreeObserver other) { _layout.AddRange(other._layout); GlobalLayout += other.GlobalLayout; }
 
         /// <summary>A layout pass happened (host).</summary>
         public void DispatchOnGlobalLayout()
@@ -695,7 +700,18 @@ namespace Android.Views.InputMethods
     public class InputMethodManager : Java.Lang.Object
     {
         internal static readonly InputMethodManager Instance = new InputMethodManager();
-        public bool IsKeyboardShown { get; private set; }
+        bool _shown;
+        /// <summary>Whether the keyboard is up; a change lays the window out again (after the current work).</summary>
+        public bool IsKeyboardShown
+        {
+            get => _shown;
+            set
+            {
+                if (_shown == value) return;
+                _shown = value;
+                HostRuntime.Post(() => HostRuntime.CurrentActivity?.DecorView.ViewTreeObserver.DispatchOnGlobalLayout());
+            }
+        }
         public bool HideSoftInputFromWindow(IBinder windowToken, [Android.Runtime.GeneratedEnum] HideSoftInputFlags flags) { IsKeyboardShown = false; return true; }
         public bool ShowSoftInput(View view, [Android.Runtime.GeneratedEnum] ShowFlags flags) { IsKeyboardShown = true; return true; }
         public void ToggleSoftInput([Android.Runtime.GeneratedEnum] ShowFlags showFlags, [Android.Runtime.GeneratedEnum] HideSoftInputFlags hideFlags) => IsKeyboardShown = !IsKeyboardShown;
