@@ -34,7 +34,7 @@ namespace TORBERO.Mobile.Droid
             // The theme must be set before SetContentView so the inflated views pick it up.
             SetTheme(theme);
 
-            SetContentView(Resource.Layout.activity_single_fragment);
+            SetContentView(Resource.Layout.fragment_container);
 
             var toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
             SetSupportActionBar(toolbar);            
@@ -42,7 +42,7 @@ namespace TORBERO.Mobile.Droid
             SupportActionBar?.SetDisplayHomeAsUpEnabled(true);
             SupportActionBar?.SetDisplayShowTitleEnabled(false);
 
-            FindViewById<TextView>(Resource.Id.title).Text = Resources.GetString(Resource.String.title_agent);
+            FindViewById<TextView>(Resource.Id.title).Text = Resources.GetString(Resource.String.text_agent);
             FindViewById(Resource.Id.btn_Reset).Visibility = ViewStates.Gone;
             var name = Intent.GetStringExtra(KeyAlias);
             // A missing id reads as 0, so the fragment gets 0 rather than failing.

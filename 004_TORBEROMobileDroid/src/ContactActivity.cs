@@ -32,7 +32,7 @@ namespace TORBERO.Mobile.Droid
             var theme = userPreferences.IsDarkMode ? Resource.Style.AppThemeDark : Resource.Style.AppTheme;
             SetTheme(theme);
 
-            SetContentView(Resource.Layout.activity_single_fragment);
+            SetContentView(Resource.Layout.fragment_container);
 
             var toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
             SetSupportActionBar(toolbar);

@@ -33,9 +33,9 @@ namespace TORBERO.Mobile.Droid
             var theme = userPreferences.IsDarkMode ? Resource.Style.AppThemeDark : Resource.Style.AppTheme;
             SetTheme(theme);
 
-            SetContentView(Resource.Layout.activity_single_fragment);
+            SetContentView(Resource.Layout.fragment_container);
 
-            FindViewById<TextView>(Resource.Id.title).Text = Resources.GetString(Resource.String.criteria);
+            FindViewById<TextView>(Resource.Id.title).Text = Resources.GetString(Resource.String.search_criteria);
                                    
             // btn_Reset acts as the up button on this screen.
             FindViewById(Resource.Id.btn_Reset).Click += UpIcon_Click;

@@ -30,7 +30,7 @@ namespace TORBERO.Mobile.Droid
             _controller = ControllerFactory.Instance.CreatePropertyTrackerController(EnvironmentType.Prod);
             var theme = _controller.IsDarkMode ? Resource.Style.AppThemeDark : Resource.Style.AppTheme;
             SetTheme(theme);
-            SetContentView(Resource.Layout.activity_disambiguation);
+            SetContentView(Resource.Layout.disambiguation);
             // btn_Reset is used as the back button in this layout.
             FindViewById(Resource.Id.btn_Reset).Click += UpIcon_Click;
             var fragment = (DisambiguationFragment)SupportFragmentManager.FindFragmentById(Resource.Id.fragmentContainer);

@@ -36,7 +36,7 @@ namespace TORBERO.Mobile.Droid
             var theme = userPreferences.IsDarkMode ? Resource.Style.AppThemeDark : Resource.Style.AppTheme;
             SetTheme(theme);
 
-            SetContentView(Resource.Layout.activity_single_fragment);
+            SetContentView(Resource.Layout.fragment_container);
 
             var toolbar = FindViewById<Toolbar>(Resource.Id.toolbar);
             SetSupportActionBar(toolbar);
@@ -44,7 +44,7 @@ namespace TORBERO.Mobile.Droid
             SupportActionBar?.SetDisplayHomeAsUpEnabled(true);
             SupportActionBar?.SetDisplayShowTitleEnabled(false);
 
-            FindViewById<TextView>(Resource.Id.title).Text = Resources.GetString(Resource.String.title_favorites);
+            FindViewById<TextView>(Resource.Id.title).Text = Resources.GetString(Resource.String.text_favorites);
             FindViewById(Resource.Id.btn_Reset).Visibility = ViewStates.Gone;
 
             var fragment = (FavoriteListingsFragment)SupportFragmentManager.FindFragmentById(Resource.Id.fragmentContainer);

@@ -36,7 +36,7 @@ namespace TORBERO.Mobile.Droid
             base.OnCreate(savedInstanceState);
 
             SetTheme(Resource.Style.AppTheme);
-            SetContentView(Resource.Layout.activity_first_run);
+            SetContentView(Resource.Layout.first_run);
             _controller = ControllerFactory.Instance.CreateFirstRunController(EnvironmentType.Prod);
             // _step is a zero-based index into _containerList; logs show it plus one.
             _step = 0;

@@ -12,7 +12,7 @@ using Firebase.Iid;
 using TORBERO.Mobile.Shared;
 using TORBERO.Mobile.Shared.Interfaces;
 using TORBERO.Mobile.Shared.Models;
-using TORBERO.Mobile.Shared.Models.Notification;
+using static TORBERO.Mobile.Shared.Models.Notification;
 using TORBERO.Mobile.Shared.Resources;
 using TORBERO.Mobile.Shared.Tools;
 using Microsoft.AppCenter;
@@ -96,7 +96,7 @@ namespace TORBERO.Mobile.Droid
             base.OnCreate(savedInstanceState);
 
             // Set content view.
-            SetContentView(Resource.Layout.splash);
+            SetContentView(Resource.Layout.launch);
             _showOpenHouse = false;
             // Initialize Firebase.
             FirebaseApp.InitializeApp(this);

@@ -22,7 +22,6 @@ using TORBERO.Mobile.Shared.Resources;
 using AndroidX.Fragment.App;
 using TORBERO.Mobile.Droid.Tools;
 using TORBERO.Mobile.Shared.Tools;
-using TORBERO.Mobile.Shared.ViewModels;
 
 namespace TORBERO.Mobile.Droid
 {
@@ -69,7 +68,7 @@ namespace TORBERO.Mobile.Droid
             // Picks list or map as the first screen from the user's start-up preference.
             if (Controller.IsSearchOnStartUp)
             {
-                Controller.CurrentState = ScreenType.ListingsList;
+                Controller.CurrentState = ScreenType.List;
             }
             else
             {
@@ -159,7 +158,7 @@ namespace TORBERO.Mobile.Droid
         private void GoToSavedSearch(int savedSearchId)
         {
             var intent = new Intent(this, typeof(SavedSearchEditActivity));
-            intent.PutExtra("Saved Search Id", savedSearchId);
+            intent.PutExtra(KeySavedSearchId, savedSearchId);
             intent.PutExtra("Saved Search Use Current Criteria", true);
             StartActivityForResult(intent, SavedSearchRequestCode);
         }
@@ -321,7 +320,7 @@ namespace TORBERO.Mobile.Droid
                 View mainLayout = FindViewById(Resource.Id.mainFragment);
 
                 var requiredPermissions = new String[] { permission };
-                var snackbar = Snackbar.Make(mainLayout, rationale, Snackbar.LengthIndefinite).SetAction(Resource.String.ok, (he) => { ActivityCompat.RequestPermissions(this, requiredPermissions, PermissionRequestCode); });
+                var snackbar = Snackbar.Make(mainLayout, rationale, Snackbar.LengthIndefinite).SetAction(Resource.String.text_ok, (he) => { ActivityCompat.RequestPermissions(this, requiredPermissions, PermissionRequestCode); });
 
                 Color color = AttributeColorHelper.GetColor(this, Resource.Attribute.BrandPrimary);
                 snackbar.View.SetBackgroundColor(color);
@@ -352,7 +351,7 @@ namespace TORBERO.Mobile.Droid
                 if ((grantResults.Length == 1) && (grantResults[0] == Permission.Granted))
                 {
                     Log.Info(LogTag, permission + " permission has now been granted.");
-                    snackbar = Snackbar.Make(mainLayout, Resource.String.permission_available, Snackbar.LengthShort);
+                    snackbar = Snackbar.Make(mainLayout, Resource.String.permision_granted, Snackbar.LengthShort);
                 }
                 else
                 {
@@ -513,7 +512,7 @@ namespace TORBERO.Mobile.Droid
             if (requestCode == SavedSearchRequestCode && resultCode == Result.Ok)
             {
                 // Defaults to 0 when the extra is missing.
-                var savedSearchId = data.GetIntExtra("Saved Search Id", 0);
+                var savedSearchId = data.GetIntExtra(KeySavedSearchId, 0);
                 _mainFragment.SavedSearchClicked(savedSearchId, -1);
                 return;
             }

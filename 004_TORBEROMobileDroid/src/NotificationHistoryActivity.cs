@@ -43,7 +43,7 @@ namespace TORBERO.Mobile.Droid
             SupportActionBar?.SetDisplayShowTitleEnabled(false);
 
             var headerTitleText = FindViewById<TextView>(Resource.Id.header_title_text);
-            headerTitleText.Text = Resources.GetString(Resource.String.notification_history_header); ;
+            headerTitleText.Text = Resources.GetString(Resource.String.text_recent_notifications); ;
 
             var headerBackButton = FindViewById(Resource.Id.header_back_icon);
             headerBackButton.Visibility = ViewStates.Gone;

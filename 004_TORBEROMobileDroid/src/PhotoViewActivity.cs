@@ -21,7 +21,7 @@ namespace TORBERO.Mobile.Droid
     {
         public const string KeyInitialPhotoPosition = "Initial photo position";
         public const string KeyUrlList = "Url list";
-        public const string KeyListingId = "Listing ID";
+        public const string KeyListingId = "Listing Id";
 
         private IListingController Controller { get; set;}
 
@@ -36,7 +36,7 @@ namespace TORBERO.Mobile.Droid
             var style = (Controller.IsDarkMode) ? Resource.Style.AppTheme : Resource.Style.AppTheme_Light;
             SetTheme(style);
 
-            SetContentView(Resource.Layout.activity_view_gallery);
+            SetContentView(Resource.Layout.photoview);
 
             // A missing listing id gives 0 and a missing position starts at the first photo.
             var listingId = Intent.GetIntExtra(KeyListingId, 0);

@@ -26,7 +26,7 @@ namespace TORBERO.Mobile.Droid
             var style = (controller.IsDarkMode) ? Resource.Style.AppTheme : Resource.Style.AppTheme_Light;
             SetTheme(style);
 
-            SetContentView(Resource.Layout.activity_property_tracker);
+            SetContentView(Resource.Layout.property_tracker);
             FindViewById(Resource.Id.buttonUp).Click += UpIcon_Click;
 
             // -1 marks that the caller gave no start state; the fragment receives it through its

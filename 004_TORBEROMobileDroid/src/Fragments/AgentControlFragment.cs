@@ -59,16 +59,16 @@ namespace TORBERO.Mobile.Droid.Fragments
             // Both constraint sets are cloned from layout resources so the panel can switch
             // between expanded and collapsed layouts.
             _expanded = new ConstraintSet();
-            _expanded.Clone(Context, Resource.Layout.ActivityMap_AgentExpanded);
+            _expanded.Clone(Context, Resource.Layout.agent_control_fragment);
 
             _collapsed = new ConstraintSet();
-            _collapsed.Clone(Context, Resource.Layout.ActivityMap_AgentCollapsed);
+            _collapsed.Clone(Context, Resource.Layout.agent_control_collapsed_fragment);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             // Always inflates the expanded layout, matching _isExpanded starting true.
-            var root = inflater.Inflate(Resource.Layout.ActivityMap_AgentExpanded, container, false);
+            var root = inflater.Inflate(Resource.Layout.agent_control_fragment, container, false);
 
             root.FindViewById<ImageView>(Resource.Id.agent_layout_photo).Click += ContactAgent_Click;
             root.FindViewById(Resource.Id.agent_layout_contact_group).Click += ContactAgent_Click;

@@ -54,7 +54,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         #region Override Member Functions
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(Resource.Layout.fragment_agent, container, false);
+            var view = inflater.Inflate(Resource.Layout.agent_fragment, container, false);
 
             // Arguments must be set before the view is created. GetInt returns 0 when the key is
             // absent, and LoadAgent reads 0 as no id.
@@ -220,10 +220,10 @@ namespace TORBERO.Mobile.Droid.Fragments
             Switch sw = (Switch)sender;
             // Advisor accounts use a different label for the unconnected state.
             var other = _controller.Account.Type == CompatAccount.AccountType.Advisor ?
-                Context.GetString(Resource.String.switch_title) :
-                Context.GetString(Resource.String.connect_switch_title);
+                Context.GetString(Resource.String.switch_not_connected_teams) :
+                Context.GetString(Resource.String.switch_not_connected);
             sw.Text = _controller.IsMyAgent ?
-                Context.GetString(Resource.String.connect_switch_connected_title) :
+                Context.GetString(Resource.String.switch_connected) :
                 other;
         }
 
@@ -365,10 +365,10 @@ namespace TORBERO.Mobile.Droid.Fragments
             // Assigning the label afterwards keeps this method's choice.
             connectedSwitch.Checked = _controller.IsMyAgent;
             var connectedSwitchText = _controller.Account.Type == CompatAccount.AccountType.Advisor ? 
-                Context.GetString(Resource.String.switch_title) :
-                Context.GetString(Resource.String.connect_switch_title);
+                Context.GetString(Resource.String.switch_not_connected_teams) :
+                Context.GetString(Resource.String.switch_not_connected);
             connectedSwitch.Text = _controller.IsMyAgent ?
-                Context.GetString(Resource.String.connect_switch_connected_title) :
+                Context.GetString(Resource.String.switch_connected) :
                 connectedSwitchText;
             // The controller alone decides whether the switch is offered at all.
             connectedSwitch.Visibility = _controller.ShowConnectedSwitch ? ViewStates.Visible : ViewStates.Gone;

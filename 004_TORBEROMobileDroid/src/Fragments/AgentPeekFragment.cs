@@ -42,7 +42,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         #region Override Member Functions
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(Resource.Layout.fragment_agent_peek, container, false);
+            var view = inflater.Inflate(Resource.Layout.agent_peek_fragment, container, false);
 
             _controller = ControllerFactory.Instance.CreateMapController(EnvironmentType.Production);
 

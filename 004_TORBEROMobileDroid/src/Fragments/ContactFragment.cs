@@ -47,7 +47,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-			View root = inflater.Inflate(Resource.Layout.ContactFragment, container, false);
+			View root = inflater.Inflate(Resource.Layout.contact_fragment, container, false);
 
 			// UpdateTitle is async void and returns before the title is set; it writes to the root
 			// passed here, not to View.

@@ -46,7 +46,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
 		public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
 		{
-            View root = inflater.Inflate(Resource.Layout.CriteriaBarFragment, container, false);
+            View root = inflater.Inflate(Resource.Layout.criteria_bar_fragment, container, false);
 
             // Both arrows are tinted with the brand green once and reused whenever the sort
             // direction changes.

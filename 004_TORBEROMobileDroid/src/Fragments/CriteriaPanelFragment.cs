@@ -31,7 +31,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(Resource.Layout.criteriaHorizontalPanel, container, false);
+            var view = inflater.Inflate(Resource.Layout.criteria_panel_fragment, container, false);
 
             // One tint from the theme's iconColor attribute is shared by the three listing status
             // chips.
@@ -174,16 +174,16 @@ namespace TORBERO.Mobile.Droid.Fragments
                 SetCheckBoxChecked(Resource.Id.checkChipPending, this.Criteria.Pending);
                 SetCheckBoxChecked(Resource.Id.checkChipSold, this.Criteria.Sold);
                 SetCheckBoxChecked(Resource.Id.checkHasGarage, this.Criteria.GarageRequired);
-                SetCheckBoxChecked(Resource.Id.checkPanelShowFavorites, this.Criteria.ShowOnly.HasFlag(ShowOnly.WithFavorite));
-                SetCheckBoxChecked(Resource.Id.checkPanelShowOpenHouse, this.Criteria.ShowOnly.HasFlag(ShowOnly.WithOpenHouse));
-                SetCheckBoxChecked(Resource.Id.checkPanelShowHasView, this.Criteria.ShowOnly.HasFlag(ShowOnly.WithView));
+                SetCheckBoxChecked(Resource.Id.checkPanelShowFavorites, this.Criteria.ShowOnly.HasFlag(ShowOnly.Favorites));
+                SetCheckBoxChecked(Resource.Id.checkPanelShowOpenHouse, this.Criteria.ShowOnly.HasFlag(ShowOnly.OpenHouse));
+                SetCheckBoxChecked(Resource.Id.checkPanelShowHasView, this.Criteria.ShowOnly.HasFlag(ShowOnly.View));
                 SetCheckBoxChecked(Resource.Id.checkPanelShowWaterfront, this.Criteria.ShowOnly.HasFlag(ShowOnly.Waterfront));
-                SetCheckBoxChecked(Resource.Id.checkPanelShowBankOwned, this.Criteria.ShowOnly.HasFlag(ShowOnly.BankOwned));
+                SetCheckBoxChecked(Resource.Id.checkPanelShowBankOwned, this.Criteria.ShowOnly.HasFlag(ShowOnly.BankedOwned));
                 SetCheckBoxChecked(Resource.Id.checkPanelTypeSingleFamily, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.SingleFamilyHome));
-                SetCheckBoxChecked(Resource.Id.checkPanelTypeCondoTownHouse, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.CondoTownHouse));
+                SetCheckBoxChecked(Resource.Id.checkPanelTypeCondoTownHouse, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.CondoOrTownhouse));
                 SetCheckBoxChecked(Resource.Id.checkPanelTypeMultiFamily, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.MultiFamily));
                 SetCheckBoxChecked(Resource.Id.checkPanelTypeManufactured, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.Manufactured));
-                SetCheckBoxChecked(Resource.Id.checkPanelTypeFarmRanch, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.FarmRanch));
+                SetCheckBoxChecked(Resource.Id.checkPanelTypeFarmRanch, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.FarmAndRanch));
                 SetCheckBoxChecked(Resource.Id.checkPanelTypeLand, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.Land));
                 SetCheckBoxChecked(Resource.Id.checkPanelTypeCommercial, this.Criteria.PropertyTypes.HasFlag(PropertyTypes.Commercial));
                 SetCheckBoxChecked(Resource.Id.checkAlsoShowTorberoOffices, this.Criteria.AlsoShowTorberoOffices);
@@ -329,15 +329,15 @@ namespace TORBERO.Mobile.Droid.Fragments
                     break;
                 case Resource.Id.checkPanelShowFavorites:
                     TorberoLogger.Log("Criteria Show Only Favorites Checkbox was switched", logProps);
-                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.WithFavorite);
+                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.Favorites);
                     break;
                 case Resource.Id.checkPanelShowOpenHouse:
                     TorberoLogger.Log("Criteria Show Only Open House Checkbox was switched", logProps);
-                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.WithOpenHouse);
+                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.OpenHouse);
                     break;
                 case Resource.Id.checkPanelShowHasView:
                     TorberoLogger.Log("Criteria Show Has View Only Checkbox was switched", logProps);
-                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.WithView);
+                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.View);
                     break;
                 case Resource.Id.checkPanelShowWaterfront:
                     TorberoLogger.Log("Criteria Show Only Waterfront Checkbox was switched", logProps);
@@ -345,7 +345,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     break;
                 case Resource.Id.checkPanelShowBankOwned:
                     TorberoLogger.Log("Criteria Show Only Bank Owned Checkbox was switched", logProps);
-                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.BankOwned);
+                    Criteria.ShowOnly = ApplyShowOnlyFlag(Criteria.ShowOnly, ShowOnly.BankedOwned);
                     break;
                 case Resource.Id.checkPanelTypeSingleFamily:
                     TorberoLogger.Log("Criteria Single Family Checkbox was switched", logProps);
@@ -353,7 +353,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     break;
                 case Resource.Id.checkPanelTypeCondoTownHouse:
                     TorberoLogger.Log("Criteria Condo Town House Checkbox was switched", logProps);
-                    Criteria.PropertyTypes = ApplyPropertyTypeFlag(Criteria.PropertyTypes, PropertyTypes.CondoTownHouse);
+                    Criteria.PropertyTypes = ApplyPropertyTypeFlag(Criteria.PropertyTypes, PropertyTypes.CondoOrTownhouse);
                     break;
                 case Resource.Id.checkPanelTypeMultiFamily:
                     TorberoLogger.Log("Criteria Multi Family Checkbox was switched", logProps);
@@ -365,7 +365,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     break;
                 case Resource.Id.checkPanelTypeFarmRanch:
                     TorberoLogger.Log("Criteria Farm Ranch Checkbox was switched", logProps);
-                    Criteria.PropertyTypes = ApplyPropertyTypeFlag(Criteria.PropertyTypes, PropertyTypes.FarmRanch);
+                    Criteria.PropertyTypes = ApplyPropertyTypeFlag(Criteria.PropertyTypes, PropertyTypes.FarmAndRanch);
                     break;
                 case Resource.Id.checkPanelTypeLand:
                     TorberoLogger.Log("Criteria Land Checkbox was switched", logProps);

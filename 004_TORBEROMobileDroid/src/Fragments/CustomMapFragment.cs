@@ -7,6 +7,7 @@ using System.Text;
 using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
+using Android.Content.PM;
 using Android.Content.Res;
 using Android.Gms.Common.Apis;
 using Android.Gms.Location;
@@ -164,7 +165,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         /// </summary>
         private bool PromptForCurrentLocationPermission() => 
             Activity != null && ((MainActivity)Activity).CheckPermission(
-            Android.Manifest.Permission.AccessFineLocation, Resource.String.LocationPermissionRationale) &&
+            Android.Manifest.Permission.AccessFineLocation, Resource.String.permission_location_rationale) &&
             ((MainActivity)Activity).IsGooglePlayServicesInstalled();
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
@@ -477,8 +478,8 @@ namespace TORBERO.Mobile.Droid.Fragments
             // In dark mode the style comes from a raw resource. Otherwise it comes from a string
             // resource.
             var mapStyleOptions = _mapController.IsDarkMode ? 
-                MapStyleOptions.LoadRawResourceStyle(activityContext, Resource.Raw.map_style_json) :
-                new MapStyleOptions(Resources.GetString(Resource.String.map_style_json));
+                MapStyleOptions.LoadRawResourceStyle(activityContext, Resource.Raw.mapstyle_night) :
+                new MapStyleOptions(Resources.GetString(Resource.String.style_json));
 
             _map.SetMapStyle(mapStyleOptions);
 
@@ -1160,7 +1161,7 @@ namespace TORBERO.Mobile.Droid.Fragments
             // This replaces all criteria, dropping any polygon and other filters.
             _mapController.Criteria = new CompatSearchCriteria
             {
-                ShowOnly = ShowOnly.OpenHouses
+                ShowOnly = ShowOnly.OpenHouse
             };
 
             //wait a second, or maplocationable could cause us to overlap our search

@@ -30,7 +30,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         public override Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
 
-            var view = inflater.Inflate(Resource.Layout.fragment_disambiguation, container, false);
+            var view = inflater.Inflate(Resource.Layout.disambiguation_fragment, container, false);
 
             // Setup Local Branding item
 

@@ -7,7 +7,6 @@ using TORBERO.Mobile.Shared.Interfaces;
 using Google.Android.Material.TextField;
 using TORBERO.Mobile.Shared;
 using TORBERO.Mobile.Shared.Resources;
-using TORBERO.Mobile.Shared.Models.MLS;
 using TORBERO.Mobile.Shared.Models;
 using Android.App;
 using Android.Content;
@@ -37,7 +36,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(Resource.Layout.fragment_saved_search_edit, container, false);
+            var view = inflater.Inflate(Resource.Layout.edit_fragment, container, false);
 
             // The empty handler takes clicks on the root so they do not reach views behind this
             // fragment.

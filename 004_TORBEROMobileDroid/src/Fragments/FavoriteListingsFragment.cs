@@ -1,13 +1,10 @@
 using Android.OS;
 using Android.Views;
 using AndroidX.Fragment.App;
-using TORBERO.Mobile.Shared.Models.MLS;
+using TORBERO.Mobile.Shared;
 using TORBERO.Mobile.Droid.Widget;
-using TORBERO.Mobile.Shared.Enums;
 using TORBERO.Mobile.Shared.Interfaces;
-using TORBERO.Mobile.Shared.ModelBuilders;
 using TORBERO.Mobile.Shared.Resources;
-using TORBERO.Mobile.Shared.Services;
 using System;
 using AndroidX.RecyclerView.Widget;
 using Android.Content;

@@ -7,7 +7,6 @@ using System;
 using TORBERO.Mobile.Droid.Tools;
 using TORBERO.Mobile.Shared;
 using TORBERO.Mobile.Shared.Interfaces;
-using TORBERO.Mobile.Shared.ModelBuilders;
 using TORBERO.Mobile.Shared.Resources;
 using TORBERO.Mobile.Shared.Tools;
 
@@ -29,7 +28,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override Android.Views.View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var view = inflater.Inflate(Resource.Layout.fragment_firstrun_step1, container, false);
+            var view = inflater.Inflate(Resource.Layout.first_run_step1_fragment, container, false);
 
             var continueButton = view.FindViewById<Button>(Resource.Id.AddAListingButton);
             continueButton.Click += ContinueButton_Click;

@@ -68,7 +68,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var rootView = inflater.Inflate(Resource.Layout.fragmentAgentSearch, container, false);
+            var rootView = inflater.Inflate(Resource.Layout.first_run_step2_fragment, container, false);
 
             _keyboardObserver = new KeyboardObserver(rootView);
             rootView.ViewTreeObserver.AddOnGlobalLayoutListener(_keyboardObserver);
@@ -94,8 +94,8 @@ namespace TORBERO.Mobile.Droid.Fragments
 
             // Cloned after inflation, so the active layout must use the same view ids as the idle
             // one for ApplyTo to move them.
-            _idle.Clone(rootView.Context, Resource.Layout.fragmentAgentSearch);
-            _active.Clone(rootView.Context, Resource.Layout.fragmentAgentSearchActive);
+            _idle.Clone(rootView.Context, Resource.Layout.first_run_step2_fragment);
+            _active.Clone(rootView.Context, Resource.Layout.first_run_step2_part2_fragment);
 
             var agentListRecyclerView = rootView.FindViewById<RecyclerView>(Resource.Id.agentList);
             var layoutManager = new LinearLayoutManager(Context);

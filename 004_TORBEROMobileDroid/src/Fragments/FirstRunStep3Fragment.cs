@@ -32,7 +32,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var rootView = inflater.Inflate(Resource.Layout.fragmentSignupOrLogin, container, false);
+            var rootView = inflater.Inflate(Resource.Layout.first_run_step3_fragment, container, false);
             var loginButton = rootView.FindViewById<Button>(Resource.Id.loginButton);
             loginButton.Click += LoginButton_Click;
 

@@ -23,7 +23,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            var rootView = inflater.Inflate(Resource.Layout.fragmentFinish, container, false);
+            var rootView = inflater.Inflate(Resource.Layout.first_run_step4_fragment, container, false);
             var continueButton = rootView.FindViewById<Button>(Resource.Id.continueButton);
             continueButton.Click += ContinueButton_Click;
 

@@ -36,7 +36,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         {
             // Reuses a child view the container already has instead of inflating a second one;
             // that child must contain recyclerView.
-            var rootView = container.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(Resource.Layout.fragmentListView, container, false);
+            var rootView = container.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(Resource.Layout.listview_fragment, container, false);
             var recyclerView = rootView.FindViewById<RecyclerView>(Resource.Id.recyclerView);
 
             var layoutManager = new LinearLayoutManager(Context);

@@ -96,13 +96,13 @@ namespace TORBERO.Mobile.Droid.Fragments
             // table or it maps to the default values.
             int constraintStatesCount = Enum.GetValues(typeof(ConstraintStates)).Length;
             _resourceShortcut = new int[constraintStatesCount];
-            _resourceShortcut[(int)ConstraintStates.Intro] = Resource.Layout.intro;
-            _resourceShortcut[(int)ConstraintStates.Search] = Resource.Layout.search;
-            _resourceShortcut[(int)ConstraintStates.List] = Resource.Layout.list;
-            _resourceShortcut[(int)ConstraintStates.Map] = Resource.Layout.map;
-            _resourceShortcut[(int)ConstraintStates.Peek] = Resource.Layout.peek;
-            _resourceShortcut[(int)ConstraintStates.AgentPeek] = Resource.Layout.agent_peek;
-            _resourceShortcut[(int)ConstraintStates.SortPeek] = Resource.Layout.sort_peek;
+            _resourceShortcut[(int)ConstraintStates.Intro] = Resource.Layout.main_fragment_intro;
+            _resourceShortcut[(int)ConstraintStates.Search] = Resource.Layout.main_fragment_search;
+            _resourceShortcut[(int)ConstraintStates.List] = Resource.Layout.main_fragment_list;
+            _resourceShortcut[(int)ConstraintStates.Map] = Resource.Layout.main_fragment_map;
+            _resourceShortcut[(int)ConstraintStates.Peek] = Resource.Layout.main_fragment_peek;
+            _resourceShortcut[(int)ConstraintStates.AgentPeek] = Resource.Layout.main_fragment_agent_peek;
+            _resourceShortcut[(int)ConstraintStates.SortPeek] = Resource.Layout.main_fragment_sort_peek;
             _screenTypeShortcut = new ScreenType[constraintStatesCount];
             _screenTypeShortcut[(int)ConstraintStates.Intro] = ScreenType.Intro;
             _screenTypeShortcut[(int)ConstraintStates.Search] = ScreenType.Search;
@@ -474,7 +474,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     await _mapFragment.CurrentLocationClicked();
                     searchInput.Text = "Current Location";
                     break;
-                case SuggestionCategory.LocationPlace:
+                case SuggestionCategory.Places:
                     TorberoLogger.Log("Search Places was clicked", properties);
 
                     GoToState(ConstraintStates.Map);
@@ -490,20 +490,20 @@ namespace TORBERO.Mobile.Droid.Fragments
                     }
                     searchInput.Text = suggestion.Caption;
                     break;
-                case SuggestionCategory.LocationSchool:
+                case SuggestionCategory.Schools:
                     TorberoLogger.Log("Search Schools was clicked", properties);
 
                     GoToState(ConstraintStates.Map);
                     _mapFragment.MoveCameraToLocation(suggestion.AgentId);
                     searchInput.Text = suggestion.Caption;
                     break;
-                case SuggestionCategory.UiListing:
+                case SuggestionCategory.Listings:
                     properties.Add("Listing Id", suggestion.ListingId.ToString());
                     TorberoLogger.Log("Search Listing was clicked", properties);
 
                     GoToListingDetail(suggestion.ListingId);
                     break;
-                case SuggestionCategory.UiAgent:
+                case SuggestionCategory.Agents:
                     properties.Add("Agent Id", suggestion.AgentId.ToString());
                     TorberoLogger.Log("Search Agent was clicked", properties);
 
@@ -513,7 +513,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     agentDetailIntent.PutExtra("AgentAlias", suggestion.AgentAlias);
                     StartActivity(agentDetailIntent);
                     break;
-                case SuggestionCategory.UiTeam:
+                case SuggestionCategory.Teams:
                     properties.Add("Agent Id", suggestion.AgentId.ToString());
                     TorberoLogger.Log("Search Teams was clicked", properties);
 
@@ -521,7 +521,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     teamDetailIntent.PutExtra("AgentId", suggestion.AgentId);
                     StartActivity(teamDetailIntent);
                     break;
-                case SuggestionCategory.UiOffice:
+                case SuggestionCategory.Offices:
                     properties.Add("Agent Id", suggestion.AgentId.ToString());
                     TorberoLogger.Log("Search Office was clicked", properties);
 
@@ -529,7 +529,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     officeDetailIntent.PutExtra("AgentId", suggestion.AgentId);
                     StartActivity(officeDetailIntent);
                     break;
-                case SuggestionCategory.UiSavedSearch:
+                case SuggestionCategory.SavedSearches:
                     properties.Add("Saved Search Id", suggestion.ItemId.ToString());
                     TorberoLogger.Log("Search Saved Search was clicked", properties);
                     SavedSearchClicked(suggestion.ItemId);

@@ -37,7 +37,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override Android.Views.View? OnCreateView(Android.Views.LayoutInflater inflater, Android.Views.ViewGroup? container, Android.OS.Bundle? savedInstanceState)
         {
-            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.peek_edit, container, false);
+            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.peek_edit_fragment, container, false);
             view.Click += View_Click;
 
             var newListingNotificationSwitch = view.FindViewById<Switch>(Resource.Id.newListingEnabledSwitch);

@@ -51,7 +51,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         public override View? OnCreateView(LayoutInflater inflater, ViewGroup? container,
             Bundle? savedInstanceState)
         {
-            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.peek_layout, container, false);
+            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.peek_fragment, container, false);
 
             if (view?.Context == null)
             {
@@ -68,7 +68,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
             // Touches on gallery pages are routed through OnItemTouch into the same gesture
             // detector.
-            _pagerAdapter = new GalleryPagerAdapter(_imageUrls!, animateViewPager: true) { ItemTouch = OnItemTouch };
+            _pagerAdapter = new GalleryPagerAdapter(_imageUrls!, enableCenterCrop: true) { ItemTouch = OnItemTouch };
             ViewPager viewPager = view.FindViewById<ViewPager>(Resource.Id.viewpager)!;
             viewPager.Adapter = _pagerAdapter;
             viewPager.PageSelected += ViewPager_PageSelected;
@@ -245,7 +245,7 @@ namespace TORBERO.Mobile.Droid.Fragments
             }
             catch (Exception)
             {
-                 Toast.MakeText(view.Context, Resource.String.toast_snack_message_galleryError, ToastLength.Long)!.Show();
+                 Toast.MakeText(view.Context, Resource.String.error_load_gallery, ToastLength.Long)!.Show();
                
             }
         }

@@ -19,7 +19,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View? OnCreateView(LayoutInflater inflater, ViewGroup? container, Bundle? savedInstanceState)
         {
-            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.peek_sort, container, false);
+            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.peek_sort_fragment, container, false);
             //avoid click to active mapview
             view.FindViewById(Resource.Id.background_view)!.Click += BackgroundView_Click;
             return view;

@@ -60,9 +60,9 @@ namespace TORBERO.Mobile.Droid.Fragments
             var count = Enum.GetValues(typeof(ConstraintStates)).Length;
             _resourceShortcut = new int[count];
 
-            _resourceShortcut[(int)ConstraintStates.Login] = Resource.Layout.constraint_propertytracker_login;
-            _resourceShortcut[(int)ConstraintStates.Signup] = Resource.Layout.constraint_propertytracker_newaccount;
-            _resourceShortcut[(int)ConstraintStates.PasswordReset] = Resource.Layout.constraint_propertytracker_forgotpassword;
+            _resourceShortcut[(int)ConstraintStates.Login] = Resource.Layout.property_tracker_login_fragment;
+            _resourceShortcut[(int)ConstraintStates.Signup] = Resource.Layout.property_tracker_signup_fragment;
+            _resourceShortcut[(int)ConstraintStates.PasswordReset] = Resource.Layout.property_tracker_password_reset_fragment;
 
             _constraintSets = new ConstraintSet[_resourceShortcut.Length];
             for (int i = 0; i < _resourceShortcut.Length; i++)

@@ -37,7 +37,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             // Reuses a view already in the container instead of inflating a second copy.
-            var view = container.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(Resource.Layout.fragment_savedsearches, container, false);
+            var view = container.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(Resource.Layout.saved_searches, container, false);
 
             view.FindViewById(Resource.Id.loadingProgressBar).Visibility = ViewStates.Visible;
 

@@ -34,10 +34,10 @@ namespace TORBERO.Mobile.Droid.Fragments
             base.OnCreate(savedInstanceState);
 
             _constraintsVisible = new ConstraintSet();
-            _constraintsVisible.Clone(Context, Resource.Layout.constraint_savedsearchespeek_visible);
+            _constraintsVisible.Clone(Context, Resource.Layout.peek_container_fragment_visible);
 
             _constraintsGone = new ConstraintSet();
-            _constraintsGone.Clone(Context, Resource.Layout.constraint_savedsearchespeek_gone);
+            _constraintsGone.Clone(Context, Resource.Layout.peek_container_fragment_gone);
 
             IsPeekVisible = false;
         }
@@ -45,7 +45,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
             // Starts from the gone layout, which matches IsPeekVisible being false.
-            var view = inflater.Inflate(Resource.Layout.constraint_savedsearchespeek_gone, container, false);
+            var view = inflater.Inflate(Resource.Layout.peek_container_fragment_gone, container, false);
 
             var blurView = view.FindViewById(Resource.Id.blurView);
             blurView.Click += Blur_Click;

@@ -10,6 +10,7 @@ using TORBERO.Mobile.Droid.Tools;
 using TORBERO.Mobile.Shared;
 using TORBERO.Mobile.Shared.Interfaces;
 using TORBERO.Mobile.Shared.Resources;
+using TORBERO.Mobile.Shared.Tools;
 
 namespace TORBERO.Mobile.Droid.Fragments
 {
@@ -39,7 +40,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View view = inflater.Inflate(Resource.Layout.constraint_savedsearchesfragment_peek, container, false);
+            View view = inflater.Inflate(Resource.Layout.sort_peek_fragment, container, false);
 
             var brandColor = AttributeColorHelper.GetColor(container.Context, Resource.Attribute.colorPrimary);
 
@@ -86,7 +87,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     _selectedSortType = SortType.Location;
                     break;
                 case Resource.Id.sortCreationDate:
-                    _selectedSortType = SortType.DateCreated;
+                    _selectedSortType = SortType.ListDate;
                     break;
                 case Resource.Id.sortType:
                     _selectedSortType = SortType.PropertyType;
@@ -95,10 +96,10 @@ namespace TORBERO.Mobile.Droid.Fragments
                     _selectedSortType = SortType.Email;
                     break;
                 case Resource.Id.sortLowestPrice:
-                    _selectedSortType = SortType.LowestPrice;
+                    _selectedSortType = SortType.Price;
                     break;
                 case Resource.Id.sortHighestPrice:
-                    _selectedSortType = SortType.HighestPrice;
+                    _selectedSortType = SortType.Price;
                     break;
                 case Resource.Id.sortTreeCount:
                     _selectedSortType = SortType.TreeCount;
@@ -153,7 +154,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                 case SortType.Location:
                     selectedGroup.Check(Resource.Id.sortLocation);
                     break;
-                case SortType.DateCreated:
+                case SortType.ListDate:
                     selectedGroup.Check(Resource.Id.sortCreationDate);
                     break;
                 case SortType.PropertyType:
@@ -162,11 +163,8 @@ namespace TORBERO.Mobile.Droid.Fragments
                 case SortType.Email:
                     selectedGroup.Check(Resource.Id.sortEmail);
                     break;
-                case SortType.LowestPrice:
-                    selectedGroup.Check(Resource.Id.sortLowestPrice);
-                    break;
-                case SortType.HighestPrice:
-                    selectedGroup.Check(Resource.Id.sortHighestPrice);
+                case SortType.Price:
+                    selectedGroup.Check(_isAscending ? Resource.Id.sortLowestPrice : Resource.Id.sortHighestPrice);
                     break;
                 case SortType.TreeCount:
                     selectedGroup.Check(Resource.Id.sortTreeCount);

@@ -16,7 +16,7 @@ namespace TORBERO.Mobile.Droid.Tools
     /// Static helpers that wrap Glide and marker icon choices; failures are logged rather than
     /// thrown so a bad image never breaks a bind.
     /// </summary>
-    public class DrawableManager
+    public static class DrawableManager
     {
         public const string Tag = "DrawableManager";
 
@@ -304,7 +304,7 @@ namespace TORBERO.Mobile.Droid.Tools
         /// Selected markers anchor at bottom-centre, so the pin tip marks the spot; normal ones are
         /// centred on it.
         /// </summary>
-        public static void UpdateStatusIcon(MarkerOptions markerOpt, CompatListing listing, bool isSelected = false)
+        public static void UpdateStatusIcon(this MarkerOptions markerOpt, CompatListing listing, bool isSelected = false)
         {
             if (isSelected)
             {
@@ -355,7 +355,7 @@ namespace TORBERO.Mobile.Droid.Tools
         /// <summary>
         /// Same rules as the MarkerOptions overload, applied to a marker already on the map.
         /// </summary>
-        public static void UpdateStatusIcon(Marker marker, CompatListing listing, bool isSelected = false)
+        public static void UpdateStatusIcon(this Marker marker, CompatListing listing, bool isSelected = false)
         {
             if (isSelected)
             {

@@ -45,7 +45,7 @@ namespace TORBERO.Mobile.Droid.Widget
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            return new AgentHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_agent, parent, false), OnClick);
+            return new AgentHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.agent_item_view, parent, false), OnClick);
         }
 
         private void OnClick(int position)

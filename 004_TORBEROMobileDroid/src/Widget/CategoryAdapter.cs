@@ -42,7 +42,7 @@ namespace TORBERO.Mobile.Droid.Widget
             }
             while (list.Count > h.ItemContainer.ChildCount)
             {
-                LayoutInflater.From(h.ItemContainer.Context).Inflate(Resource.Layout.item_category_item, h.ItemContainer, true);
+                LayoutInflater.From(h.ItemContainer.Context).Inflate(Resource.Layout.category_item_view, h.ItemContainer, true);
             }
             for (int i = 0; i < h.ItemContainer.ChildCount; i++)
             {
@@ -78,7 +78,7 @@ namespace TORBERO.Mobile.Droid.Widget
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            return new CategoryHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_category, parent, false));
+            return new CategoryHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.category_card_view, parent, false));
         }
 
         private void OnClick(int categoryPosition, int position)

@@ -73,7 +73,7 @@ namespace TORBERO.Mobile.Droid.Widget
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            return new ListingItemHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_listing, parent, false), OnClick, OnFavoriteClick);
+            return new ListingItemHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.listing_item_view, parent, false), OnClick, OnFavoriteClick);
         }
 
         /// <summary>

@@ -71,7 +71,7 @@ namespace TORBERO.Mobile.Droid.Widget
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             return new SavedSearchesItemHolder(
-                LayoutInflater.From(parent.Context).Inflate(Resource.Layout.SavedSearches_ItemLayout, parent, false),
+                LayoutInflater.From(parent.Context).Inflate(Resource.Layout.saved_search_item_view, parent, false),
                 OnClick, OnEditAction);
         }
 

@@ -41,7 +41,7 @@ namespace TORBERO.Mobile.Droid.Widget
             
             switch (item.Icon)
             {
-                case Suggestion.IconType.Invalid:
+                case Suggestion.IconType.None:
                     // Invisible rather than gone, so captions stay aligned with rows that do show
                     // an icon.
                     photoHolder.Icon.Visibility = ViewStates.Invisible;
@@ -50,12 +50,12 @@ namespace TORBERO.Mobile.Droid.Widget
                     DrawableManager.LoadImageResource(photoHolder.Icon, Resource.Drawable.icon_search_result_grey);
                     photoHolder.Icon.Visibility = ViewStates.Visible;
                     break;
-                case Suggestion.IconType.Location:
+                case Suggestion.IconType.CurrentLocation:
                     photoHolder.Icon.Visibility = ViewStates.Invisible;
                     break;
                 // A missing photo URL falls back to a circle-cropped placeholder so user rows keep
                 // the same shape.
-                case Suggestion.IconType.UserPhoto:
+                case Suggestion.IconType.PhotoUrl:
                     if (item.PhotoUrl == null)
                         DrawableManager.LoadImageResourceCircleCropped(photoHolder.Icon,
                             Resource.Drawable.icon_no_photo_found);
@@ -73,7 +73,7 @@ namespace TORBERO.Mobile.Droid.Widget
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
             return new PhotoViewHolder(
-                LayoutInflater.From(parent.Context).Inflate(Resource.Layout.SearchSuggestion_ItemLayout, parent, false),
+                LayoutInflater.From(parent.Context).Inflate(Resource.Layout.photo_card_view, parent, false),
                 OnClick);
         }
 
