@@ -1038,6 +1038,123 @@ namespace TORBERO.Mobile.Droid
 			// aapt resource value: 0x7f0a0114
 			public const int viewpager = 2131362068;
 			
+			// aapt resource value: 0x7f0a0115
+			public const int addressEdit = 2131362069;
+			
+			// aapt resource value: 0x7f0a0116
+			public const int agentLayout = 2131362070;
+			
+			// aapt resource value: 0x7f0a0117
+			public const int apiUrlText = 2131362071;
+			
+			// aapt resource value: 0x7f0a0118
+			public const int autoSearchOnPanSwitch = 2131362072;
+			
+			// aapt resource value: 0x7f0a0119
+			public const int cityEdit = 2131362073;
+			
+			// aapt resource value: 0x7f0a011a
+			public const int communityVideoButton = 2131362074;
+			
+			// aapt resource value: 0x7f0a011b
+			public const int contactButton = 2131362075;
+			
+			// aapt resource value: 0x7f0a011c
+			public const int customApiEdit = 2131362076;
+			
+			// aapt resource value: 0x7f0a011d
+			public const int deleteAccountButton = 2131362077;
+			
+			// aapt resource value: 0x7f0a011e
+			public const int developerModeSwitch = 2131362078;
+			
+			// aapt resource value: 0x7f0a011f
+			public const int displayNumberOfListingsSwitch = 2131362079;
+			
+			// aapt resource value: 0x7f0a0120
+			public const int editPeekContainer = 2131362080;
+			
+			// aapt resource value: 0x7f0a0121
+			public const int environmentText = 2131362081;
+			
+			// aapt resource value: 0x7f0a0122
+			public const int firstNameEdit = 2131362082;
+			
+			// aapt resource value: 0x7f0a0123
+			public const int forceFirstLaunchCheckBox = 2131362083;
+			
+			// aapt resource value: 0x7f0a0124
+			public const int lastNameEdit = 2131362084;
+			
+			// aapt resource value: 0x7f0a0125
+			public const int notificationSwitch = 2131362085;
+			
+			// aapt resource value: 0x7f0a0126
+			public const int notificationTokenText = 2131362086;
+			
+			// aapt resource value: 0x7f0a0127
+			public const int phoneEdit = 2131362087;
+			
+			// aapt resource value: 0x7f0a0128
+			public const int proxyHostEdit = 2131362088;
+			
+			// aapt resource value: 0x7f0a0129
+			public const int proxyPortEdit = 2131362089;
+			
+			// aapt resource value: 0x7f0a012a
+			public const int proxySwitch = 2131362090;
+			
+			// aapt resource value: 0x7f0a012b
+			public const int pushNotificationsSwitch = 2131362091;
+			
+			// aapt resource value: 0x7f0a012c
+			public const int radioDark = 2131362092;
+			
+			// aapt resource value: 0x7f0a012d
+			public const int radioDefault = 2131362093;
+			
+			// aapt resource value: 0x7f0a012e
+			public const int radioFirstRun = 2131362094;
+			
+			// aapt resource value: 0x7f0a012f
+			public const int radioLight = 2131362095;
+			
+			// aapt resource value: 0x7f0a0130
+			public const int radioNewSearch = 2131362096;
+			
+			// aapt resource value: 0x7f0a0131
+			public const int radioNotification = 2131362097;
+			
+			// aapt resource value: 0x7f0a0132
+			public const int remarksText = 2131362098;
+			
+			// aapt resource value: 0x7f0a0133
+			public const int removeAgentButton = 2131362099;
+			
+			// aapt resource value: 0x7f0a0134
+			public const int screenRadioGroup = 2131362100;
+			
+			// aapt resource value: 0x7f0a0135
+			public const int searchOnStartupSwitch = 2131362101;
+			
+			// aapt resource value: 0x7f0a0136
+			public const int shareButton = 2131362102;
+			
+			// aapt resource value: 0x7f0a0137
+			public const int sortPeekContainer = 2131362103;
+			
+			// aapt resource value: 0x7f0a0138
+			public const int stateEdit = 2131362104;
+			
+			// aapt resource value: 0x7f0a0139
+			public const int themeRadioGroup = 2131362105;
+			
+			// aapt resource value: 0x7f0a013a
+			public const int versionText = 2131362106;
+			
+			// aapt resource value: 0x7f0a013b
+			public const int zipEdit = 2131362107;
+			
 			static Id()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();
@@ -1877,6 +1994,9 @@ namespace TORBERO.Mobile.Droid
 			
 			// aapt resource value: 0x7f0d00c8
 			public const int persistent_search = 2131558600;
+			
+			// aapt resource value: 0x7f0d00c9
+			public const int saved_searches_container = 2131558601;
 			
 			static Layout()
 			{
