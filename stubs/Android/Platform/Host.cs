@@ -78,6 +78,10 @@ namespace Android.App
         public static void Init()
         {
             _mainThreadId = System.Environment.CurrentManagedThreadId;
+            // The device's locale (env ANDROID_LOCALE, else en-US).
+            var culture = new System.Globalization.CultureInfo(System.Environment.GetEnvironmentVariable("ANDROID_LOCALE") ?? "en-US");
+            System.Globalization.CultureInfo.DefaultThreadCurrentCulture = System.Globalization.CultureInfo.DefaultThreadCurrentUICulture = culture;
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.CurrentUICulture = culture;
             SynchronizationContext.SetSynchronizationContext(new MainThreadContext());
         }
 
