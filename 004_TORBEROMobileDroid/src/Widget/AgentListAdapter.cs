@@ -9,7 +9,8 @@ using TORBERO.Mobile.Shared.Models;
 namespace TORBERO.Mobile.Droid.Widget
 {
     /// <summary>
-    /// Lists offices followed by agents from one suggestion handler as a single flat list.
+    /// Lists teams followed by agents (what the agent search returns) from one suggestion handler
+    /// as a single flat list.
     /// </summary>
     public class AgentListAdapter : RecyclerView.Adapter
     {
@@ -56,11 +57,11 @@ namespace TORBERO.Mobile.Droid.Widget
         }
 
         /// <summary>
-        /// Returns the suggestion at the index, with the offices listed before the agents
+        /// Returns the suggestion at the index, with the teams listed before the agents
         /// </summary>
         private Suggestion GetSuggesion(int position)
         {
-            List<Suggestion> offices = this.SuggestionHandler.GetListOfSuggestions(Suggestion.SuggestionCategory.Offices);
+            List<Suggestion> offices = this.SuggestionHandler.GetListOfSuggestions(Suggestion.SuggestionCategory.Teams);
             List<Suggestion> agents = this.SuggestionHandler.GetListOfSuggestions(Suggestion.SuggestionCategory.Agents);
 
             if(position < offices.Count)

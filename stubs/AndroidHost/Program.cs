@@ -1,0 +1,62 @@
+// stubs/AndroidHost: the start. Runs the app on the stand-in platform, prints each screen as text
+// and reads the user's commands from standard input (see AppHost.Usage); the end of input quits.
+using System.Collections.Concurrent;
+using Android.App;
+
+namespace AndroidHost;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        AppHost.Configure();
+        Console.WriteLine("[AndroidHost] resources: " + HostRuntime.ResourcesPath);
+        Console.WriteLine("[AndroidHost] commands: " + AppHost.Usage);
+
+        // Input arrives on its own thread; the main thread keeps running the app's queue meanwhile.
+        var lines = new BlockingCollection<string>();
+        new Thread(() =>
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null) lines.Add(line);
+            lines.CompleteAdding();
+        }) { IsBackground = true }.Start();
+
+        AppHost.Launch();
+        var last = Print(null);
+        while (!HostRuntime.Exited)
+        {
+            if (lines.TryTake(out var command, 50))
+            {
+                Console.WriteLine("> " + command);
+                try
+                {
+                    if (!AppHost.Execute(command)) break;
+                }
+                catch (Exception e) when (e is ArgumentException or InvalidOperationException or InvalidCastException or FormatException)
+                {
+                    Console.WriteLine("! " + e.Message);
+                }
+                AppHost.Settle();
+                last = Print(command.Trim() == "show" ? null : last);
+            }
+            else if (lines.IsCompleted) break;
+            else if (HostRuntime.RunOne(0))
+            {
+                // Work that arrived later (a load finishing): show the screen again once it settles.
+                AppHost.Settle();
+                last = Print(last);
+            }
+        }
+        if (HostRuntime.Exited) Console.WriteLine("(the app has closed)");
+        return 0;
+    }
+
+    /// <summary>Prints the screen unless it is the same as the last one printed.</summary>
+    private static string Print(string last)
+    {
+        var screen = AppHost.Render();
+        if (screen != last) Console.Write(screen);
+        return screen;
+    }
+}

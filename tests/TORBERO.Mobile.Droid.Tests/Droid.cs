@@ -1,0 +1,156 @@
+using System.Net;
+using System.Net.Security;
+using System.Net.Sockets;
+using System.Runtime.CompilerServices;
+using System.Security.Cryptography.X509Certificates;
+using Android.App;
+using Android.Content;
+using Android.Views;
+using Android.Widget;
+using AndroidHost;
+using Microsoft.AspNetCore.Builder;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Hosting;
+using Microsoft.Maui.Storage;
+using PublicApi;
+using Xunit;
+
+// The host runtime, the app's preferences and its controllers are process-wide: tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TORBERO.Mobile.Droid.Tests;
+
+[CollectionDefinition("Droid")]
+public class DroidCollection : ICollectionFixture<ApiServer>
+{
+}
+
+/// <summary>
+/// Starts stubs/PublicApi in this process on a free loopback port and points the app's unchanged
+/// clients at it as the start script does: through its HTTPS proxy entry, trusting its authority.
+/// </summary>
+public sealed class ApiServer : IDisposable
+{
+    public const string Buyer = "buyer@mail.example", Password = "Welcome1";
+    private readonly WebApplication _app;
+
+    public Store Store { get; }
+    public string Url { get; }
+
+    public ApiServer()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        var caFile = Path.Combine(Path.GetTempPath(), $"torbero-droid-ca-{port}.pem");
+        _app = PublicApi.Program.Build(new[] { "--urls", $"http://127.0.0.1:{port}", "--ca-file", caFile });
+        _app.Start();
+        Store = _app.Services.GetRequiredService<Store>();
+        Url = $"http://127.0.0.1:{port}";
+        var ca = X509Certificate2.CreateFromPem(File.ReadAllText(caFile));
+        WebRequest.DefaultWebProxy = new WebProxy(Url, true);
+        ServicePointManager.ServerCertificateValidationCallback = (_, cert, _, errors) =>
+        {
+            if (errors == SslPolicyErrors.None) return true;
+            using var chain = new X509Chain();
+            chain.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
+            chain.ChainPolicy.CustomTrustStore.Add(ca);
+            chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
+            return errors == SslPolicyErrors.RemoteCertificateChainErrors && chain.Build(new X509Certificate2(cert));
+        };
+        AppHost.Configure();
+    }
+
+    public void Dispose() => _app.StopAsync().Wait();
+}
+
+/// <summary>
+/// What a user does on the stand-in host, for screen tests: start the app, let it settle, find
+/// views by id name, tap, type, pick rows, answer dialogs, press back.
+/// </summary>
+public static class Droid
+{
+    [ModuleInitializer]
+    internal static void UseTempAppData()
+    {
+        var dir = Path.Combine(Path.GetTempPath(), "torbero-droid-tests-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(dir);
+        Environment.SetEnvironmentVariable("TORBERO_APP_DATA", dir);
+        Environment.SetEnvironmentVariable("ANDROID_APP_DATA_DIR", dir);
+    }
+
+    /// <summary>Closes what the last test left open and starts the app's launcher activity (with the given extras).</summary>
+    public static void Launch(Intent intent = null, bool firstRun = false, bool developerMode = false)
+    {
+        Reset();
+        Preferences.Set("IsFirstRun", firstRun);
+        Preferences.Set("IsDevMode", developerMode);
+        AppHost.Launch(intent);
+        Settle();
+    }
+
+    /// <summary>Launches past the launch screen to the main screen (no first run, no developer mode).</summary>
+    public static void LaunchToMain()
+    {
+        Launch();
+        Assert.Equal("MainActivity", Screen.GetType().Name);
+    }
+
+    public static void Reset()
+    {
+        HostRuntime.Init();
+        foreach (var a in HostRuntime.BackStack.Reverse()) a.Finish();
+        HostRuntime.RunPending(100);
+        lock (HostRuntime.Dialogs) foreach (var d in HostRuntime.Dialogs.ToList()) d.Dismiss();
+        lock (HostRuntime.Toasts) HostRuntime.Toasts.Clear();
+        lock (HostRuntime.Snackbars) HostRuntime.Snackbars.Clear();
+        lock (HostRuntime.ExternalIntents) HostRuntime.ExternalIntents.Clear();
+        lock (HostRuntime.Errors) HostRuntime.Errors.Clear();
+        AppHost.Render();
+    }
+
+    /// <summary>Runs the main thread until the app is idle; fails if the app crashed meanwhile.</summary>
+    public static void Settle(int quietMs = 400)
+    {
+        AppHost.Settle(quietMs);
+        lock (HostRuntime.Errors)
+            if (HostRuntime.Errors.Count > 0)
+            {
+                var e = HostRuntime.Errors[0];
+                HostRuntime.Errors.Clear();
+                throw new Xunit.Sdk.XunitException("The app crashed on " + Screen + ": " + e);
+            }
+    }
+
+    /// <summary>Settles until the condition holds (a load that takes a while), up to about 10 s.</summary>
+    public static void Until(Func<bool> done, string what = "condition")
+    {
+        for (var i = 0; i < 50 && !done(); i++) { Settle(100); Thread.Sleep(100); }
+        Assert.True(done(), "timed out waiting for " + what + "\n" + AppHost.Render());
+    }
+
+    public static Activity Screen => HostRuntime.CurrentActivity;
+
+    public static T At<T>() where T : Activity => Assert.IsType<T>(Screen);
+
+    public static View View(string idName) => AppHost.Find(idName);
+    public static T View<T>(string idName) where T : View => Assert.IsAssignableFrom<T>(AppHost.Find(idName));
+    public static bool Shown(string idName) => HostRuntime.FindView(AppHost.Window, idName)?.IsShown == true;
+    public static string Text(string idName) => View<TextView>(idName).Text;
+
+    /// <summary>Runs a host command (tap ID, type ID TEXT, item ID N, select ID N, dialog positive, menu ID, back) and settles.</summary>
+    public static void Do(string command)
+    {
+        AppHost.Execute(command);
+        Settle();
+    }
+
+    public static void Tap(string idName) => Do("tap " + idName);
+    public static void Type(string idName, string text) => Do($"type {idName} {text}");
+    public static void Back() => Do("back");
+
+    public static Dialog Dialog => AppHost.TopDialog;
+    public static string Toast { get { lock (HostRuntime.Toasts) return HostRuntime.Toasts.LastOrDefault()?.Text; } }
+    public static string Render() => AppHost.Render();
+}
