@@ -296,7 +296,7 @@ namespace Android.App
 
         /// <summary>The name of a view id (Resource.Id constant name), or null.</summary>
         public static string IdName(int id) => ResourceTable.NameOf("Id", id);
-        public static int IdOf(string name) => ResourceTable.ValueOf("Id", name);
+        public static int IdOf(string name) => ResourceTable.ValueOf("Id", name, false);
 
         /// <summary>All views under root (root first, depth first); only shown views when visibleOnly.</summary>
         public static IEnumerable<View> Walk(View root, bool visibleOnly = false)

@@ -115,14 +115,14 @@ namespace Android
             lock (_lock) { EnsureNames(); return _byValue.TryGetValue(value, out var e) ? e.name : null; }
         }
 
-        public static int ValueOf(string kind, string name)
+        public static int ValueOf(string kind, string name, bool create = true)
         {
             lock (_lock)
             {
                 EnsureNames();
                 name = Norm(name);
                 if (_byName.TryGetValue(kind, out var d) && d.TryGetValue(name, out var v)) return v;
-                if (kind != "Id" && kind != "android:Id") return 0;
+                if (!create || (kind != "Id" && kind != "android:Id")) return 0;
                 // An id the designer lacks still gets a number, so lookups by the same name meet.
                 if (kind == "Id") Warn("id '" + name + "' is not in Resource.Id; using a generated number");
                 v = kind == "Id" ? _nextAppId++ : _nextAndroidId++;

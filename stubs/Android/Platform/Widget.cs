@@ -143,9 +143,9 @@ namespace Android.Widget
             if (t != null) _text = ResourceTable.ResolveText(t) ?? "";
             var h = a.Get("hint");
             if (h != null) Hint = ResourceTable.ResolveText(h);
-            var start = ResourceTable.ResolveReference(a.Get("drawableStart") ?? a.Get("drawableLeft"));
-            var end = ResourceTable.ResolveReference(a.Get("drawableEnd") ?? a.Get("drawableRight"));
-            if (start != 0 || end != 0) CompoundDrawables = new[] { start == 0 ? null : Drawable.FromResource(start), null, end == 0 ? null : Drawable.FromResource(end), null };
+            var sides = new[] { a.Get("drawableStart") ?? a.Get("drawableLeft"), a.Get("drawableTop"), a.Get("drawableEnd") ?? a.Get("drawableRight"), a.Get("drawableBottom") }
+                .Select(ResourceTable.ResolveReference).ToArray();
+            if (sides.Any(r => r != 0)) CompoundDrawables = sides.Select(r => r == 0 ? null : Drawable.FromResource(r)).ToArray();
         }
 
         public override string Describe() => "\"" + (string.IsNullOrEmpty(_text) && !string.IsNullOrEmpty(Hint) ? "(" + Hint + ")" : _text) + "\"" + (string.IsNullOrEmpty(Error) ? "" : " error: " + Error);
