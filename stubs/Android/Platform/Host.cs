@@ -31,10 +31,6 @@ namespace Android.App
         }
         static Type _resourceClass;
 
-        /// <summary>The app's private data folder (shared preferences). Default: env ANDROID_APP_DATA_DIR or ~/.local/share/android-app.</summary>
-        public static string AppDataPath { get; set; } = System.Environment.GetEnvironmentVariable("ANDROID_APP_DATA_DIR")
-            ?? System.IO.Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "android-app");
-
         public static string PackageName { get; set; } = System.Environment.GetEnvironmentVariable("ANDROID_PACKAGE_NAME") ?? "com.torbero.mobile";
 
         /// <summary>Whether runtime permissions are granted when the app asks (a user tapping Allow).</summary>
