@@ -43,7 +43,8 @@ public static class AppHost
     public static void Launch(Android.Content.Intent intent = null)
     {
         HostRuntime.StartMainLauncher(intent);
-        Settle();
+        // The launch screen's work runs in the background and starts slowly the first time (JIT, databases).
+        Settle(1500);
     }
 
     /// <summary>
@@ -93,14 +94,13 @@ public static class AppHost
         get { lock (HostRuntime.Dialogs) return HostRuntime.Dialogs.LastOrDefault(d => d.IsShowing); }
     }
 
-    /// <summary>The shown view with that id name in the open dialog or the current screen.</summary>
+    /// <summary>The view with that id name on the current screen, or in the open dialog (which takes every touch while it is open).</summary>
     public static View Find(string idName)
     {
-        View view = null;
         var dialog = TopDialog;
-        if (dialog != null) view = HostRuntime.FindView(dialog.ContentView, idName);
-        return view ?? HostRuntime.FindView(HostRuntime.CurrentActivity?.DecorView, idName)
-            ?? throw new ArgumentException($"no view '{idName}' on {HostRuntime.CurrentActivity}");
+        var root = dialog != null ? dialog.ContentView : HostRuntime.CurrentActivity?.DecorView;
+        return HostRuntime.FindView(root, idName)
+            ?? throw new ArgumentException(dialog != null ? $"no view '{idName}' in the open dialog ({dialog.Describe()})" : $"no view '{idName}' on {HostRuntime.CurrentActivity}");
     }
 
     /// <summary>Runs one user command (tap, type, item, select, dialog, menu, back) on the main thread; returns false for quit.</summary>
