@@ -495,10 +495,6 @@ namespace AndroidX.AppCompat.App
         }
     }
 
-    public class AppCompatDialog : Dialog
-    {
-        public AppCompatDialog(Context context) : base(context) { }
-    }
 }
 
 namespace AndroidX.AppCompat.Widget
@@ -563,53 +559,6 @@ namespace AndroidX.AppCompat.Widget
         public AppCompatSpinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
-    public class AppCompatTextView : TextView
-    {
-        public AppCompatTextView(Context context) : base(context) { }
-        public AppCompatTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class AppCompatEditText : EditText
-    {
-        public AppCompatEditText(Context context) : base(context) { }
-        public AppCompatEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class AppCompatButton : Button
-    {
-        public AppCompatButton(Context context) : base(context) { }
-        public AppCompatButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class AppCompatImageView : ImageView
-    {
-        public AppCompatImageView(Context context) : base(context) { }
-        public AppCompatImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class AppCompatImageButton : ImageButton
-    {
-        public AppCompatImageButton(Context context) : base(context) { }
-        public AppCompatImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class AppCompatCheckBox : CheckBox
-    {
-        public AppCompatCheckBox(Context context) : base(context) { }
-        public AppCompatCheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class AppCompatRadioButton : RadioButton
-    {
-        public AppCompatRadioButton(Context context) : base(context) { }
-        public AppCompatRadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class SwitchCompat : CompoundButton
-    {
-        public SwitchCompat(Context context) : base(context) { }
-        public SwitchCompat(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
 }
 
 namespace AndroidX.RecyclerView.Widget
@@ -760,16 +709,6 @@ namespace AndroidX.RecyclerView.Widget
         public void ScrollToPositionWithOffset(int position, int offset) { }
     }
 
-    public class GridLayoutManager : LinearLayoutManager
-    {
-        public GridLayoutManager(Context context, int spanCount) : base(context) { SpanCount = spanCount; }
-        public int SpanCount { get; set; }
-    }
-
-    public class DividerItemDecoration : RecyclerView.ItemDecoration
-    {
-        public DividerItemDecoration(Context context, int orientation) { }
-    }
 }
 
 namespace AndroidX.ViewPager.Widget
@@ -1028,48 +967,6 @@ namespace AndroidX.DrawerLayout.Widget
     }
 }
 
-namespace AndroidX.CardView.Widget
-{
-    public class CardView : FrameLayout
-    {
-        public CardView(Context context) : base(context) { }
-        public CardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-}
-
-namespace AndroidX.CoordinatorLayout.Widget
-{
-    public class CoordinatorLayout : ViewGroup
-    {
-        public CoordinatorLayout(Context context) : base(context) { }
-        public CoordinatorLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-}
-
-namespace AndroidX.Core.Widget
-{
-    public class NestedScrollView : FrameLayout
-    {
-        public NestedScrollView(Context context) : base(context) { }
-        public NestedScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void ScrollTo(int x, int y) { }
-        public void SmoothScrollTo(int x, int y) { }
-    }
-}
-
-namespace AndroidX.SwipeRefreshLayout.Widget
-{
-    public class SwipeRefreshLayout : ViewGroup
-    {
-        public SwipeRefreshLayout(Context context) : base(context) { }
-        public SwipeRefreshLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public bool Refreshing { get; set; }
-        public event EventHandler Refresh;
-        /// <summary>The user pulls to refresh (host).</summary>
-        public void PerformRefresh() { Refreshing = true; Refresh?.Invoke(this, EventArgs.Empty); }
-    }
-}
-
 namespace AndroidX.Core.App
 {
     public static class ActivityCompat
@@ -1185,8 +1082,4 @@ namespace AndroidX.Core.View
         public const int End = 8388613;
     }
 
-    public static class ViewCompat
-    {
-        public static void SetElevation(Android.Views.View view, float elevation) => view.Elevation = elevation;
-    }
 }

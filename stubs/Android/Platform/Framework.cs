@@ -45,14 +45,6 @@ namespace Android.Graphics
         public int Y { get; set; }
     }
 
-    public class PointF : Java.Lang.Object
-    {
-        public PointF() { }
-        public PointF(float x, float y) { X = x; Y = y; }
-        public float X { get; set; }
-        public float Y { get; set; }
-    }
-
     public class Rect : Java.Lang.Object
     {
         public Rect() { }
@@ -84,26 +76,6 @@ namespace Android.Graphics
             public static Config Argb8888 { get; } = new Config();
             public static Config Rgb565 { get; } = new Config();
         }
-    }
-
-    public static class BitmapFactory
-    {
-        public static Bitmap DecodeResource(Android.Content.Res.Resources res, int id) => new Bitmap(1, 1, ResourceTable.NameOfAny(id));
-    }
-
-    public class Canvas : Java.Lang.Object
-    {
-        public Canvas() { }
-        public Canvas(Bitmap bitmap) { }
-        public int Width => 0;
-        public int Height => 0;
-        public void DrawColor(Color color) { }
-    }
-
-    public class Paint : Java.Lang.Object
-    {
-        public Color Color { get; set; }
-        public bool AntiAlias { get; set; }
     }
 
     public class PorterDuff : Java.Lang.Object
@@ -208,14 +180,6 @@ namespace Android.Text
         public override string ToString() => _text;
     }
 
-    public class SpannableString : SpannedString
-    {
-        public SpannableString(string text) : base(text) { }
-        public void SetSpan(Java.Lang.Object what, int start, int end, SpanTypes flags) { }
-    }
-
-    public enum SpanTypes { ExclusiveExclusive = 33, InclusiveExclusive = 17 }
-
     public class Editable : SpannedString, IEditable
     {
         public Editable(string text) : base(text) { }
@@ -265,10 +229,6 @@ namespace Android.Text
         }
     }
 
-    public static class TextUtils
-    {
-        public static bool IsEmpty(string s) => string.IsNullOrEmpty(s);
-    }
 }
 
 namespace Android.Text.Style
@@ -319,9 +279,7 @@ namespace Android.Transitions
         }
     }
 
-    public class TransitionSet : Transition { }
-
-    public class AutoTransition : TransitionSet { }
+    public class AutoTransition : Transition { }
 
     public static class TransitionManager
     {

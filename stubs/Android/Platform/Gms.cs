@@ -264,7 +264,6 @@ namespace Android.Gms.Maps
         readonly List<Marker> _markers = new List<Marker>();
         readonly List<Polygon> _polygons = new List<Polygon>();
         readonly List<Polyline> _polylines = new List<Polyline>();
-        readonly List<Circle> _circles = new List<Circle>();
         IOnMarkerClickListener _markerListener;
         IOnMapClickListener _mapListener;
 
@@ -288,7 +287,6 @@ namespace Android.Gms.Maps
         public IReadOnlyList<Marker> Markers => _markers.Where(m => !m.Removed).ToList();
         public IReadOnlyList<Polygon> Polygons => _polygons.Where(p => !p.Removed).ToList();
         public IReadOnlyList<Polyline> Polylines => _polylines.Where(p => !p.Removed).ToList();
-        public IReadOnlyList<Circle> Circles => _circles.Where(c => !c.Removed).ToList();
 
         public event EventHandler<CameraChangeEventArgs> CameraChange;
         public event EventHandler CameraIdle;
@@ -299,8 +297,7 @@ namespace Android.Gms.Maps
         public Marker AddMarker(MarkerOptions options) { var m = new Marker(options); _markers.Add(m); return m; }
         public Polygon AddPolygon(PolygonOptions options) { var p = new Polygon(options); _polygons.Add(p); return p; }
         public Polyline AddPolyline(PolylineOptions options) { var p = new Polyline(options); _polylines.Add(p); return p; }
-        public Circle AddCircle(CircleOptions options) { var c = new Circle(options); _circles.Add(c); return c; }
-        public void Clear() { _markers.Clear(); _polygons.Clear(); _polylines.Clear(); _circles.Clear(); }
+        public void Clear() { _markers.Clear(); _polygons.Clear(); _polylines.Clear(); }
         public bool SetMapStyle(MapStyleOptions style) { Style = style; return true; }
         public void SetOnMarkerClickListener(IOnMarkerClickListener listener) => _markerListener = listener;
         public void SetOnMapClickListener(IOnMapClickListener listener) => _mapListener = listener;
@@ -571,23 +568,4 @@ namespace Android.Gms.Maps.Model
         public void Remove() => Removed = true;
     }
 
-    public class CircleOptions : Java.Lang.Object
-    {
-        public LatLng Center { get; private set; }
-        public double Radius { get; private set; }
-        public CircleOptions InvokeCenter(LatLng center) { Center = center; return this; }
-        public CircleOptions InvokeRadius(double radius) { Radius = radius; return this; }
-        public CircleOptions InvokeFillColor(int color) => this;
-        public CircleOptions InvokeStrokeColor(int color) => this;
-        public CircleOptions InvokeStrokeWidth(float width) => this;
-    }
-
-    public class Circle : Java.Lang.Object
-    {
-        internal bool Removed;
-        internal Circle(CircleOptions o) { Center = o.Center; Radius = o.Radius; }
-        public LatLng Center { get; set; }
-        public double Radius { get; set; }
-        public void Remove() => Removed = true;
-    }
 }

@@ -355,7 +355,7 @@ namespace Google.Android.Material.TextField
         public override string Describe() => (Hint ?? "") + (string.IsNullOrEmpty(Error) ? "" : " error: " + Error);
     }
 
-    public class TextInputEditText : AndroidX.AppCompat.Widget.AppCompatEditText
+    public class TextInputEditText : EditText
     {
         public TextInputEditText(Context context) : base(context) { }
         public TextInputEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
@@ -370,57 +370,6 @@ namespace Google.Android.Material.FloatingActionButton
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public void Show() => Visibility = ViewStates.Visible;
         public void Hide() => Visibility = ViewStates.Gone;
-    }
-}
-
-namespace Google.Android.Material.AppBar
-{
-    public class AppBarLayout : LinearLayout
-    {
-        public AppBarLayout(Context context) : base(context) { }
-        public AppBarLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-}
-
-namespace Google.Android.Material.Button
-{
-    public class MaterialButton : AndroidX.AppCompat.Widget.AppCompatButton
-    {
-        public MaterialButton(Context context) : base(context) { }
-        public MaterialButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-}
-
-namespace Google.Android.Material.Card
-{
-    public class MaterialCardView : AndroidX.CardView.Widget.CardView
-    {
-        public MaterialCardView(Context context) : base(context) { }
-        public MaterialCardView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-}
-
-namespace Google.Android.Material.SwitchMaterial
-{
-    public class SwitchMaterial : AndroidX.AppCompat.Widget.SwitchCompat
-    {
-        public SwitchMaterial(Context context) : base(context) { }
-        public SwitchMaterial(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-}
-
-namespace Google.Android.Material.Chip
-{
-    public class Chip : CheckBox
-    {
-        public Chip(Context context) : base(context) { }
-        public Chip(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class ChipGroup : ViewGroup
-    {
-        public ChipGroup(Context context) : base(context) { }
-        public ChipGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }
 

@@ -183,7 +183,6 @@ namespace Android.Views
         public bool PostDelayed(Action action, long delayMillis) { HostRuntime.PostDelayed(action, delayMillis); return true; }
         public void Invalidate() { }
         public void RequestLayout() { }
-        public ViewPropertyAnimator Animate() => new ViewPropertyAnimator(this);
 
         public View FindViewById(int id) => FindViewTraversal(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
@@ -245,18 +244,6 @@ namespace Android.Views
         {
             public bool Handled { get; set; }
         }
-    }
-
-    public class ViewPropertyAnimator : Java.Lang.Object
-    {
-        readonly View _view;
-        internal ViewPropertyAnimator(View view) { _view = view; }
-        public ViewPropertyAnimator Alpha(float value) { _view.Alpha = value; return this; }
-        public ViewPropertyAnimator TranslationY(float value) { _view.TranslationY = value; return this; }
-        public ViewPropertyAnimator TranslationX(float value) { _view.TranslationX = value; return this; }
-        public ViewPropertyAnimator SetDuration(long duration) => this;
-        public ViewPropertyAnimator WithEndAction(Action action) { HostRuntime.Post(action); return this; }
-        public void Start() { }
     }
 
     public class ViewGroup : View, IViewParent

@@ -54,18 +54,6 @@ namespace Android.Widget
 
     public enum FocusSearchDirection { Up = 33, Down = 130 }
 
-    public class HorizontalScrollView : FrameLayout
-    {
-        public HorizontalScrollView(Context context) : base(context) { }
-        public HorizontalScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
-    public class Space : View
-    {
-        public Space(Context context) : base(context) { }
-        public Space(Context context, IAttributeSet attrs) : base(context, attrs) { }
-    }
-
     public class TextView : View
     {
         string _text = "";
@@ -170,12 +158,6 @@ namespace Android.Widget
         public void SetSelection(int index) => SelectionStart = index;
         public void SelectAll() { }
         public Android.Text.InputTypes InputType { get; set; }
-    }
-
-    public class AutoCompleteTextView : EditText
-    {
-        public AutoCompleteTextView(Context context) : base(context) { }
-        public AutoCompleteTextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class Button : TextView
@@ -578,12 +560,6 @@ namespace Android.Widget
 
         public void SmoothScrollToPosition(int position) { }
         public void SetSelection(int position) { }
-    }
-
-    public class GridView : ListView
-    {
-        public GridView(Context context) : base(context) { }
-        public GridView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     /// <summary>A spinner: the selected row is its child view; selection changes are reported after the current work, as a layout pass would.</summary>
