@@ -29,7 +29,6 @@ namespace AndroidX.Fragment.App
         public View View { get; internal set; }
         public Bundle Arguments { get; set; }
         public FragmentManager FragmentManager => Manager;
-        public FragmentManager ParentFragmentManager => Manager ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not associated with a fragment manager.");
         public FragmentManager ChildFragmentManager => _child ??= new FragmentManager(null, this);
         internal FragmentManager ChildIfAny => _child;
         public Fragment ParentFragment => Manager?.ParentFragment;
@@ -38,11 +37,7 @@ namespace AndroidX.Fragment.App
         public bool IsAdded => Manager != null && Level > 0;
         public bool IsHidden { get; internal set; }
         public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
-        public bool IsResumed => Level >= 4;
-        public bool IsDetached => Manager == null;
         public bool IsRemoving { get; internal set; }
-        public bool RetainInstance { get; set; }
-        public bool UserVisibleHint { get; set; } = true;
         public Android.Content.Res.Resources Resources => Context?.Resources ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to a context.");
         public LayoutInflater LayoutInflater => LayoutInflater.ForFragments(Context, ChildFragmentManager);
 
@@ -64,12 +59,9 @@ namespace AndroidX.Fragment.App
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
         public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
         public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
-        public void SetHasOptionsMenu(bool hasMenu) { }
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to an activity.");
         public Context RequireContext() => Context ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to a context.");
-        public View RequireView() => View ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " did not return a View from onCreateView().");
-        public Bundle RequireArguments() => Arguments ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " does not have any arguments.");
         public string GetString(int resId) => Resources.GetString(resId);
         public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
 
@@ -146,7 +138,6 @@ namespace AndroidX.Fragment.App
             return any;
         }
 
-        public void PopBackStack() => HostRuntime.Post(() => PopBackStackImmediate());
         public bool PopBackStackImmediate()
         {
             ExecutePendingTransactions();
@@ -341,8 +332,6 @@ namespace AndroidX.Fragment.App
         public FragmentTransaction AddToBackStack(string name) { AddedToBackStack = true; BackStackName = name; return this; }
         public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
         public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public FragmentTransaction SetTransition(int transit) => this;
-        public FragmentTransaction SetReorderingAllowed(bool reorderingAllowed) => this;
         public bool IsEmpty => _ops.Count == 0;
 
         FragmentTransaction Do(Op op, Fragment f, int container, string tag)
@@ -354,9 +343,7 @@ namespace AndroidX.Fragment.App
 
         /// <summary>Runs after the current work (on the main thread), as on a device.</summary>
         public int Commit() => Enqueue(false);
-        public int CommitAllowingStateLoss() => Enqueue(false);
         public void CommitNow() => Enqueue(true);
-        public void CommitNowAllowingStateLoss() => Enqueue(true);
 
         int Enqueue(bool now)
         {
@@ -402,8 +389,6 @@ namespace AndroidX.Fragment.App
     /// <summary>A fragment shown as a dialog: OnCreateDialog gives the dialog, which shows while the fragment is started.</summary>
     public class DialogFragment : Fragment
     {
-        public const int StyleNormal = 0;
-        public const int StyleNoTitle = 1;
 
         public Dialog Dialog { get; private set; }
         public bool Cancelable { get; set; } = true;
@@ -412,7 +397,6 @@ namespace AndroidX.Fragment.App
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext());
         public void SetStyle(int style, int theme) { }
         public void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
-        public void ShowNow(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).CommitNow();
 
         public void Dismiss()
         {
@@ -420,7 +404,6 @@ namespace AndroidX.Fragment.App
             if (Manager != null) Manager.BeginTransaction().Remove(this).Commit();
         }
 
-        public void DismissAllowingStateLoss() => Dismiss();
 
         internal override void AfterViewCreated()
         {
@@ -470,8 +453,6 @@ namespace AndroidX.AppCompat.App
         public bool IsShowing => _toolbar.Visibility == ViewStates.Visible;
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUp = showHomeAsUp;
         public void SetDisplayShowTitleEnabled(bool showTitle) => DisplayShowTitle = showTitle;
-        public void SetHomeAsUpIndicator(int resId) { }
-        public void SetDisplayShowHomeEnabled(bool show) { }
         public void Hide() => _toolbar.Visibility = ViewStates.Gone;
         public void Show() => _toolbar.Visibility = ViewStates.Visible;
 
@@ -514,8 +495,6 @@ namespace AndroidX.AppCompat.Widget
 
         public void InflateMenu(int resId) { var m = Android.Views.Menu.Load(resId); _menu ??= new Android.Views.Menu(); foreach (var i in m.Items) _menu.Add(i.GroupId, i.ItemId, 0, i.TitleFormatted); }
         public void SetTitle(int resId) => Title = Context.GetString(resId);
-        public void SetNavigationIcon(int resId) { }
-        public void SetNavigationOnClickListener(View.IOnClickListener listener) => NavigationClick += (s, e) => listener.OnClick(this);
 
         /// <summary>The user taps the navigation (up) button (host).</summary>
         public void PerformNavigationClick()
@@ -543,7 +522,7 @@ namespace AndroidX.AppCompat.Widget
             if (m != 0) _menu = Android.Views.Menu.Load(m);
         }
 
-        public override string Describe() => Title;
+        public override string Describe() => ActionBarOf == null || ActionBarOf.DisplayShowTitle ? Title : null;
 
         public class MenuItemClickEventArgs : EventArgs
         {
@@ -588,16 +567,8 @@ namespace AndroidX.RecyclerView.Widget
 
         public Adapter GetAdapter() => _adapter;
         public void SetLayoutManager(LayoutManager layout) { _layoutManager = layout; if (layout != null) layout.Recycler = this; }
-        public LayoutManager GetLayoutManager() => _layoutManager;
-        public void SetHasFixedSize(bool hasFixedSize) => HasFixedSize = hasFixedSize;
-        public void AddItemDecoration(ItemDecoration decor) { }
-        public void AddOnScrollListener(OnScrollListener listener) => _scrollListeners.Add(listener);
-        public void RemoveOnScrollListener(OnScrollListener listener) => _scrollListeners.Remove(listener);
-        public void ScrollToPosition(int position) { }
         public void SmoothScrollToPosition(int position) { }
         public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.LayoutPosition == position);
-        public ViewHolder FindViewHolderForLayoutPosition(int position) => FindViewHolderForAdapterPosition(position);
-        public int GetChildAdapterPosition(View child) => _holders.FirstOrDefault(h => h.ItemView == child)?.LayoutPosition ?? -1;
 
         /// <summary>The list scrolled to its end (host): the scroll listeners hear it.</summary>
         public void PerformScroll(int dy) { foreach (var l in _scrollListeners.ToList()) { l.OnScrolled(this, 0, dy); l.OnScrollStateChanged(this, 0); } }
@@ -651,19 +622,12 @@ namespace AndroidX.RecyclerView.Widget
             public virtual int GetItemViewType(int position) => 0;
             public virtual long GetItemId(int position) => -1;
             public virtual void OnViewRecycled(Java.Lang.Object holder) { }
-            public virtual void OnAttachedToRecyclerView(RecyclerView recyclerView) { }
-            public bool HasStableIds { get; set; }
 
             void All(Action<RecyclerView> a) { foreach (var rv in _views.ToList()) HostRuntime.RunOnMain(() => a(rv)); }
             public void NotifyDataSetChanged() => All(rv => rv.Rebind());
             public void NotifyItemChanged(int position) => All(rv => rv.RebindItem(position));
             public void NotifyItemChanged(int position, Java.Lang.Object payload) => All(rv => rv.RebindItem(position));
             public void NotifyItemInserted(int position) => All(rv => rv.Rebind());
-            public void NotifyItemRemoved(int position) => All(rv => rv.Rebind());
-            public void NotifyItemMoved(int fromPosition, int toPosition) => All(rv => rv.Rebind());
-            public void NotifyItemRangeChanged(int positionStart, int itemCount) => All(rv => rv.Rebind());
-            public void NotifyItemRangeInserted(int positionStart, int itemCount) => All(rv => rv.Rebind());
-            public void NotifyItemRangeRemoved(int positionStart, int itemCount) => All(rv => rv.Rebind());
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -672,18 +636,13 @@ namespace AndroidX.RecyclerView.Widget
             public View ItemView { get; }
             internal int Position = -1;
             public int LayoutPosition => Position;
-            public int AdapterPosition => Position;
-            public int BindingAdapterPosition => Position;
-            public int AbsoluteAdapterPosition => Position;
             public int ItemViewType { get; internal set; }
-            public bool IsRecyclable { get; set; } = true;
         }
 
         public abstract class LayoutManager : Java.Lang.Object
         {
             internal RecyclerView Recycler;
             public int ItemCount => Recycler?.GetAdapter()?.ItemCount ?? 0;
-            public View FindViewByPosition(int position) => Recycler?.FindViewHolderForAdapterPosition(position)?.ItemView;
         }
 
         public abstract class ItemDecoration : Java.Lang.Object { }
@@ -703,10 +662,6 @@ namespace AndroidX.RecyclerView.Widget
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
         public int Orientation { get; set; }
         public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : -1;
-        public int FindFirstCompletelyVisibleItemPosition() => FindFirstVisibleItemPosition();
-        public int FindLastVisibleItemPosition() => ItemCount - 1;
-        public int FindLastCompletelyVisibleItemPosition() => ItemCount - 1;
-        public void ScrollToPositionWithOffset(int position, int offset) { }
     }
 
 }
@@ -724,7 +679,6 @@ namespace AndroidX.ViewPager.Widget
         public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => throw new Java.Lang.RuntimeException("Required method instantiateItem was not overridden");
         public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object) => throw new Java.Lang.RuntimeException("Required method destroyItem was not overridden");
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
-        public virtual Java.Lang.ICharSequence GetPageTitleFormatted(int position) => null;
         public virtual void StartUpdate(ViewGroup container) { }
         public virtual void FinishUpdate(ViewGroup container) { }
         public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
@@ -745,9 +699,6 @@ namespace AndroidX.ViewPager.Widget
         public event EventHandler<PageSelectedEventArgs> PageSelected;
         public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
         public event EventHandler<PageScrolledEventArgs> PageScrolled;
-        public int OffscreenPageLimit { get; set; } = 1;
-        public void AddOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Add(listener);
-        public void RemoveOnPageChangeListener(IOnPageChangeListener listener) => _listeners.Remove(listener);
 
         public PagerAdapter Adapter
         {
@@ -837,7 +788,6 @@ namespace AndroidX.ConstraintLayout.Widget
         public Group(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int[] GetReferencedIds() => _refs.Select(Android.App.HostRuntime.IdOf).ToArray();
-        public void SetReferencedIds(int[] ids) => _refs = ids.Select(Android.App.HostRuntime.IdName).Where(n => n != null).ToArray();
 
         public override ViewStates Visibility
         {
@@ -864,7 +814,6 @@ namespace AndroidX.ConstraintLayout.Widget
     /// <summary>The visibility (and alpha) of each id in a constraint layout; ApplyTo sets them on the views with those ids.</summary>
     public class ConstraintSet : Java.Lang.Object
     {
-        public const int ParentId = 0;
         readonly Dictionary<int, (ViewStates visibility, float alpha)> _states = new Dictionary<int, (ViewStates, float)>();
 
         public void Clone(Context context, int constraintLayoutId)
@@ -903,9 +852,6 @@ namespace AndroidX.ConstraintLayout.Widget
             foreach (var kv in set._states) _states[kv.Key] = kv.Value;
         }
 
-        public void SetVisibility(int viewId, int visibility) => _states[viewId] = ((ViewStates)visibility, _states.TryGetValue(viewId, out var s) ? s.alpha : 1);
-        public void SetAlpha(int viewId, float alpha) => _states[viewId] = (_states.TryGetValue(viewId, out var s) ? s.visibility : ViewStates.Visible, alpha);
-        public int GetVisibility(int viewId) => _states.TryGetValue(viewId, out var s) ? (int)s.visibility : 0;
 
         public void ApplyTo(ConstraintLayout constraintLayout)
         {
@@ -996,8 +942,6 @@ namespace AndroidX.Core.App
 
     public static class NotificationCompat
     {
-        public const int PriorityDefault = 0;
-        public const int PriorityHigh = 1;
 
         public abstract class Style : Java.Lang.Object { }
 
@@ -1012,7 +956,6 @@ namespace AndroidX.Core.App
         public class BigTextStyle : Style
         {
             public string Text { get; private set; }
-            public BigTextStyle BigText(string text) { Text = text; return this; }
         }
 
         public class Builder : Java.Lang.Object
@@ -1026,8 +969,6 @@ namespace AndroidX.Core.App
             public Builder SetContentIntent(PendingIntent intent) { _n.ContentIntent = intent; return this; }
             public Builder SetLargeIcon(Android.Graphics.Bitmap icon) { _n.LargeIcon = icon; return this; }
             public Builder SetStyle(Style style) { _n.Style = style; return this; }
-            public Builder SetPriority(int priority) => this;
-            public Builder SetChannelId(string channelId) { _n.ChannelId = channelId; return this; }
             public Notification Build() => _n;
         }
     }
@@ -1038,7 +979,6 @@ namespace AndroidX.Core.App
         public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
         public void Notify(int id, Notification notification) => NotificationManager.Instance.Notify(id, notification);
         public void Cancel(int id) => NotificationManager.Instance.Cancel(id);
-        public bool AreNotificationsEnabled() => true;
     }
 
     public class TaskStackBuilder : Java.Lang.Object
@@ -1048,9 +988,7 @@ namespace AndroidX.Core.App
         TaskStackBuilder(Context context) { _context = context; }
         public static TaskStackBuilder Create(Context context) => new TaskStackBuilder(context);
         public TaskStackBuilder AddNextIntent(Intent nextIntent) { _intents.Add(nextIntent); return this; }
-        public TaskStackBuilder AddParentStack(Type sourceActivityClass) => this;
         public PendingIntent GetPendingIntent(int requestCode, int flags) => _intents.Count == 0 ? null : PendingIntent.GetActivity(_context, requestCode, _intents[^1], (PendingIntentFlags)flags);
-        public void StartActivities() { foreach (var i in _intents) _context.StartActivity(i); }
     }
 }
 

@@ -173,8 +173,6 @@ namespace Android.App
         public Service() : base(HostRuntime.Application) { }
         public virtual void OnCreate() { }
         public virtual void OnDestroy() { }
-        public virtual IBinder OnBind(Intent intent) => null;
-        public void StopSelf() { }
     }
 
     public class Dialog : Java.Lang.Object, IDialogInterface
@@ -198,7 +196,6 @@ namespace Android.App
         public void SetTitle(string title) => Title = title;
         public void SetTitle(int resId) => Title = Context.GetString(resId);
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetCanceledOnTouchOutside(bool cancel) { }
         public void SetContentView(int layoutResID) { ContentView.RemoveAllViews(); LayoutInflater.From(Context).Inflate(layoutResID, ContentView, true); }
         public void SetContentView(View view) { ContentView.RemoveAllViews(); ContentView.AddView(view); }
         public View FindViewById(int id) => ContentView.FindViewById(id);
@@ -310,7 +307,6 @@ namespace Android.App
         public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogButtonType.Neutral] = (text, handler); return Self; }
         public TBuilder SetNeutralButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(Text(resId), handler);
         public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { _items = items; _itemHandler = handler; return Self; }
-        public TBuilder SetOnDismissListener(EventHandler handler) { _dismiss = handler; return Self; }
 
         public TDialog Create()
         {
@@ -381,7 +377,6 @@ namespace Android.App
         }
 
         public TimePicker TimePicker { get; }
-        public void UpdateTime(int hourOfDay, int minute) { TimePicker.Hour = hourOfDay; TimePicker.Minute = minute; }
         public override string Describe() => $"Time {TimePicker.Hour:00}:{TimePicker.Minute:00}";
 
         public interface IOnTimeSetListener : Android.Runtime.IJavaObject
@@ -444,7 +439,6 @@ namespace Android.App
         }
 
         public void Cancel(int id) { lock (HostRuntime.Notifications) HostRuntime.Notifications.RemoveAll(n => n.Id == id); }
-        public void CancelAll() { lock (HostRuntime.Notifications) HostRuntime.Notifications.Clear(); }
     }
 
     public class PendingIntent : Java.Lang.Object, IParcelable
@@ -457,7 +451,6 @@ namespace Android.App
 
         public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, requestCode, true);
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, requestCode, false);
-        public static PendingIntent GetService(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, requestCode, false);
 
         public void Send()
         {
@@ -481,9 +474,6 @@ namespace Android.App
         public bool Exported { get; set; }
         public string Name { get; set; }
         public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
-        public Android.Content.PM.ConfigChanges ConfigurationChanges { get; set; }
-        public Android.Views.SoftInput WindowSoftInputMode { get; set; }
-        public string TaskAffinity { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
@@ -501,12 +491,6 @@ namespace Android.App
         public IntentFilterAttribute(string[] actions) { Actions = actions; }
         public string[] Actions { get; }
         public string[] Categories { get; set; }
-        public string DataScheme { get; set; }
-        public string DataHost { get; set; }
-        public string DataPathPrefix { get; set; }
-        public string DataMimeType { get; set; }
-        public int Priority { get; set; }
-        public bool AutoVerify { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class | AttributeTargets.Assembly, AllowMultiple = true, Inherited = false)]

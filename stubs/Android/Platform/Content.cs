@@ -14,7 +14,6 @@ namespace Android.Content
         public const string InputMethodService = "input_method";
         public const string NotificationService = "notification";
         public const string LayoutInflaterService = "layout_inflater";
-        public const string ClipboardService = "clipboard";
 
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
         public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
@@ -103,11 +102,9 @@ namespace Android.Content
         public const string ActionMain = "android.intent.action.MAIN";
         public const string ActionView = "android.intent.action.VIEW";
         public const string ActionSend = "android.intent.action.SEND";
-        public const string ActionSendto = "android.intent.action.SENDTO";
         public const string ActionDial = "android.intent.action.DIAL";
         public const string ActionChooser = "android.intent.action.CHOOSER";
         public const string CategoryDefault = "android.intent.category.DEFAULT";
-        public const string CategoryLauncher = "android.intent.category.LAUNCHER";
         public const string ExtraEmail = "android.intent.extra.EMAIL";
         public const string ExtraSubject = "android.intent.extra.SUBJECT";
         public const string ExtraText = "android.intent.extra.TEXT";
@@ -131,7 +128,6 @@ namespace Android.Content
         public Type ComponentType { get; private set; }
         public string Action { get; set; }
         public Android.Net.Uri Data { get; set; }
-        public string DataString => Data?.ToString();
         public string Type { get; set; }
         public string Package { get; set; }
         public ActivityFlags Flags { get; set; }
@@ -140,15 +136,11 @@ namespace Android.Content
         Bundle Ext => _extras ??= new Bundle();
 
         public Intent SetComponent(Type type) { ComponentType = type; return this; }
-        public Intent SetClass(Context packageContext, Type type) { ComponentType = type; return this; }
         public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetType(string type) { Type = type; return this; }
-        public Intent SetDataAndType(Android.Net.Uri data, string type) { Data = data; Type = type; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
         public Intent AddFlags(ActivityFlags flags) { Flags |= flags; return this; }
-        public Intent SetFlags(ActivityFlags flags) { Flags = flags; return this; }
-        public Intent AddCategory(string category) { Categories.Add(category); return this; }
 
         public Intent PutExtra(string name, string value) { Ext.PutString(name, value); return this; }
         public Intent PutExtra(string name, int value) { Ext.PutInt(name, value); return this; }
@@ -163,17 +155,11 @@ namespace Android.Content
         public Intent PutExtras(Bundle extras) { Ext.PutAll(extras); return this; }
         public Intent PutExtras(Intent src) { if (src._extras != null) Ext.PutAll(src._extras); return this; }
         public void RemoveExtra(string name) => _extras?.Remove(name);
-        public bool HasExtra(string name) => _extras?.ContainsKey(name) == true;
 
         public string GetStringExtra(string name) => _extras?.GetString(name);
         public int GetIntExtra(string name, int defaultValue) => _extras == null ? defaultValue : _extras.GetInt(name, defaultValue);
-        public long GetLongExtra(string name, long defaultValue) => _extras == null ? defaultValue : _extras.GetLong(name, defaultValue);
         public bool GetBooleanExtra(string name, bool defaultValue) => _extras == null ? defaultValue : _extras.GetBoolean(name, defaultValue);
-        public double GetDoubleExtra(string name, double defaultValue) => _extras == null ? defaultValue : _extras.GetDouble(name, defaultValue);
-        public float GetFloatExtra(string name, float defaultValue) => _extras == null ? defaultValue : _extras.GetFloat(name, defaultValue);
         public string[] GetStringArrayExtra(string name) => _extras?.GetStringArray(name);
-        public int[] GetIntArrayExtra(string name) => _extras?.GetIntArray(name);
-        public Bundle GetBundleExtra(string name) => _extras?.GetBundle(name);
 
         public static Intent CreateChooser(Intent target, string title)
         {
@@ -224,18 +210,14 @@ namespace Android.Content.Res
 
         public string GetString(int id) => ResourceTable.GetString(id);
         public string GetString(int id, params object[] formatArgs) => ResourceTable.Format(GetString(id), formatArgs);
-        public string GetText(int id) => GetString(id);
         public string[] GetStringArray(int id) => ResourceTable.GetArray(id);
         public int GetColor(int id, Theme theme) => ResourceTable.GetColor(id);
         public int GetColor(int id) => ResourceTable.GetColor(id);
-        public int GetInteger(int id) => int.TryParse(ResourceTable.GetValue("Integer", "integer", id), out var v) ? v : 0;
         public bool GetBoolean(int id) => ResourceTable.GetValue("Boolean", "bool", id) == "true";
         public float GetDimension(int id) => ResourceTable.GetDimension(id);
-        public int GetDimensionPixelSize(int id) => (int)GetDimension(id);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => Android.Graphics.Drawables.Drawable.FromResource(id);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Android.Graphics.Drawables.Drawable.FromResource(id);
         public System.IO.Stream OpenRawResource(int id) => ResourceTable.OpenRaw(id);
-        public string GetResourceEntryName(int id) => ResourceTable.NameOfAny(id);
         public int GetIdentifier(string name, string defType, string defPackage) => ResourceTable.Identifier(name, defType, defPackage);
 
         public class Theme : Java.Lang.Object { }
@@ -262,9 +244,7 @@ namespace Android.Net
         readonly string _text;
         Uri(string text) { _text = text; }
         public static Uri Parse(string uriString) => new Uri(uriString);
-        public static Uri FromParts(string scheme, string ssp, string fragment) => new Uri(scheme + ":" + ssp + (fragment == null ? "" : "#" + fragment));
         System.Uri Sys => System.Uri.TryCreate(_text, UriKind.Absolute, out var u) ? u : null;
-        public string Scheme => _text?.Contains(':') == true ? _text.Substring(0, _text.IndexOf(':')) : null;
         public string Host => Sys?.Host;
         public string Path => Sys?.AbsolutePath;
         public string GetQueryParameter(string key)
@@ -333,7 +313,6 @@ namespace Android.OS
         public string[] GetStringArray(string key) => Get<string[]>(key, null);
         public int[] GetIntArray(string key) => Get<int[]>(key, null);
         public Bundle GetBundle(string key) => Get<Bundle>(key, null);
-        public Java.Lang.Object GetParcelable(string key) => Get<Java.Lang.Object>(key, null);
 
         public override string ToString() => "{" + string.Join(", ", _map.Select(kv => kv.Key + "=" + (kv.Value is Array a ? "[" + string.Join(",", a.Cast<object>()) + "]" : kv.Value))) + "}";
     }
@@ -347,24 +326,20 @@ namespace Android.OS
     {
         public static string Serial => "unknown";
         public static string Model => "Stand-in";
-        public static string Manufacturer => "Android";
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.UpsideDownCake;
-            public static string Release => "14";
         }
     }
 
     public static class Environment
     {
         public const string MediaMounted = "mounted";
-        public static string ExternalStorageState => MediaMounted;
     }
 
     public class Looper : Java.Lang.Object
     {
         public static Looper MainLooper { get; } = new Looper();
-        public static Looper MyLooper() => HostRuntime.IsMainThread ? MainLooper : null;
     }
 
     /// <summary>Posts work to the main thread's queue.</summary>

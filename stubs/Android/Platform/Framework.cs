@@ -33,7 +33,6 @@ namespace Android.Graphics
         public static Color Gray => new Color(unchecked((int)0xff888888));
         public static Color ParseColor(string colorString) => new Color(ResourceTable.ParseColor(colorString) ?? throw new ArgumentException("Unknown color"));
         public static int Argb(int a, int r, int g, int b) => (a << 24) | (r << 16) | (g << 8) | b;
-        public static int Rgb(int r, int g, int b) => Argb(255, r, g, b);
         public override string ToString() => "#" + ((uint)_argb).ToString("x8");
     }
 
@@ -66,7 +65,6 @@ namespace Android.Graphics
         public int Height { get; }
         public string Source { get; internal set; }
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height, null);
-        public static Bitmap CreateScaledBitmap(Bitmap src, int dstWidth, int dstHeight, bool filter) => new Bitmap(dstWidth, dstHeight, src?.Source);
         public void Recycle() { }
         public override string ToString() => Source ?? $"bitmap {Width}x{Height}";
 
@@ -74,7 +72,6 @@ namespace Android.Graphics
         {
             Config() { }
             public static Config Argb8888 { get; } = new Config();
-            public static Config Rgb565 { get; } = new Config();
         }
     }
 
@@ -117,7 +114,6 @@ namespace Android.Graphics
     public class Typeface : Java.Lang.Object
     {
         public static Typeface Default { get; } = new Typeface();
-        public static Typeface DefaultBold { get; } = new Typeface();
         public static Typeface Create(Typeface family, TypefaceStyle style) => family;
     }
 }
@@ -136,11 +132,6 @@ namespace Android.Graphics.Drawables
         public void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
         public void ClearColorFilter() => ColorFilter = null;
-        public void SetTint(int tintColor) => ColorFilter = new BlendModeColorFilter(tintColor, BlendMode.SrcIn);
-        public void SetBounds(int left, int top, int right, int bottom) { }
-        public int IntrinsicWidth => 24;
-        public int IntrinsicHeight => 24;
-        public Drawable Mutate() => this;
         public override string ToString() => Name;
     }
 
@@ -159,7 +150,6 @@ namespace Android.Graphics.Drawables
 
     public class Icon : Java.Lang.Object
     {
-        public static Icon CreateWithResource(Context context, int resId) => new Icon();
     }
 }
 
@@ -264,9 +254,7 @@ namespace Android.Transitions
     {
         internal readonly List<ITransitionListener> Listeners = new List<ITransitionListener>();
         public Transition AddListener(ITransitionListener listener) { Listeners.Add(listener); return this; }
-        public Transition RemoveListener(ITransitionListener listener) { Listeners.Remove(listener); return this; }
         public Transition ExcludeChildren(View target, bool exclude) => this;
-        public Transition ExcludeTarget(View target, bool exclude) => this;
         public Transition SetDuration(long duration) => this;
 
         public interface ITransitionListener : Android.Runtime.IJavaObject
@@ -307,15 +295,12 @@ namespace Android.Util
     public class DisplayMetrics : Java.Lang.Object
     {
         public float Density { get; set; } = 1;
-        public int WidthPixels { get; set; } = 1080;
-        public int HeightPixels { get; set; } = 2340;
     }
 
     public class TypedValue : Java.Lang.Object
     {
         public int Data { get; set; }
         public int ResourceId { get; set; }
-        public static float ApplyDimension(ComplexUnitType unit, float value, DisplayMetrics metrics) => unit == ComplexUnitType.Px ? value : value * metrics.Density;
     }
 
     /// <summary>Logcat: lines go to standard error as "L/tag: message".</summary>

@@ -19,9 +19,6 @@ namespace Android.Gms.Common
     public static class ConnectionResult
     {
         public const int Success = 0;
-        public const int ServiceMissing = 1;
-        public const int ServiceVersionUpdateRequired = 2;
-        public const int ServiceDisabled = 3;
     }
 
     public class GoogleApiAvailability : Java.Lang.Object
@@ -30,7 +27,6 @@ namespace Android.Gms.Common
         public int IsGooglePlayServicesAvailable(Context context) => ConnectionResult.Success;
         public bool IsUserResolvableError(int errorCode) => errorCode != ConnectionResult.Success;
         public string GetErrorString(int errorCode) => errorCode == ConnectionResult.Success ? "SUCCESS" : "SERVICE_ERROR_" + errorCode;
-        public Dialog GetErrorDialog(Android.App.Activity activity, int errorCode, int requestCode) => new AlertDialog.Builder(activity).SetMessage(GetErrorString(errorCode)).Create();
     }
 }
 
@@ -47,7 +43,6 @@ namespace Android.Gms.Common.Apis
         GoogleApiClient() { }
         public bool IsConnected { get; private set; }
         public void Connect() => IsConnected = true;
-        public void Disconnect() => IsConnected = false;
 
         public class Builder : Java.Lang.Object
         {
@@ -69,15 +64,12 @@ namespace Android.Gms.Tasks
     public class Task : Java.Lang.Object
     {
         internal Task(Java.Lang.Object result, Exception error) { Result = result; Error = error; }
-        public bool IsComplete => true;
-        public bool IsCanceled => false;
         public bool IsSuccessful => Error == null;
         public Java.Lang.Object Result { get; }
         public Exception Error { get; }
 
         public Task AddOnCompleteListener(IOnCompleteListener listener) { HostRuntime.Post(() => listener.OnComplete(this)); return this; }
         public Task AddOnCompleteListener(Android.App.Activity activity, IOnCompleteListener listener) => AddOnCompleteListener(listener);
-        public Task AddOnSuccessListener(IOnSuccessListener listener) { if (IsSuccessful) HostRuntime.Post(() => listener.OnSuccess(Result)); return this; }
     }
 }
 
@@ -151,7 +143,6 @@ namespace Android.Gms.Maps
             readonly string _name;
             Renderer(string name) { _name = name; }
             public static Renderer Latest { get; } = new Renderer("LATEST");
-            public static Renderer Legacy { get; } = new Renderer("LEGACY");
             public override string ToString() => _name;
         }
     }
@@ -163,22 +154,17 @@ namespace Android.Gms.Maps
         public CameraPosition Camera { get; private set; }
         public GoogleMapOptions InvokeMapType(int mapType) { MapType = mapType; return this; }
         public GoogleMapOptions InvokeCompassEnabled(bool enabled) { CompassEnabled = enabled; return this; }
-        public GoogleMapOptions InvokeZoomControlsEnabled(bool enabled) => this;
-        public GoogleMapOptions InvokeLiteMode(bool enabled) => this;
-        public GoogleMapOptions InvokeCamera(CameraPosition camera) { Camera = camera; return this; }
     }
 
     public class UiSettings : Java.Lang.Object
     {
         public bool MapToolbarEnabled { get; set; } = true;
         public bool MyLocationButtonEnabled { get; set; } = true;
-        public bool ZoomControlsEnabled { get; set; }
         public bool CompassEnabled { get; set; } = true;
         public bool RotateGesturesEnabled { get; set; } = true;
         public bool ScrollGesturesEnabled { get; set; } = true;
         public bool TiltGesturesEnabled { get; set; } = true;
         public bool ZoomGesturesEnabled { get; set; } = true;
-        public void SetAllGesturesEnabled(bool enabled) { RotateGesturesEnabled = ScrollGesturesEnabled = TiltGesturesEnabled = ZoomGesturesEnabled = enabled; }
     }
 
     public class CameraUpdate : Java.Lang.Object
@@ -191,10 +177,6 @@ namespace Android.Gms.Maps
     {
         public static CameraUpdate NewCameraPosition(CameraPosition cameraPosition) => new CameraUpdate(_ => cameraPosition);
         public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate(c => new CameraPosition(latLng, c.Zoom, c.Tilt, c.Bearing));
-        public static CameraUpdate NewLatLngZoom(LatLng latLng, float zoom) => new CameraUpdate(c => new CameraPosition(latLng, zoom, c.Tilt, c.Bearing));
-        public static CameraUpdate ZoomTo(float zoom) => new CameraUpdate(c => new CameraPosition(c.Target, zoom, c.Tilt, c.Bearing));
-        public static CameraUpdate ZoomIn() => new CameraUpdate(c => new CameraPosition(c.Target, c.Zoom + 1, c.Tilt, c.Bearing));
-        public static CameraUpdate ZoomOut() => new CameraUpdate(c => new CameraPosition(c.Target, c.Zoom - 1, c.Tilt, c.Bearing));
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding) => new CameraUpdate(c => Projection.Fit(bounds, padding, c));
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int width, int height, int padding) => NewLatLngBounds(bounds, padding);
     }
@@ -281,7 +263,6 @@ namespace Android.Gms.Maps
         public CameraPosition CameraPosition { get; private set; }
         public UiSettings UiSettings { get; } = new UiSettings();
         public bool MyLocationEnabled { get; set; }
-        public bool TrafficEnabled { get; set; }
         public MapStyleOptions Style { get; private set; }
         public Projection Projection => new Projection(CameraPosition);
         public IReadOnlyList<Marker> Markers => _markers.Where(m => !m.Removed).ToList();
@@ -401,7 +382,6 @@ namespace Android.Gms.Maps.Model
             Southwest.Longitude <= Northeast.Longitude ? (Southwest.Longitude + Northeast.Longitude) / 2 : ((Southwest.Longitude + Northeast.Longitude + 360) / 2) % 360 - (((Southwest.Longitude + Northeast.Longitude + 360) / 2) % 360 > 180 ? 360 : 0));
         public bool Contains(LatLng p) => p.Latitude >= Southwest.Latitude && p.Latitude <= Northeast.Latitude &&
             (Southwest.Longitude <= Northeast.Longitude ? p.Longitude >= Southwest.Longitude && p.Longitude <= Northeast.Longitude : p.Longitude >= Southwest.Longitude || p.Longitude <= Northeast.Longitude);
-        public LatLngBounds Including(LatLng p) => new LatLngBounds(new LatLng(Math.Min(Southwest.Latitude, p.Latitude), Math.Min(Southwest.Longitude, p.Longitude)), new LatLng(Math.Max(Northeast.Latitude, p.Latitude), Math.Max(Northeast.Longitude, p.Longitude)));
         public static Builder InvokeBuilder() => new Builder();
 
         public class Builder : Java.Lang.Object
@@ -433,7 +413,6 @@ namespace Android.Gms.Maps.Model
         public float Zoom { get; }
         public float Tilt { get; }
         public float Bearing { get; }
-        public static CameraPosition FromLatLngZoom(LatLng target, float zoom) => new CameraPosition(target, zoom, 0, 0);
         public static Builder InvokeBuilder() => new Builder();
         public static Builder InvokeBuilder(CameraPosition camera) => new Builder().Target(camera.Target).Zoom(camera.Zoom).Tilt(camera.Tilt).Bearing(camera.Bearing);
 
@@ -458,9 +437,7 @@ namespace Android.Gms.Maps.Model
 
     public static class BitmapDescriptorFactory
     {
-        public const float HueRed = 0, HueOrange = 30, HueYellow = 60, HueGreen = 120, HueAzure = 210, HueBlue = 240, HueViolet = 270;
         public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor(Android.ResourceTable.NameOfAny(resourceId) ?? "#" + resourceId);
-        public static BitmapDescriptor FromBitmap(Bitmap image) => new BitmapDescriptor(image?.ToString() ?? "bitmap");
         public static BitmapDescriptor DefaultMarker() => new BitmapDescriptor("default");
         public static BitmapDescriptor DefaultMarker(float hue) => new BitmapDescriptor("default hue " + hue);
     }
@@ -488,10 +465,8 @@ namespace Android.Gms.Maps.Model
         public bool Visible { get; private set; } = true;
         public MarkerOptions SetPosition(LatLng position) { Position = position; return this; }
         public MarkerOptions SetTitle(string title) { Title = title; return this; }
-        public MarkerOptions SetSnippet(string snippet) { Snippet = snippet; return this; }
         public MarkerOptions SetIcon(BitmapDescriptor icon) { Icon = icon; return this; }
         public MarkerOptions Anchor(float u, float v) { AnchorU = u; AnchorV = v; return this; }
-        public MarkerOptions InvokeZIndex(float zIndex) { ZIndex = zIndex; return this; }
     }
 
     public class Marker : Java.Lang.Object
@@ -515,7 +490,6 @@ namespace Android.Gms.Maps.Model
         public void SetIcon(BitmapDescriptor icon) => Icon = icon;
         public void SetAnchor(float u, float v) { }
         public void ShowInfoWindow() => IsInfoWindowShown = true;
-        public void HideInfoWindow() => IsInfoWindowShown = false;
         public void Remove() => Removed = true;
         public override string ToString() => $"{Id} {Title} {Position} {Icon}";
     }

@@ -95,7 +95,6 @@ namespace Android.Runtime
         public RegisterAttribute(string name) { Name = name; }
         public RegisterAttribute(string name, string signature, string connector) { Name = name; }
         public string Name { get; }
-        public bool DoNotGenerateAcw { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
@@ -104,8 +103,6 @@ namespace Android.Runtime
     [AttributeUsage(AttributeTargets.All)]
     public sealed class PreserveAttribute : Attribute
     {
-        public bool AllMembers { get; set; }
-        public bool Conditional { get; set; }
     }
 
     public static class Extensions

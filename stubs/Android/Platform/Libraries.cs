@@ -180,7 +180,6 @@ namespace Bumptech.Glide
         public RequestBuilder Error(int resourceId) { _options.Error(resourceId); return this; }
         public RequestBuilder CenterCrop() { _options.CenterCrop(); return this; }
         public RequestBuilder CircleCrop() { _options.CircleCrop(); return this; }
-        public RequestBuilder Thumbnail(float sizeMultiplier) => this;
 
         public ViewTarget Into(ImageView view)
         {
@@ -222,7 +221,6 @@ namespace Google.Android.Material.Navigation
         public int HeaderCount => _headers.Count;
         public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
         IOnNavigationItemSelectedListener _listener;
-        public void SetNavigationItemSelectedListener(IOnNavigationItemSelectedListener listener) => _listener = listener;
 
         public View GetHeaderView(int index) => index >= 0 && index < _headers.Count ? _headers[index] : null;
         public View InflateHeaderView(int res)
@@ -233,7 +231,6 @@ namespace Google.Android.Material.Navigation
             return header;
         }
         public void InflateMenu(int resId) => _menu = global::Android.Views.Menu.Load(resId);
-        public void SetCheckedItem(int id) { foreach (var i in _menu.AllItems()) i.SetChecked(i.ItemId == id); }
 
         /// <summary>The user picks a menu item (host).</summary>
         public bool PerformItem(int itemId)
@@ -273,7 +270,6 @@ namespace Google.Android.Material.Snackbar
     {
         public const int LengthIndefinite = -2;
         public const int LengthShort = -1;
-        public const int LengthLong = 0;
         Action<View> _action;
 
         Snackbar(View anchor, string text, int duration) { Anchor = anchor; Text = text; Duration = duration; View = new FrameLayout(anchor?.Context ?? HostRuntime.Application); }
@@ -292,7 +288,6 @@ namespace Google.Android.Material.Snackbar
 
         public Snackbar SetAction(string text, Action<View> action) { ActionText = text; _action = action; return this; }
         public Snackbar SetAction(int resId, Action<View> action) => SetAction((Anchor?.Context ?? HostRuntime.Application).GetString(resId), action);
-        public Snackbar SetActionTextColor(Color color) => this;
         public Snackbar SetDuration(int duration) { Duration = duration; return this; }
         public Snackbar SetText(string text) { Text = text; return this; }
 
@@ -329,9 +324,7 @@ namespace Google.Android.Material.TextField
         public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public string Error { get; set; }
-        public bool ErrorEnabled { get; set; }
         public string Hint { get; set; }
-        public bool HintEnabled { get; set; } = true;
         public EditText EditText => _frame?.Children.OfType<EditText>().FirstOrDefault();
 
         public override void AddView(View child, int index)
@@ -385,8 +378,6 @@ namespace Xamarin.Android.InstallReferrer.Api
     {
         internal ReferrerDetails(string referrer) { InstallReferrer = referrer; }
         public string InstallReferrer { get; }
-        public long ReferrerClickTimestampSeconds => 0;
-        public long InstallBeginTimestampSeconds => 0;
     }
 
     /// <summary>The Play Store's install referrer: Ok with env ANDROID_INSTALL_REFERRER, else the organic-install referrer.</summary>
@@ -396,7 +387,6 @@ namespace Xamarin.Android.InstallReferrer.Api
         InstallReferrerClient() { }
 
         public static Builder NewBuilder(Context context) => new Builder();
-        public bool IsReady => _ready;
 
         public void StartConnection(IInstallReferrerStateListener listener)
         {
@@ -422,12 +412,9 @@ namespace Xamarin.Android.InstallReferrer.Api
 
         public static class InstallReferrerResponse
         {
-            public const int ServiceDisconnected = -1;
             public const int Ok = 0;
             public const int ServiceUnavailable = 1;
             public const int FeatureNotSupported = 2;
-            public const int DeveloperError = 3;
-            public const int PermissionError = 4;
         }
     }
 }
@@ -440,10 +427,6 @@ namespace ImageViews.Photo
         public PhotoView(Context context) : base(context) { }
         public PhotoView(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public float Scale { get; set; } = 1;
-        public float MaximumScale { get; set; } = 3;
-        public float MinimumScale { get; set; } = 1;
-        public bool Zoomable { get; set; } = true;
-        public void SetScale(float scale, bool animate) => Scale = scale;
     }
 }
 
@@ -471,11 +454,9 @@ namespace Microsoft.Maui.ApplicationModel
         public const string ExtraAppActionId = "EXTRA_XE_APP_ACTION_ID";
         static List<AppAction> _actions = new List<AppAction>();
 
-        public static bool IsSupported => true;
         public static event EventHandler<AppActionEventArgs> OnAppAction;
         public static Task SetAsync(params AppAction[] actions) => SetAsync((IEnumerable<AppAction>)actions);
         public static Task SetAsync(IEnumerable<AppAction> actions) { _actions = actions.ToList(); return Task.CompletedTask; }
-        public static Task<IEnumerable<AppAction>> GetAsync() => Task.FromResult<IEnumerable<AppAction>>(_actions.ToList());
 
         /// <summary>The launcher intent of a shortcut (host): start the app's launcher activity with it.</summary>
         public static Intent CreateIntent(string id)

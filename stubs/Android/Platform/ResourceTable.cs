@@ -18,10 +18,6 @@ namespace Android
         public static class Permission
         {
             public const string AccessFineLocation = "android.permission.ACCESS_FINE_LOCATION";
-            public const string AccessCoarseLocation = "android.permission.ACCESS_COARSE_LOCATION";
-            public const string Internet = "android.permission.INTERNET";
-            public const string PostNotifications = "android.permission.POST_NOTIFICATIONS";
-            public const string CallPhone = "android.permission.CALL_PHONE";
         }
     }
 
@@ -33,7 +29,6 @@ namespace Android
             public const int SimpleListItem1 = 0x01090003;
             public const int SimpleSpinnerItem = 0x01090008;
             public const int SimpleSpinnerDropDownItem = 0x01090009;
-            public const int SimpleListItemSingleChoice = 0x0109000f;
         }
         public sealed class Id
         {
@@ -51,9 +46,6 @@ namespace Android
         }
         public sealed class Attribute
         {
-            public const int TextColorPrimary = 0x01010036;
-            public const int ColorPrimary = 0x01010433;
-            public const int ColorAccent = 0x01010435;
         }
     }
 

@@ -43,14 +43,11 @@ namespace Android.Views
         {
             Action = action; _x = x; _y = y; RawX = float.IsNaN(rawX) ? x : rawX; RawY = float.IsNaN(rawY) ? y : rawY;
         }
-        public static MotionEvent Obtain(long downTime, long eventTime, MotionEventActions action, float x, float y, int metaState) => new MotionEvent(action, x, y);
         public MotionEventActions Action { get; }
-        public MotionEventActions ActionMasked => Action;
         public float RawX { get; }
         public float RawY { get; }
         public float GetX() => _x;
         public float GetY() => _y;
-        public int PointerCount => 1;
         public void Recycle() { }
     }
 
@@ -77,25 +74,15 @@ namespace Android.Views
         internal string LayoutGravity { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public bool Clickable { get; set; }
-        public bool LongClickable { get; set; }
         public bool Focusable { get; set; }
-        public bool FocusableInTouchMode { get; set; }
         public bool Selected { get; set; }
-        public bool Activated { get; set; }
         public float Alpha { get; set; } = 1;
-        public float TranslationX { get; set; }
-        public float TranslationY { get; set; }
-        public float Rotation { get; set; }
-        public float ScaleX { get; set; } = 1;
-        public float ScaleY { get; set; } = 1;
         public float Elevation { get; set; }
         public string ContentDescription { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
         public int Left => 0;
         public int Top => 0;
-        public int MeasuredHeight => Height;
-        public int MeasuredWidth => Width;
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public Drawable Background { get; set; }
         public int BackgroundColor { get; private set; }
@@ -118,11 +105,9 @@ namespace Android.Views
         public event EventHandler<LongClickEventArgs> LongClick;
         public event EventHandler<TouchEventArgs> Touch;
         public event EventHandler<FocusChangeEventArgs> FocusChange;
-        public event EventHandler<KeyEventArgs> KeyPress;
 
         public void SetOnClickListener(IOnClickListener l) { _clickListener = l; Clickable = true; }
         public void SetOnTouchListener(IOnTouchListener l) => _touchListener = l;
-        public void SetOnLongClickListener(IOnLongClickListener l) => _longClickListener = l;
         public bool HasOnClickListeners => _clickListener != null || Click != null;
 
         /// <summary>Runs the click listeners (as a tap that the view accepted).</summary>
@@ -175,19 +160,14 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) { BackgroundColor = color.ToArgb(); Background = new ColorDrawable(color); }
         public void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Drawable.FromResource(resid);
-        public void SetBackgroundDrawable(Drawable d) => Background = d;
         public void SetPadding(int left, int top, int right, int bottom) { }
         public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, 1080, 2340 - (Android.Views.InputMethods.InputMethodManager.Instance.IsKeyboardShown ? 900 : 0));
-        public void GetLocationOnScreen(int[] location) { location[0] = 0; location[1] = 0; }
         public bool Post(Action action) { HostRuntime.Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { HostRuntime.PostDelayed(action, delayMillis); return true; }
-        public void Invalidate() { }
-        public void RequestLayout() { }
 
         public View FindViewById(int id) => FindViewTraversal(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
         internal virtual View FindViewTraversal(int id) => Id == id ? this : null;
-        public View FindViewWithTag(Java.Lang.Object tag) => HostRuntime.Walk(this).FirstOrDefault(v => Equals(v.Tag, tag));
 
         /// <summary>Applies the XML attributes a layout gives this view (called by the inflater after construction).</summary>
         internal virtual void ApplyAttributes(AttributeSet a)
@@ -257,7 +237,6 @@ namespace Android.Views
         public IReadOnlyList<View> Children => _children.ToList();
         public int ChildCount => _children.Count;
         public View GetChildAt(int index) => index >= 0 && index < _children.Count ? _children[index] : null;
-        public int IndexOfChild(View child) => _children.IndexOf(child);
 
         public virtual void AddView(View child) => AddView(child, -1);
         public virtual void AddView(View child, int index)
@@ -295,8 +274,6 @@ namespace Android.Views
         public class LayoutParams : Java.Lang.Object
         {
             public const int MatchParent = -1;
-            public const int FillParent = -1;
-            public const int WrapContent = -2;
             public LayoutParams(int width, int height) { Width = width; Height = height; }
             public int Width { get; set; }
             public int Height { get; set; }
@@ -309,19 +286,15 @@ namespace Android.Views
             public int TopMargin { get; set; }
             public int RightMargin { get; set; }
             public int BottomMargin { get; set; }
-            public void SetMargins(int left, int top, int right, int bottom) { LeftMargin = left; TopMargin = top; RightMargin = right; BottomMargin = bottom; }
         }
     }
 
     public class ViewTreeObserver : Java.Lang.Object
     {
         readonly List<IOnGlobalLayoutListener> _layout = new List<IOnGlobalLayoutListener>();
-        public bool IsAlive => true;
         public event EventHandler GlobalLayout;
 
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => _layout.Add(listener);
-        public void RemoveOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => _layout.Remove(listener);
-        public void RemoveGlobalOnLayoutListener(IOnGlobalLayoutListener listener) => _layout.Remove(listener);
 
         internal void MergeFrom(ViewTreeObserver other) { _layout.AddRange(other._layout); GlobalLayout += other.GlobalLayout; }
 
@@ -478,10 +451,7 @@ namespace Android.Views
             return defaultValue;
         }
         public string GetAttributeValue(string ns, string name) => Get(name);
-        public string GetAttributeName(int index) => _el.Attributes().Where(a => !a.IsNamespaceDeclaration).ElementAt(index).Name.LocalName;
         public string GetAttributeValue(int index) => _el.Attributes().Where(a => !a.IsNamespaceDeclaration).ElementAt(index).Value;
-        public bool GetAttributeBooleanValue(string ns, string name, bool defaultValue) => bool.TryParse(Get(name), out var b) ? b : defaultValue;
-        public int GetAttributeIntValue(string ns, string name, int defaultValue) => int.TryParse(Get(name), out var i) ? i : defaultValue;
     }
 
     /// <summary>Element name to stand-in view class: android.widget/view names, AndroidX and Material full names, the app's own views.</summary>

@@ -47,9 +47,6 @@ namespace Android.Widget
     {
         public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void ScrollTo(int x, int y) { }
-        public void SmoothScrollTo(int x, int y) { }
-        public bool FullScroll(FocusSearchDirection direction) => true;
     }
 
     public enum FocusSearchDirection { Up = 33, Down = 130 }
@@ -69,7 +66,6 @@ namespace Android.Widget
 
         readonly List<ITextWatcher> _watchers = new List<ITextWatcher>();
         public void AddTextChangedListener(ITextWatcher watcher) => _watchers.Add(watcher);
-        public void RemoveTextChangedListener(ITextWatcher watcher) => _watchers.Remove(watcher);
 
         /// <summary>Setting the text raises the text-changed events, as on a device.</summary>
         public string Text
@@ -103,12 +99,7 @@ namespace Android.Widget
 
         public void SetText(string text, BufferType type) => Text = text;
         public void SetText(int resid) => Text = Context.GetString(resid);
-        public void SetHint(int resid) => Hint = Context.GetString(resid);
-        public void SetError(string error, Drawable icon) => Error = error;
         public void SetTextColor(Color color) => CurrentTextColor = color.ToArgb();
-        public void SetTextSize(ComplexUnitType unit, float size) => TextSize = size;
-        public void SetTypeface(Typeface tf, TypefaceStyle style) { }
-        public void SetMaxLines(int maxLines) => MaxLines = maxLines;
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(Drawable start, Drawable top, Drawable end, Drawable bottom) => CompoundDrawables = new[] { start, top, end, bottom };
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) => CompoundDrawables = new[] { start, top, end, bottom }.Select(r => r == 0 ? null : Drawable.FromResource(r)).ToArray();
         public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) => CompoundDrawables = new[] { left, top, right, bottom };
@@ -153,11 +144,8 @@ namespace Android.Widget
         public EditText(Context context) : base(context) { Focusable = true; }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; }
         public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Focusable = true; }
-        public IEditable EditableText => new Editable(Text);
         public int SelectionStart { get; private set; }
         public void SetSelection(int index) => SelectionStart = index;
-        public void SelectAll() { }
-        public Android.Text.InputTypes InputType { get; set; }
     }
 
     public class Button : TextView
@@ -236,8 +224,6 @@ namespace Android.Widget
     {
         public ToggleButton(Context context) : base(context) { }
         public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public string TextOn { get; set; }
-        public string TextOff { get; set; }
     }
 
     public class RadioButton : CompoundButton
@@ -321,11 +307,9 @@ namespace Android.Widget
 
         public void SetImageResource(int resId) { ImageUrl = null; Drawable = resId == 0 ? null : Drawable.FromResource(resId); }
         public void SetImageDrawable(Drawable drawable) { ImageUrl = null; Drawable = drawable; }
-        public void SetImageBitmap(Bitmap bm) { ImageUrl = bm?.Source; Drawable = bm == null ? null : new BitmapDrawable(bm); }
         public void SetColorFilter(Color color) => ColorFilter = color.ToArgb();
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = color.ToArgb();
         public void ClearColorFilter() => ColorFilter = 0;
-        public void SetScaleType(ImageViewScaleType scaleType) => ScaleType = scaleType;
 
         internal override void ApplyAttributes(AttributeSet a)
         {
@@ -361,10 +345,8 @@ namespace Android.Widget
         public int MinValue { get; set; }
         public int MaxValue { get; set; }
         public int Value { get; set; }
-        public bool WrapSelectorWheel { get; set; }
         public string[] DisplayedValues { get; private set; }
         public void SetDisplayedValues(string[] displayedValues) => DisplayedValues = displayedValues;
-        public string[] GetDisplayedValues() => DisplayedValues;
         public override string Describe() => DisplayedValues != null && Value >= 0 && Value < DisplayedValues.Length ? DisplayedValues[Value] : Value.ToString();
     }
 
@@ -410,7 +392,6 @@ namespace Android.Widget
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
         public virtual bool IsEmpty => Count == 0;
         public void NotifyDataSetChanged() => DataSetChanged?.Invoke();
-        public void NotifyDataSetInvalidated() => DataSetChanged?.Invoke();
     }
 
     public abstract class BaseAdapter<T> : BaseAdapter
