@@ -555,6 +555,7 @@ namespace AndroidX.RecyclerView.Widget
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public IReadOnlyList<ViewHolder> Holders => _holders.ToList();
+        public override string Describe() => _adapter == null ? null : _holders.Count + " items";
         public bool HasFixedSize { get; private set; }
 
         public void SetAdapter(Adapter adapter)
@@ -728,6 +729,7 @@ namespace AndroidX.ViewPager.Widget
         public View CurrentPage => _items.Where(i => i.position == _current).Select(i => Children.FirstOrDefault(c => _adapter.IsViewFromObject(c, i.item))).FirstOrDefault();
 
         public virtual bool OnInterceptTouchEvent(MotionEvent ev) => false;
+        public override string Describe() => _adapter == null ? null : $"page {_current + 1} of {_adapter.Count}";
 
         void DestroyAll()
         {
