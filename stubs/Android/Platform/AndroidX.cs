@@ -165,7 +165,7 @@ namespace AndroidX.Fragment.App
                 return _activity.State switch
                 {
                     Android.App.Activity.LifeState.Created => 2,
-                    Android.App.Activity.LifeState.Started or Android.App.Activity.LifeState.Paused => _activity.State == Android.App.Activity.LifeState.Paused ? 3 : 3,
+                    Android.App.Activity.LifeState.Started or Android.App.Activity.LifeState.Paused => 3,
                     Android.App.Activity.LifeState.Resumed => 4,
                     Android.App.Activity.LifeState.Stopped => 2,
                     _ => 0,

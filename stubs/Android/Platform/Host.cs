@@ -142,7 +142,9 @@ namespace Android.App
         /// <summary>Starts the app's [Activity(MainLauncher = true)] activity (found in the loaded assemblies).</summary>
         public static void StartMainLauncher(Intent intent = null)
         {
-            var type = AppDomain.CurrentDomain.GetAssemblies().SelectMany(SafeTypes)
+            var assemblies = AppDomain.CurrentDomain.GetAssemblies().ToList();
+            if (_resourceClass != null && !assemblies.Contains(_resourceClass.Assembly)) assemblies.Add(_resourceClass.Assembly);
+            var type = assemblies.SelectMany(SafeTypes)
                 .FirstOrDefault(t => t.GetCustomAttributes(typeof(ActivityAttribute), false).Cast<ActivityAttribute>().Any(a => a.MainLauncher))
                 ?? throw new InvalidOperationException("No [Activity(MainLauncher = true)] class is loaded.");
             intent ??= new Intent(Intent.ActionMain);
@@ -267,6 +269,9 @@ namespace Android.App
         {
             var open = Dialogs.LastOrDefault(d => d.IsShowing);
             if (open != null) { open.Cancel(); return; }
+            // An open keyboard takes the first back press.
+            var keyboard = Android.Views.InputMethods.InputMethodManager.Instance;
+            if (keyboard.IsKeyboardShown) { keyboard.Set(false); return; }
             CurrentActivity?.OnBackPressed();
         });
 
@@ -275,7 +280,7 @@ namespace Android.App
         public static bool Tap(View view)
         {
             if (view == null || !view.IsShown || !view.Enabled) return false;
-            if (view is Android.Widget.EditText) { view.RequestFocus(); Android.Views.InputMethods.InputMethodManager.Instance.IsKeyboardShown = true; }
+            if (view is Android.Widget.EditText) { view.RequestFocus(); Android.Views.InputMethods.InputMethodManager.Instance.Request(true); }
             float x = view.Width / 2f, y = view.Height / 2f;
             view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
             return view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));

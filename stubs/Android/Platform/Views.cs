@@ -658,19 +658,17 @@ namespace Android.Views.InputMethods
     {
         internal static readonly InputMethodManager Instance = new InputMethodManager();
         bool _shown;
-        /// <summary>Whether the keyboard is up; a change lays the window out again (after the current work).</summary>
-        public bool IsKeyboardShown
+        /// <summary>Whether the keyboard is up. Requests take effect after the current work (the keyboard is another process); a change lays the window out again.</summary>
+        public bool IsKeyboardShown => _shown;
+        internal void Request(bool show) => HostRuntime.Post(() => Set(show));
+        internal void Set(bool show)
         {
-            get => _shown;
-            set
-            {
-                if (_shown == value) return;
-                _shown = value;
-                HostRuntime.Post(() => HostRuntime.CurrentActivity?.DecorView.ViewTreeObserver.DispatchOnGlobalLayout());
-            }
+            if (_shown == show) return;
+            _shown = show;
+            HostRuntime.Post(() => HostRuntime.CurrentActivity?.DecorView.ViewTreeObserver.DispatchOnGlobalLayout());
         }
-        public bool HideSoftInputFromWindow(IBinder windowToken, [Android.Runtime.GeneratedEnum] HideSoftInputFlags flags) { IsKeyboardShown = false; return true; }
-        public bool ShowSoftInput(View view, [Android.Runtime.GeneratedEnum] ShowFlags flags) { IsKeyboardShown = true; return true; }
-        public void ToggleSoftInput([Android.Runtime.GeneratedEnum] ShowFlags showFlags, [Android.Runtime.GeneratedEnum] HideSoftInputFlags hideFlags) => IsKeyboardShown = !IsKeyboardShown;
+        public bool HideSoftInputFromWindow(IBinder windowToken, [Android.Runtime.GeneratedEnum] HideSoftInputFlags flags) { Request(false); return true; }
+        public bool ShowSoftInput(View view, [Android.Runtime.GeneratedEnum] ShowFlags flags) { Request(true); return true; }
+        public void ToggleSoftInput([Android.Runtime.GeneratedEnum] ShowFlags showFlags, [Android.Runtime.GeneratedEnum] HideSoftInputFlags hideFlags) => Request(!_shown);
     }
 }
