@@ -136,15 +136,21 @@ public static class AppHost
         (bar ?? throw new InvalidOperationException("no snackbar")).PerformAction();
     }
 
+    /// <summary>A tap: the first view from this one up its parents that takes clicks or touches handles it, as on a device.</summary>
     public static void Tap(View view)
     {
         if (!view.IsShown) throw new InvalidOperationException(view + " is not shown");
         if (!view.Enabled) throw new InvalidOperationException(view + " is disabled");
-        if (view is CompoundButton b && !b.HasOnClickListeners) { b.Toggle(); return; }
-        if (view.HasOnClickListeners) { view.PerformClick(); return; }
-        // A view that reacts to touches (gesture detectors, touch listeners): a down and an up.
-        view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 1, 1));
-        view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 1, 1));
+        for (var v = view; v != null; v = v.Parent as View)
+        {
+            if (!v.Enabled) return;
+            if (v is CompoundButton || v.HasOnClickListeners) { v.PerformClick(); return; }
+            if (v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, 1, 1)))
+            {
+                v.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, 1, 1));
+                return;
+            }
+        }
     }
 
     public static void Type(View view, string text)

@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Security;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Runtime.CompilerServices;
 using System.Security.Cryptography.X509Certificates;
 using Android.App;
@@ -80,10 +81,14 @@ public static class Droid
         Environment.SetEnvironmentVariable("ANDROID_APP_DATA_DIR", dir);
     }
 
-    /// <summary>Closes what the last test left open and starts the app's launcher activity (with the given extras).</summary>
+    /// <summary>
+    /// A cold start: closes what the last test left open, drops the app's in-memory state (a new
+    /// process on a device) and starts its launcher activity (with the given extras).
+    /// </summary>
     public static void Launch(Intent intent = null, bool firstRun = false, bool developerMode = false)
     {
         Reset();
+        typeof(TORBERO.Mobile.Shared.ControllerFactory).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Preferences.Set("IsFirstRun", firstRun);
         Preferences.Set("IsDevMode", developerMode);
         AppHost.Launch(intent);
@@ -128,6 +133,16 @@ public static class Droid
     {
         for (var i = 0; i < 50 && !done(); i++) { Settle(100); Thread.Sleep(100); }
         Assert.True(done(), "timed out waiting for " + what + "\n" + AppHost.Render());
+    }
+
+    /// <summary>
+    /// The result of the app's own async call, running the main thread meanwhile. The test thread
+    /// is the app's main thread: blocking on .Result there would deadlock on the app's posts.
+    /// </summary>
+    public static T Await<T>(Task<T> task)
+    {
+        for (var i = 0; i < 300 && !task.IsCompleted; i++) HostRuntime.RunOne(50);
+        return task.IsCompleted ? task.GetAwaiter().GetResult() : throw new TimeoutException("the app's call did not finish");
     }
 
     public static Activity Screen => HostRuntime.CurrentActivity;
