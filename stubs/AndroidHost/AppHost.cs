@@ -103,6 +103,14 @@ public static class AppHost
             ?? throw new ArgumentException(dialog != null ? $"no view '{idName}' in the open dialog ({dialog.Describe()})" : $"no view '{idName}' on {HostRuntime.CurrentActivity}");
     }
 
+    /// <summary>The shown text view whose text is exactly that (a row of a list, a label).</summary>
+    public static View FindText(string text)
+    {
+        var root = TopDialog?.ContentView ?? HostRuntime.CurrentActivity?.DecorView;
+        return HostRuntime.Walk(root, true).OfType<TextView>().FirstOrDefault(t => t.Text == text)
+            ?? throw new ArgumentException($"no text \"{text}\" is shown");
+    }
+
     /// <summary>Runs one user command (tap, type, item, select, dialog, menu, back) on the main thread; returns false for quit.</summary>
     public static bool Execute(string line)
     {
@@ -115,6 +123,7 @@ public static class AppHost
             case "show": break;
             case "back": HostRuntime.Back(); break;
             case "tap": Tap(Find(Arg(1))); break;
+            case "press": Tap(FindText(line.Trim().Substring(6))); break;
             case "type": Type(Find(Arg(1)), parts.Length > 2 ? parts[2] : ""); break;
             case "item": Item(Find(Arg(1)), int.Parse(Arg(2))); break;
             case "select": ((Spinner)Find(Arg(1))).SetSelection(int.Parse(Arg(2))); break;
@@ -127,7 +136,7 @@ public static class AppHost
         return true;
     }
 
-    public const string Usage = "tap ID | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | menu ID | marker N | snackbar (its action) | back | show | quit";
+    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | menu ID | marker N | snackbar (its action) | back | show | quit";
 
     public static void Snackbar()
     {
@@ -254,6 +263,11 @@ public static class AppHost
             if (!string.IsNullOrEmpty(text)) sb.Append(' ').Append(text);
             if (!view.Enabled) sb.Append(" (disabled)");
             sb.Append('\n');
+        }
+        if (view is Spinner spinner)
+        {
+            sb.Append(' ', (depth + 1) * 2).Append("choices: ").Append(string.Join(" | ", spinner.Options.Select((o, i) => i + " " + o))).Append('\n');
+            return;
         }
         if (view is not ViewGroup group) return;
         var rows = view is AdapterView || view is AndroidX.RecyclerView.Widget.RecyclerView || view is AndroidX.ViewPager.Widget.ViewPager;

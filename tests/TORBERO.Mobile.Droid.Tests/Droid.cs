@@ -163,6 +163,8 @@ public static class Droid
 
     public static void Tap(string idName) => Do("tap " + idName);
     public static void Type(string idName, string text) => Do($"type {idName} {text}");
+    /// <summary>Taps the shown text (a list row's caption, a label).</summary>
+    public static void Press(string text) => Do("press " + text);
     public static void Back() => Do("back");
 
     public static Dialog Dialog => AppHost.TopDialog;
