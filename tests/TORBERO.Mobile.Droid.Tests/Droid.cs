@@ -14,6 +14,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Maui.Storage;
 using PublicApi;
+using TORBERO.Mobile.Droid;
 using Xunit;
 
 // The host runtime, the app's preferences and its controllers are process-wide: tests run one at a time.
@@ -100,6 +101,30 @@ public static class Droid
     {
         Launch();
         Assert.Equal("MainActivity", Screen.GetType().Name);
+    }
+
+    /// <summary>The main screen with nobody signed in (the drawer's logout when someone is).</summary>
+    public static void LaunchSignedOut()
+    {
+        LaunchToMain();
+        Tap("menu_icon_container");
+        if (Shown("logout_container")) Tap("logout_container");
+    }
+
+    /// <summary>Signs in from the drawer as a user would, keeping the agent the app is branded with.</summary>
+    public static void SignIn(string email = ApiServer.Buyer, string password = ApiServer.Password)
+    {
+        LaunchSignedOut();
+        Tap("login_container");
+        Type("emailInput", email);
+        Type("passwordInput", password);
+        Tap("submitButton");
+        if (Screen is DisambiguationActivity)
+        {
+            Tap("LocalBrandingRootView");
+            Tap("DialogOkButton");
+        }
+        Assert.IsType<MainActivity>(Screen);
     }
 
     public static void Reset()
