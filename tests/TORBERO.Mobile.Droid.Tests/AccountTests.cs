@@ -71,13 +71,7 @@ public class AccountTests(ApiServer api)
         Droid.LaunchSignedOut();
         var local = ControllerFactory.Instance.CreateMainController().BrandingAccount?.Id;
         var (agentId, alias) = local == 2004 ? (2005, "kchen") : (2004, "rgarcia");
-        var email = $"u{Guid.NewGuid():N}@mail.example";
-        lock (api.Store)
-        {
-            var consumer = api.Store.AddConsumer(email, ApiServer.Password);
-            consumer.Verified = true;
-            consumer.Profile["rosterAccountId"] = agentId;
-        }
+        var email = api.NewConsumer(agentId);
         Droid.Tap("login_container");
         Droid.Type("emailInput", email);
         Droid.Type("passwordInput", ApiServer.Password);

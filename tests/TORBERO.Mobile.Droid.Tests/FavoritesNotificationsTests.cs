@@ -1,0 +1,96 @@
+using Android.App;
+using Android.Content;
+using Firebase.Messaging;
+using TORBERO.Mobile.Droid;
+using Xunit;
+
+namespace TORBERO.Mobile.Droid.Tests;
+
+/// <summary>Favorites, the notification history, the notification test screen and the push-message service.</summary>
+[Collection("Droid")]
+public class FavoritesNotificationsTests(ApiServer api)
+{
+    [Fact]
+    public void A_favorite_needs_a_sign_in_and_then_shows_in_the_favorites()
+    {
+        Droid.LaunchSignedOut();
+        Droid.Tap("mapButton");
+        Droid.Until(() => AndroidHost.AppHost.ShownMap?.Markers.Count > 0, "markers");
+        Droid.Do("marker 0");
+        var address = Droid.Text("address");
+        Droid.Tap("favoriteIcon");
+        Droid.At<PropertyTrackerActivity>();
+
+        Droid.SignIn(api.NewConsumer());
+        Droid.Tap("mapButton");
+        Droid.Until(() => AndroidHost.AppHost.ShownMap?.Markers.Count > 0, "markers");
+        Droid.Do("marker 0");
+        Droid.Tap("favoriteIcon");
+        Droid.Do("menu nav_favorite_listings");
+        Droid.At<FavoriteListingsActivity>();
+        Droid.Until(() => Droid.View<AndroidX.RecyclerView.Widget.RecyclerView>("ListingsRecyclerView").ChildCount == 1, "favorites");
+        Droid.Press(address);
+        Droid.At<ListingDetailActivity>();
+        Assert.StartsWith(address, Droid.Text("address"));
+    }
+
+    [Fact]
+    public void A_received_push_is_listed_in_the_history_and_opens_its_listing()
+    {
+        var title = "Open house " + Guid.NewGuid().ToString("N")[..6];
+        Droid.SignIn(api.NewConsumer());
+        FirebaseMessagingService.DeliverMessage(new RemoteMessage("fcm", title, "Sunday 1-4pm", new Dictionary<string, string> { ["listingId"] = "1798000" }));
+        Droid.Settle();
+        Droid.Do("menu nav_notification_history");
+        Droid.At<NotificationHistoryActivity>();
+        Droid.Until(() => HostRuntime.Walk(Droid.Screen.DecorView, true).OfType<Android.Widget.TextView>().Any(t => t.Text == title), "history");
+        Droid.Press(title);
+        Assert.Equal(1798000, Droid.At<ListingDetailActivity>().Intent.GetIntExtra("Listing Id", -1));
+    }
+
+    [Fact]
+    public void The_notification_test_screen_posts_a_local_push_that_opens_the_app()
+    {
+        Droid.Launch(developerMode: true);
+        Droid.At<StartupSetupActivity>();
+        Droid.Tap("radioNotification");
+        Droid.Tap("continueButton");
+        Droid.At<NotificationTestActivity>();
+        Droid.Tap("loginButton");
+        Droid.Type("emailInput", api.NewConsumer());
+        Droid.Type("passwordInput", ApiServer.Password);
+        Droid.Tap("submitButton");
+        Droid.At<NotificationTestActivity>();
+        Droid.Tap("radioButtonLocal");
+        Droid.Type("editTextNotificationTitle", "Hello");
+        Droid.Type("editTextMessage", "A local test");
+        lock (HostRuntime.Notifications) HostRuntime.Notifications.Clear();
+        Droid.Tap("buttonTEST");
+        Assert.Equal("Local push notification sent", Droid.Toast);
+        Notification posted;
+        lock (HostRuntime.Notifications) posted = Assert.Single(HostRuntime.Notifications);
+        Assert.Equal("Hello", posted.Title);
+        posted.Tap();
+        Droid.Settle();
+        Assert.IsNotType<NotificationTestActivity>(Droid.Screen);
+    }
+
+    [Fact]
+    public void The_push_service_keeps_a_message_and_posts_a_notification_for_it()
+    {
+        Droid.LaunchToMain();
+        lock (HostRuntime.Notifications) HostRuntime.Notifications.Clear();
+        var title = "Price change " + Guid.NewGuid().ToString("N")[..6];
+        var message = new RemoteMessage("fcm", title, "Now $600,000", new Dictionary<string, string> { ["listingId"] = "1798000" });
+        Assert.True(FirebaseMessagingService.DeliverMessage(message));
+        Droid.Settle();
+        Notification posted;
+        lock (HostRuntime.Notifications) posted = Assert.Single(HostRuntime.Notifications);
+        Assert.Equal(title, posted.Title);
+        var saved = Droid.Await(TORBERO.Mobile.Shared.ControllerFactory.Instance.CreateNotificationController().GetNotifications());
+        Assert.Contains(saved, n => n.Title == title);
+        posted.Tap();
+        Droid.Settle();
+        Assert.Equal(1798000, Droid.At<ListingDetailActivity>().Intent.GetIntExtra("Listing Id", -1));
+    }
+}
