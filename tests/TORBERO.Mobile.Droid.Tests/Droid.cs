@@ -96,12 +96,14 @@ public static class Droid
     }
 
     /// <summary>
-    /// A cold start: closes what the last test left open, drops the app's in-memory state (a new
+    /// A cold start (after a new install when freshInstall): closes what the last test left open, drops the app's in-memory state (a new
     /// process on a device) and starts its launcher activity (with the given extras).
     /// </summary>
-    public static void Launch(Intent intent = null, bool firstRun = false, bool developerMode = false)
+    public static void Launch(Intent intent = null, bool firstRun = false, bool developerMode = false, bool freshInstall = false)
     {
         Reset();
+        if (freshInstall)
+            foreach (var file in Directory.GetFiles(FileSystem.AppDataDirectory, "*.json")) File.Delete(file); // settings and stored sign-in; the open databases stay
         typeof(TORBERO.Mobile.Shared.ControllerFactory).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         Preferences.Set("IsFirstRun", firstRun);
         Preferences.Set("IsDevMode", developerMode);

@@ -11,8 +11,7 @@ public class FirstRunTests
     [Fact]
     public void Four_steps_brand_the_app_sign_in_and_end_on_the_main_screen()
     {
-        _ = ControllerFactory.Instance.CreateMainController().Logout();
-        Droid.Launch(firstRun: true);
+        Droid.Launch(firstRun: true, freshInstall: true);
         Droid.Tap("AddAListingButton");
         Droid.Until(() => Droid.View<AndroidX.RecyclerView.Widget.RecyclerView>("agentList").ChildCount > 2, "agent list");
         Droid.Press("Mark Smith");
