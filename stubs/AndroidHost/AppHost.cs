@@ -11,7 +11,7 @@ namespace AndroidHost;
 
 public static class AppHost
 {
-    private static int _toastsSeen, _subscribed;
+    private static int _toastsSeen, _externalSeen, _subscribed;
 
     /// <summary>Points the runtime at the app's Resources folder and designer, and makes the calling thread the main thread.</summary>
     public static void Configure()
@@ -127,7 +127,8 @@ public static class AppHost
             case "type": Type(Find(Arg(1)), parts.Length > 2 ? parts[2] : ""); break;
             case "item": Item(Find(Arg(1)), int.Parse(Arg(2))); break;
             case "select": ((Spinner)Find(Arg(1))).SetSelection(int.Parse(Arg(2))); break;
-            case "dialog": Dialog(Arg(1)); break;
+            case "dialog": Dialog(Arg(1), parts.Length > 2 ? parts[2] : null); break;
+            case "notification": Notification(int.Parse(Arg(1))); break;
             case "menu": Menu(Arg(1)); break;
             case "marker": Marker(int.Parse(Arg(1))); break;
             case "snackbar": Snackbar(); break;
@@ -136,7 +137,7 @@ public static class AppHost
         return true;
     }
 
-    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | menu ID | marker N | snackbar (its action) | back | show | quit";
+    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | back | show | quit";
 
     public static void Snackbar()
     {
@@ -177,10 +178,34 @@ public static class AppHost
         Tap(row);
     }
 
-    public static void Dialog(string button)
+    /// <summary>Presses a button of the open dialog, or sets the date or time of a picker dialog.</summary>
+    public static void Dialog(string what, string value = null)
     {
         var dialog = TopDialog ?? throw new InvalidOperationException("no dialog is open");
-        dialog.PerformButton(Enum.Parse<DialogButtonType>(button, true));
+        switch (what.ToLowerInvariant())
+        {
+            case "date":
+                var date = DateTime.ParseExact(value ?? "", "yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
+                ((DatePickerDialog)dialog).UpdateDate(date.Year, date.Month - 1, date.Day);
+                break;
+            case "time":
+                var time = TimeSpan.ParseExact(value ?? "", @"hh\:mm", System.Globalization.CultureInfo.InvariantCulture);
+                var picker = ((TimePickerDialog)dialog).TimePicker;
+                picker.Hour = time.Hours;
+                picker.Minute = time.Minutes;
+                break;
+            default:
+                dialog.PerformButton(Enum.Parse<DialogButtonType>(what, true));
+                break;
+        }
+    }
+
+    /// <summary>Taps notification n of the shade.</summary>
+    public static void Notification(int n)
+    {
+        Android.App.Notification notification;
+        lock (HostRuntime.Notifications) notification = HostRuntime.Notifications.ElementAtOrDefault(n);
+        (notification ?? throw new ArgumentException("no notification " + n)).Tap();
     }
 
     /// <summary>A drawer item (NavigationView) or a toolbar item of the current screen; "home" is the toolbar's up button.</summary>
@@ -240,6 +265,14 @@ public static class AppHost
             foreach (var t in HostRuntime.Toasts.Skip(_toastsSeen)) sb.Append("-- toast: ").Append(t.Text).Append('\n');
             _toastsSeen = HostRuntime.Toasts.Count;
         }
+        lock (HostRuntime.ExternalIntents)
+        {
+            foreach (var i in HostRuntime.ExternalIntents.Skip(_externalSeen)) sb.Append("-- another app opens: ").Append(i).Append('\n');
+            _externalSeen = HostRuntime.ExternalIntents.Count;
+        }
+        lock (HostRuntime.Notifications)
+            for (var i = 0; i < HostRuntime.Notifications.Count; i++)
+                sb.Append("-- notification ").Append(i).Append(": ").Append(HostRuntime.Notifications[i].Title).Append(" - ").Append(HostRuntime.Notifications[i].Text).Append('\n');
         lock (HostRuntime.Snackbars)
         {
             foreach (var s in HostRuntime.Snackbars.Where(s => s.IsShown)) sb.Append("-- snackbar: ").Append(s.Text).Append(s.ActionText != null ? " [" + s.ActionText + "]" : "").Append('\n');

@@ -38,15 +38,12 @@ public class AgentContactTests(ApiServer api)
 
         Droid.Tap("cbcf_RequestTour");
         Droid.Tap("bcf_Date");
-        var tomorrow = DateTime.Today.AddDays(1);
-        var day = tomorrow.AddDays(2);
-        ((DatePickerDialog)Droid.Dialog).UpdateDate(day.Year, day.Month - 1, day.Day);
+        var day = DateTime.Today.AddDays(3);
+        Droid.Do($"dialog date {day:yyyy-MM-dd}");
         Droid.Do("dialog positive");
         Assert.Equal(day.ToString("MM/dd/yyyy"), Droid.Text("bcf_Date"));
         Droid.Tap("bcf_Time");
-        var picker = (TimePickerDialog)Droid.Dialog;
-        picker.TimePicker.Hour = 15;
-        picker.TimePicker.Minute = 30;
+        Droid.Do("dialog time 15:30");
         Droid.Do("dialog positive");
         Assert.Equal("03:30 PM", Droid.Text("bcf_Time"));
 
