@@ -11,7 +11,7 @@ namespace AndroidHost;
 
 public static class AppHost
 {
-    private static int _toastsSeen, _externalSeen, _subscribed;
+    private static int _toastsSeen, _externalSeen, _errorsSeen, _subscribed;
 
     /// <summary>Points the runtime at the app's Resources folder and designer, and makes the calling thread the main thread.</summary>
     public static void Configure()
@@ -264,6 +264,11 @@ public static class AppHost
         {
             foreach (var t in HostRuntime.Toasts.Skip(_toastsSeen)) sb.Append("-- toast: ").Append(t.Text).Append('\n');
             _toastsSeen = HostRuntime.Toasts.Count;
+        }
+        lock (HostRuntime.Errors)
+        {
+            foreach (var e in HostRuntime.Errors.Skip(_errorsSeen)) sb.Append("-- the app failed (a device would close it): ").Append(e.GetType().Name).Append(": ").Append(e.Message).Append('\n');
+            _errorsSeen = HostRuntime.Errors.Count;
         }
         lock (HostRuntime.ExternalIntents)
         {

@@ -37,6 +37,11 @@ public static class Program
                 {
                     Console.WriteLine("! " + e.Message);
                 }
+                catch (Exception e)
+                {
+                    // The app's own handler threw: on a device the app would crash here.
+                    Console.WriteLine("! the app failed: " + e);
+                }
                 AppHost.Settle();
                 last = Print(command.Trim() == "show" ? null : last);
             }
