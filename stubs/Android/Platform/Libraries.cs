@@ -295,6 +295,8 @@ namespace Google.Android.Material.Snackbar
         {
             IsShown = true;
             lock (HostRuntime.Snackbars) HostRuntime.Snackbars.Add(this);
+            // A timed snackbar goes away by itself, as on a device (short 1.5 s, long (0) 2.75 s, or the given ms).
+            if (Duration != LengthIndefinite) HostRuntime.PostDelayed(Dismiss, Duration == LengthShort ? 1500 : Duration == 0 ? 2750 : Duration);
             HostRuntime.WriteLog("I/Snackbar: " + Text + (ActionText != null ? " [" + ActionText + "]" : ""));
         }
 
