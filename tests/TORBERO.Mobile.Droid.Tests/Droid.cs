@@ -96,8 +96,9 @@ public static class Droid
     }
 
     /// <summary>
-    /// A cold start (after a new install when freshInstall): closes what the last test left open, drops the app's in-memory state (a new
-    /// process on a device) and starts its launcher activity (with the given extras).
+    /// A cold start (after a new install when freshInstall): closes what the last test left open,
+    /// drops the app's in-memory state (a new process on a device) and starts its launcher
+    /// activity (with the given extras).
     /// </summary>
     public static void Launch(Intent intent = null, bool firstRun = false, bool developerMode = false, bool freshInstall = false)
     {
@@ -115,7 +116,7 @@ public static class Droid
     public static void LaunchToMain()
     {
         Launch();
-        Assert.Equal("MainActivity", Screen.GetType().Name);
+        Assert.IsType<MainActivity>(Screen);
     }
 
     /// <summary>The main screen with nobody signed in (the drawer's logout when someone is).</summary>

@@ -26,17 +26,21 @@ public class LaunchTests(ApiServer api)
         try
         {
             Droid.Launch(firstRun: true);
+            Droid.At<LaunchActivity>();
+            Assert.Equal("Upgrade Required", Droid.Dialog.Title);
+            Droid.Do("dialog positive");
+            Assert.StartsWith("market://details?id=", HostRuntime.ExternalIntents.Last().Data.ToString());
+
+            Droid.Launch();
+            Droid.Do("dialog negative");
+            Assert.Empty(HostRuntime.BackStack);
         }
         finally
         {
             api.Store.MinVersionOverride = null;
         }
-        Droid.At<LaunchActivity>();
-        Assert.Equal("Upgrade Required", Droid.Dialog.Title);
-        Droid.Do("dialog positive");
-        Assert.StartsWith("market://details?id=", HostRuntime.ExternalIntents.Last().Data.ToString());
         Droid.Launch();
-        Assert.Equal("MainActivity", Droid.Screen.GetType().Name);
+        Droid.At<MainActivity>();
     }
 
     [Fact]
