@@ -7,11 +7,16 @@ namespace AndroidHost;
 
 public static class Program
 {
+    private static TextWriter _screen;
+
     public static int Main(string[] args)
     {
+        // Standard output shows the screens; the app's own console logging goes to standard error.
+        _screen = Console.Out;
+        Console.SetOut(Console.Error);
         AppHost.Configure();
-        Console.WriteLine("[AndroidHost] resources: " + HostRuntime.ResourcesPath);
-        Console.WriteLine("[AndroidHost] commands: " + AppHost.Usage);
+        _screen.WriteLine("[AndroidHost] resources: " + HostRuntime.ResourcesPath);
+        _screen.WriteLine("[AndroidHost] commands: " + AppHost.Usage);
 
         // Input arrives on its own thread; the main thread keeps running the app's queue meanwhile.
         var lines = new BlockingCollection<string>();
@@ -28,19 +33,19 @@ public static class Program
         {
             if (lines.TryTake(out var command, 50))
             {
-                Console.WriteLine("> " + command);
+                _screen.WriteLine("> " + command);
                 try
                 {
                     if (!AppHost.Execute(command)) break;
                 }
                 catch (Exception e) when (e is ArgumentException or InvalidOperationException or InvalidCastException or FormatException)
                 {
-                    Console.WriteLine("! " + e.Message);
+                    _screen.WriteLine("! " + e.Message);
                 }
                 catch (Exception e)
                 {
                     // The app's own handler threw: on a device the app would crash here.
-                    Console.WriteLine("! the app failed: " + e);
+                    _screen.WriteLine("! the app failed: " + e);
                 }
                 AppHost.Settle();
                 last = Print(command.Trim() == "show" ? null : last);
@@ -53,7 +58,7 @@ public static class Program
                 last = Print(last);
             }
         }
-        if (HostRuntime.Exited) Console.WriteLine("(the app has closed)");
+        if (HostRuntime.Exited) _screen.WriteLine("(the app has closed)");
         return 0;
     }
 
@@ -61,7 +66,7 @@ public static class Program
     private static string Print(string last)
     {
         var screen = AppHost.Render();
-        if (screen != last) Console.Write(screen);
+        if (screen != last) { _screen.Write(screen); _screen.Flush(); }
         return screen;
     }
 }
