@@ -258,7 +258,8 @@ public static class AppHost
         if (map != null)
         {
             var markers = map.Markers.Where(m => m.Visible).ToList();
-            for (var i = 0; i < markers.Count; i++) sb.Append("-- marker ").Append(i).Append(": ").Append(markers[i].Title).Append(string.IsNullOrEmpty(markers[i].Snippet) ? "" : " - " + markers[i].Snippet).Append('\n');
+            for (var i = 0; i < markers.Count; i++) sb.Append("-- marker ").Append(i).Append(": ").Append(string.IsNullOrEmpty(markers[i].Title) ? markers[i].Icon?.ToString() : markers[i].Title).Append(string.IsNullOrEmpty(markers[i].Snippet) ? "" : " - " + markers[i].Snippet)
+                    .Append(" at ").Append(markers[i].Position).Append('\n');
         }
         lock (HostRuntime.Toasts)
         {
