@@ -48,15 +48,25 @@ public static class AppHost
     }
 
     /// <summary>
-    /// Runs the main thread until the app is idle: no web request in flight and nothing posted to
+    /// Runs the main thread until the app is idle: no web request in flight, no delayed post due, no
+    /// background work running (thread-pool workers busy no more than when idle) and nothing posted to
     /// the main thread for quietMs (background loads post their results back).
     /// </summary>
     public static void Settle(int quietMs = 300, int maxMs = 30000)
     {
         var watch = System.Diagnostics.Stopwatch.StartNew();
         while (watch.ElapsedMilliseconds < maxMs)
-            if (!HostRuntime.RunOne(quietMs) && Volatile.Read(ref _requests) == 0) break;
+        {
+            if (HostRuntime.RunOne(quietMs) || Volatile.Read(ref _requests) != 0 || HostRuntime.PendingDelayed != 0) continue;
+            ThreadPool.GetMaxThreads(out var max, out _);
+            ThreadPool.GetAvailableThreads(out var available, out _);
+            var busy = max - available;
+            _idleBusy = Math.Min(_idleBusy, busy);
+            if (busy <= _idleBusy && ThreadPool.PendingWorkItemCount == 0) break;
+        }
     }
+
+    private static int _idleBusy = int.MaxValue;
 
     private static int _requests;
 

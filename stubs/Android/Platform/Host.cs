@@ -88,9 +88,14 @@ namespace Android.App
         public static void PostDelayed(Action action, long delayMillis)
         {
             if (delayMillis <= 0) { Post(action); return; }
+            Interlocked.Increment(ref _delayed);
             Timer timer = null;
-            timer = new Timer(_ => { timer.Dispose(); Post(action); }, null, delayMillis, Timeout.Infinite);
+            timer = new Timer(_ => { timer.Dispose(); Post(action); Interlocked.Decrement(ref _delayed); }, null, delayMillis, Timeout.Infinite);
         }
+
+        /// <summary>Delayed posts whose time has not come yet.</summary>
+        public static int PendingDelayed => Volatile.Read(ref _delayed);
+        private static int _delayed;
 
         /// <summary>Runs the action now when on the main thread, else posts it.</summary>
         public static void RunOnMain(Action action)
