@@ -1,19 +1,12 @@
-using System.Net;
-using System.Net.Security;
-using System.Net.Sockets;
+global using TORBERO.Mobile.Shared.Tests.Api;
 using System.Reflection;
 using System.Runtime.CompilerServices;
-using System.Security.Cryptography.X509Certificates;
 using Android.App;
 using Android.Content;
 using Android.Views;
 using Android.Widget;
 using AndroidHost;
-using Microsoft.AspNetCore.Builder;
-using Microsoft.Extensions.DependencyInjection;
-using Microsoft.Extensions.Hosting;
 using Microsoft.Maui.Storage;
-using PublicApi;
 using TORBERO.Mobile.Droid;
 using Xunit;
 
@@ -23,61 +16,14 @@ using Xunit;
 namespace TORBERO.Mobile.Droid.Tests;
 
 [CollectionDefinition("Droid")]
-public class DroidCollection : ICollectionFixture<ApiServer>
+public class DroidCollection : ICollectionFixture<ApiServer>, ICollectionFixture<HostFixture>
 {
 }
 
-/// <summary>
-/// Starts stubs/PublicApi in this process on a free loopback port and points the app's unchanged
-/// clients at it as the start script does: through its HTTPS proxy entry, trusting its authority.
-/// </summary>
-public sealed class ApiServer : IDisposable
+/// <summary>Configures the stand-in host once, as stubs/AndroidHost does at its start.</summary>
+public sealed class HostFixture
 {
-    public const string Buyer = "buyer@mail.example", Password = "Welcome1";
-    private readonly WebApplication _app;
-
-    public Store Store { get; }
-    public string Url { get; }
-
-    public ApiServer()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        var caFile = Path.Combine(Path.GetTempPath(), $"torbero-droid-ca-{port}.pem");
-        _app = PublicApi.Program.Build(new[] { "--urls", $"http://127.0.0.1:{port}", "--ca-file", caFile });
-        _app.Start();
-        Store = _app.Services.GetRequiredService<Store>();
-        Url = $"http://127.0.0.1:{port}";
-        var ca = X509Certificate2.CreateFromPem(File.ReadAllText(caFile));
-        WebRequest.DefaultWebProxy = new WebProxy(Url, true);
-        ServicePointManager.ServerCertificateValidationCallback = (_, cert, _, errors) =>
-        {
-            if (errors == SslPolicyErrors.None) return true;
-            using var chain = new X509Chain();
-            chain.ChainPolicy.TrustMode = X509ChainTrustMode.CustomRootTrust;
-            chain.ChainPolicy.CustomTrustStore.Add(ca);
-            chain.ChainPolicy.RevocationMode = X509RevocationMode.NoCheck;
-            return errors == SslPolicyErrors.RemoteCertificateChainErrors && chain.Build(new X509Certificate2(cert));
-        };
-        AppHost.Configure();
-    }
-
-    /// <summary>A new verified consumer on the server (optionally with an agent of their own).</summary>
-    public string NewConsumer(int agentId = 0)
-    {
-        var email = $"u{Guid.NewGuid():N}@mail.example";
-        lock (Store)
-        {
-            var consumer = Store.AddConsumer(email, Password);
-            consumer.Verified = true;
-            if (agentId != 0) consumer.Profile["rosterAccountId"] = agentId;
-        }
-        return email;
-    }
-
-    public void Dispose() => _app.StopAsync().Wait();
+    public HostFixture() => AppHost.Configure();
 }
 
 /// <summary>

@@ -55,6 +55,19 @@ public sealed class ApiServer : IDisposable
         };
     }
 
+    /// <summary>A new verified consumer on the server (optionally with an agent of their own).</summary>
+    public string NewConsumer(int agentId = 0)
+    {
+        var email = $"u{Guid.NewGuid():N}@mail.example";
+        lock (Store)
+        {
+            var consumer = Store.AddConsumer(email, Password);
+            consumer.Verified = true;
+            if (agentId != 0) consumer.Profile["rosterAccountId"] = agentId;
+        }
+        return email;
+    }
+
     /// <summary>A verified consumer made on the server, signed in through the library.</summary>
     public async Task<Consumer> SignInNew(IPropertyTrackerController tracker, int agentId = 2001)
     {
