@@ -333,7 +333,7 @@ namespace Torbero.Domain.Models.Search
             if (complianceLevel == ComplianceLevelType.All)
                 builder.Append(string.Format($"{(andStatements.Count > 0 || StatusList.Count > 0 ? "AND " : "")}{SearchFields.ListingColumns.DisplayState} = 1 "));
 
-            builder.AppendLine(DetermineGeospatialType());
+            builder.AppendLine(DetermineGeospatialType(andStatements.Count > 0 || StatusList.Count > 0 || complianceLevel == ComplianceLevelType.All));
 
             var orStatements = StatementSegments.Where(x => x.SetOperator == "OR").ToList();
 
@@ -587,10 +587,10 @@ namespace Torbero.Domain.Models.Search
 
         /// <summary>
         /// Builds the spatial filter appended after the status clause, as " AND ( box [AND
-        /// (polygons)] [OR place] ) ". When IgnoreBounds is set and polygons exist, the rectangle
+        /// (polygons)] [OR place] ) ", its AND left out when nothing precedes it. When IgnoreBounds is set and polygons exist, the rectangle
         /// is dropped so that only the polygons constrain results.
         /// </summary>
-        private string DetermineGeospatialType()
+        private string DetermineGeospatialType(bool andRequired)
         {
             var builder = new StringBuilder();
             var polygons = GeospatialStatements.Where(x => x.ColumnName == "Polygon").ToList();
@@ -612,7 +612,7 @@ namespace Torbero.Domain.Models.Search
                 return string.Empty;
 
 
-            builder.Append(" AND ( ");
+            builder.Append(andRequired ? " AND ( " : " ( ");
             if (!string.IsNullOrEmpty(boundingBox))
                 builder.AppendLine(boundingBox);
 

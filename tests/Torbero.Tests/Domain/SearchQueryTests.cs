@@ -30,6 +30,13 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
+        public void NoAndSegmentNoStatusAndNoDisplayState_SpatialClauseOpensTheWhere()
+        {
+            var criteria = new ListingSearchCriteria { Active = false, PublicFacing = false, NorthLatitude = 47.7m, SouthLatitude = 47.6m, EastLongitude = -122.1m, WestLongitude = -122.2m };
+            Assert.StartsWith("SELECT Id FROM vwMapSearch v WHERE ( GEOGRAPHY_CONTAINS(", Flat(criteria.ToGenericCriteria().ToQueryBuilder().GenerateSearchQueryIdsOnly(true, ComplianceLevelType.None)));
+        }
+
+        [Fact]
         public void StatusesAndBoundsBecomeParametersAndPolygon()
         {
             var criteria = new ListingSearchCriteria { Active = true, Sold = true, Pending = true, NorthLatitude = 47.7m, SouthLatitude = 47.5m, EastLongitude = -122.2m, WestLongitude = -122.4m };
