@@ -40,6 +40,7 @@ namespace Torbero.Domain.Models.GeoJson
             var element = list.First().First().First();
             switch (element.Type)
             {
+                case JTokenType.Integer:
                 case JTokenType.Float:
                     var singlePoly = ToSinglePoly(list);
                     ConstructSinglePoly(singlePoly);

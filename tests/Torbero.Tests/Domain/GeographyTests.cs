@@ -66,6 +66,15 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
+        public void GeoJsonPolygonReadsWholeNumberCoordinates()
+        {
+            var feature = JsonConvert.DeserializeObject<GeoJsonFeature>("{\"type\":\"Feature\",\"geometry\":{\"type\":\"Polygon\",\"coordinates\":[[[-122,47],[-121.5,48.25],[-120.75,46.5],[-122,47]]]}}");
+            var ring = feature.Geometry.Coordinates.Single().Coordinates;
+            Assert.Equal((47m, -122m), (ring[0].Latitude, ring[0].Longitude));
+            Assert.Equal(4, ring.Count);
+        }
+
+        [Fact]
         public void GeoJsonEmptyAndUnknownInputs()
         {
             Assert.Equal("[]", JObject.Parse(JsonConvert.SerializeObject(new Coordinate()))["Coordinates"].ToString(Formatting.None));
