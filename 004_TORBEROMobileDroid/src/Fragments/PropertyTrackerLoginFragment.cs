@@ -48,7 +48,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         {
             base.OnCreate(savedInstanceState);
 
-            _controller = ControllerFactory.Instance.CreatePropertyTrackerController(EnvironmentType.Production);
+            _controller = ControllerFactory.Instance.CreatePropertyTrackerController(EnvironmentType.Staging);
 
             // A missing argument reads as -1 and falls back to Login; any other integer is cast
             // without a range check.

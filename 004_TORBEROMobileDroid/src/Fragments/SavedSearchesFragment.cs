@@ -31,7 +31,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         public override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
-            _controller = ControllerFactory.Instance.CreateSavedSearchesController(EnvironmentType.Production);
+            _controller = ControllerFactory.Instance.CreateSavedSearchesController(EnvironmentType.Staging);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

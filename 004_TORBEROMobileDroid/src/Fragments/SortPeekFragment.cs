@@ -35,7 +35,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         {
             base.OnCreate(savedInstanceState);
 
-            _controller = ControllerFactory.Instance.CreateListViewController(EnvironmentType.Production);
+            _controller = ControllerFactory.Instance.CreateListViewController(EnvironmentType.Staging);
         }
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)

@@ -16,7 +16,7 @@ namespace TORBERO.Mobile.Shared.Resources
         Other,
         Production = Prod,
         LIVE = Prod,
-        Staging = Qa,
+        Staging = Prod,
         Android = Default,
     }
 }
