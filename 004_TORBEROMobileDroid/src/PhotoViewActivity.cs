@@ -21,7 +21,7 @@ namespace TORBERO.Mobile.Droid
     {
         public const string KeyInitialPhotoPosition = "Initial photo position";
         public const string KeyUrlList = "Url list";
-        public const string KeyListingId = "Listing Id";
+        public const string KeyListingId = "Listing ID";
 
         private IListingController Controller { get; set;}
 
