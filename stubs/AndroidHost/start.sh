@@ -10,7 +10,7 @@ root="$(cd "$(dirname "$0")/../.." && pwd)"
 data="${TORBERO_APP_DATA:-$HOME/.local/share/torbero-host}"
 if [ "${1:-}" = "--fresh" ]; then rm -rf "$data"; fi
 mkdir -p "$data"
-export TORBERO_APP_DATA="$data" ANDROID_APP_DATA_DIR="$data"
+export TORBERO_APP_DATA="$data"
 
 dotnet build "$root/stubs/PublicApi/PublicApi.csproj" -v q -nologo >&2
 dotnet build "$root/stubs/AndroidHost/AndroidHost.csproj" -v q -nologo >&2

@@ -38,7 +38,6 @@ public static class Droid
         var dir = Path.Combine(Path.GetTempPath(), "torbero-droid-tests-" + Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dir);
         Environment.SetEnvironmentVariable("TORBERO_APP_DATA", dir);
-        Environment.SetEnvironmentVariable("ANDROID_APP_DATA_DIR", dir);
     }
 
     /// <summary>
