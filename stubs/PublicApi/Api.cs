@@ -1,4 +1,4 @@
-// Part of stubs/PublicApi: the routes the client library calls (gaps/api.md), doing the work on
+// Part of stubs/PublicApi: the routes the client library calls, doing the work on
 // the data file and the state in Store.
 using System.Globalization;
 using Newtonsoft.Json;
@@ -82,7 +82,7 @@ public static class Api
             {
                 if (form["grant_type"] != "password") return Json(new { error = "unsupported_grant_type" }, 400);
                 var consumer = s.ByEmail(form["username"]);
-                if (consumer == null || !Store.PasswordMatches(consumer, form["password"]))
+                if (consumer == null || consumer.Password != form["password"])
                     return Json(new JObject { ["error"] = "invalid_grant", ["error_description"] = "The user name or password is incorrect." }, 400);
                 if (!consumer.Verified) return Json(new { error = "not_valid" }, 400);
                 var token = s.IssueToken(consumer);
@@ -136,7 +136,7 @@ public static class Api
                 var consumer = s.ByEmail(email);
                 if (consumer == null) return Results.NotFound();
                 consumer.ResetCode = Guid.NewGuid().ToString("N");
-                Console.WriteLine($"[PublicApi] password reset link for {consumer.Email}: {Base(c)}/account/reset?code={consumer.ResetCode}");
+                Console.WriteLine($"[PublicApi] password reset requested for {consumer.Email}");
                 return Json("Ok");
             }
         });

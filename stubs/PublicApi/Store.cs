@@ -1,5 +1,5 @@
 // Part of stubs/PublicApi: the data file (data.json, see README.md) and the state kept in memory
-// while the replacement runs: consumers with hashed passwords, tokens, sessions, leads, referrals.
+// while the replacement runs: consumers with their passwords, tokens, sessions, leads, referrals.
 using System.Security.Cryptography;
 using Newtonsoft.Json.Linq;
 
@@ -9,7 +9,7 @@ public sealed class Consumer
 {
     public int Id;
     public string Email;
-    public byte[] Salt, Hash;
+    public string Password;
     public bool Verified;
     public string VerifyCode, ResetCode;
     public JObject Profile;
@@ -71,21 +71,14 @@ public sealed class Store
 
     public Consumer AddConsumer(string email, string password, int id = 0)
     {
-        var salt = RandomNumberGenerator.GetBytes(16);
         var c = new Consumer
         {
-            Id = id == 0 ? NextId() : id, Email = email.Trim(), Salt = salt, Hash = HashOf(password, salt),
+            Id = id == 0 ? NextId() : id, Email = email.Trim(), Password = password,
             Profile = new JObject { ["phoneIsSms"] = true, ["rosterAccountId"] = null, ["settings"] = DefaultSettings() }
         };
         Consumers.Add(c);
         return c;
     }
-
-    public static bool PasswordMatches(Consumer c, string password) =>
-        CryptographicOperations.FixedTimeEquals(c.Hash, HashOf(password ?? "", c.Salt));
-
-    private static byte[] HashOf(string password, byte[] salt) =>
-        Rfc2898DeriveBytes.Pbkdf2(password, salt, 10000, HashAlgorithmName.SHA256, 32);
 
     private static JObject DefaultSettings() => new()
     {
