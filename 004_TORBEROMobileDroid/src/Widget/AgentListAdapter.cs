@@ -61,22 +61,22 @@ namespace TORBERO.Mobile.Droid.Widget
         /// </summary>
         private Suggestion GetSuggesion(int position)
         {
-            List<Suggestion> offices = this.SuggestionHandler.GetListOfSuggestions(Suggestion.SuggestionCategory.Teams);
+            List<Suggestion> teams = this.SuggestionHandler.GetListOfSuggestions(Suggestion.SuggestionCategory.Teams);
             List<Suggestion> agents = this.SuggestionHandler.GetListOfSuggestions(Suggestion.SuggestionCategory.Agents);
 
-            if(position < offices.Count)
+            if(position < teams.Count)
             {
-                return offices[position];
+                return teams[position];
             }
 
-            // With no offices the subtraction below is zero anyway, so this branch gives the same
+            // With no teams the subtraction below is zero anyway, so this branch gives the same
             // index.
-            if(offices.Count == 0)
+            if(teams.Count == 0)
             {
                 return agents[position];
             }
 
-            return agents[position - offices.Count];
+            return agents[position - teams.Count];
         }
 
         public override int ItemCount
