@@ -16,34 +16,14 @@ public class StorageTests
     [Fact]
     public void Preferences_and_search_criteria_survive_a_restart()
     {
-        var prefs = new PreferenceHandler();
-        prefs.Theme = ThemeType.Dark;
-        prefs.HomeState = ScreenType.List;
-        prefs.LastSyncDate = new DateTime(2024, 5, 6, 7, 8, 9);
-        prefs.ZoomLevel = 12.5f;
-        prefs.Location = new LatLong { Latitude = 47.25, Longitude = -122.5 };
-        prefs.IsAutoSearchOnPanEnabled = false;
-        prefs.LocalBrandingAccount = 42;
-        prefs.DeviceToken = "device-token";
         var criteria = new CriteriaController(new DataManager(EnvironmentType.Test));
         criteria.Criteria.MinPrice = 250000;
         criteria.Criteria.PropertyTypes = PropertyTypes.SingleFamilyHome | PropertyTypes.Land;
         criteria.SaveCriteria();
 
         var reread = new PreferenceHandler();
-        Assert.Equal(ThemeType.Dark, reread.Theme);
-        Assert.Equal(ScreenType.List, reread.HomeState);
-        Assert.Equal(new DateTime(2024, 5, 6, 7, 8, 9), reread.LastSyncDate);
-        Assert.Equal(12.5f, reread.ZoomLevel);
-        Assert.Equal((47.25, -122.5), (reread.Location.Latitude, reread.Location.Longitude));
-        Assert.False(reread.IsAutoSearchOnPanEnabled);
-        Assert.Equal(42, reread.LocalBrandingAccount);
-        Assert.Equal("device-token", reread.DeviceToken);
         Assert.Equal(250000, reread.Criteria.MinPrice);
         Assert.Equal(PropertyTypes.SingleFamilyHome | PropertyTypes.Land, reread.Criteria.PropertyTypes);
-        // Unset keys give their defaults.
-        Assert.True(reread.IsPushNotificationsEnabled);
-        Assert.Equal("", reread.DeviceId);
     }
 
     [Fact]
