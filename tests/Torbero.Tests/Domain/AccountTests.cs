@@ -16,7 +16,7 @@ namespace Torbero.Tests.Domain
     public class AccountTests
     {
         [Fact]
-        public void J20_EmailAddressesImagesAndVisibility()
+        public void AccountEmailAddressesImagesAndPublicVisibility()
         {
             Assert.Equal("jdoe@realty.example", new Account { Type = AccountType.User, Alias = "jdoe" }.ToEmailAddress(null));
             Assert.Equal("Jane JJ Doe <jdoe@realty.example>", new Account { Name = "Jane \"JJ\" Doe", Type = AccountType.User, Alias = "jdoe" }.ToDisplayEmailAddress(null));
@@ -71,7 +71,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J28_AliasAndOverrideRoot()
+        public void AccountAliasDomainEmailAndOverrideRoot()
         {
             var alias = new AccountAlias { AccountId = 5, Alias = "jdoe", Type = AccountType.User };
             Assert.Equal("jdoe@brokerage.example", alias.ToDomainEmail());
@@ -86,7 +86,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J23_Suggestions()
+        public void ListingOfficeAndUserSuggestions()
         {
             var listing = new Listing { ShowAddress = 1, MlsListingId = "77", ShortCode = 12, Location = new Torbero.Domain.Models.Geography.GeoPoint(47.5f, -122.25f), Address = new Address { Street = "1 Main St", City = "Seattle", State = "WA", Zip = "98101" } };
             Assert.Equal("1 Main St, Seattle, WA 98101", listing.ToSuggestionAddress());
@@ -102,7 +102,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J27_ApiSessionHeaderAndMethodTracking()
+        public void ApiSessionIdFromHeadersAndMethodTracking()
         {
             var headers = new Dictionary<string, IEnumerable<string>> { { "x-apisession", new[] { "3f2504e0-4f89-11d3-9a0c-0305e82c3301" } } };
             Assert.Equal(new Guid("3f2504e0-4f89-11d3-9a0c-0305e82c3301"), headers.ToApiSessionId());
@@ -112,7 +112,7 @@ namespace Torbero.Tests.Domain
             Assert.NotNull(request.ToApiSessionId());
             var action = new ApiContext { UserId = 4 }.ToAction(typeof(UserService).GetMethod(nameof(UserService.Find)));
             Assert.Equal(("User", "Find", 4), (action.Service, action.Method, action.UserId));
-            Assert.Equal("Find", action.ValidateAction(typeof(AccountTests).GetMethod(nameof(J23_Suggestions))).Method);
+            Assert.Equal("Find", action.ValidateAction(typeof(AccountTests).GetMethod(nameof(ListingOfficeAndUserSuggestions))).Method);
             Assert.Throws<ArgumentNullException>(() => ((ApiSessionAction)null).ValidateAction(null));
         }
 

@@ -27,7 +27,7 @@ namespace Torbero.Tests.Domain
         static Resource<int, int> R() => new Resource<int, int> { Id = 100, Owners = new[] { 1 }, ResourceTypeName = ContactType };
 
         [Fact]
-        public void J12_CanAccess_OwnerAdminAndStranger()
+        public void CanAccess_OwnerAdminTypeAndStranger()
         {
             var auth = NewAuthorizer();
             Assert.True(auth.CanAccess(new Authorizable { Id = 1 }, R()));
@@ -78,7 +78,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J13_Delegate_ToDelegate_AndRejectsTypesNotHeld()
+        public void Delegate_ToDelegate_AndRejectsTypesNotHeldOrNoId()
         {
             var a = new Authorizable { Id = 1, AuthorizedTypes = new[] { ContactType } };
             a.Delegate(5, typeof(Contact));

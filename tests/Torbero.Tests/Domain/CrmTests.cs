@@ -15,7 +15,7 @@ namespace Torbero.Tests.Domain
             new Contact { ValidationScore = score, ValidationScoreOverride = over, PrimaryEmail = new Contact.Email { EmailAddress = " a@b.example " } };
 
         [Fact]
-        public void J21_DeliverableEmailUsesTheConfiguredThreshold()
+        public void ContactDeliverableEmailUsesTheConfiguredThreshold()
         {
             Assert.True(WithScore(0.5).HasDeliverableEmail());
             Assert.True(WithScore(0.3).HasDeliverableEmail());
@@ -28,7 +28,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J7_CrmStringHelpers()
+        public void CrmInitialsAliasAndMatchStringHelpers()
         {
             Assert.Equal("JS", "John Smith".ExtractInitialsFromName());
             Assert.Equal("AL", "ann".ToInitials("lee"));
@@ -76,7 +76,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J22_LegacyEmailFromScheduleAndSequence()
+        public void LegacyEmailDatesFromScheduleAndSequence()
         {
             var template = new EmailModels.EmailTemplate { EmailGuid = Guid.NewGuid(), Subject = "Hi", Body = "<p/>" };
             var schedule = new EmailModels.Schedule { Status = EmailModels.ScheduleStatus.Sent, DateScheduled = new DateTimeOffset(2020, 1, 1, 0, 0, 0, TimeSpan.Zero), DateComplete = new DateTimeOffset(2020, 1, 2, 0, 0, 0, TimeSpan.Zero) };

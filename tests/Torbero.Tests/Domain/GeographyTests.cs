@@ -21,7 +21,7 @@ namespace Torbero.Tests.Domain
         [InlineData("0,0,10,5,0,10", 8, 1, false)]
         [InlineData("47.7,-122.4,47.7,-122.2,47.5,-122.2,47.5,-122.4", 47.6f, -122.3f, true)]
         [InlineData("47.7,-122.4,47.7,-122.2,47.5,-122.2,47.5,-122.4", 47.6f, -122.5f, false)]
-        public void J19_PointInPolygon(string polygon, float lat, float lng, bool inside)
+        public void PointInsideOrOutsidePolygon(string polygon, float lat, float lng, bool inside)
         {
             Assert.Equal(inside, new Polygon(polygon).IsCoordinateInPoly(new GeoPoint(lat, lng)));
         }
@@ -50,7 +50,7 @@ namespace Torbero.Tests.Domain
         const string Feature = "{\"type\":\"Feature\",\"geometry\":{\"type\":\"Polygon\",\"coordinates\":[[[-122.4,47.7],[-122.2,47.7],[-122.2,47.5],[-122.4,47.5]]]}}";
 
         [Fact]
-        public void J29_GeoJsonPolygonReadsClosesAndWritesBack()
+        public void GeoJsonPolygonReadsClosesAndWritesItselfBack()
         {
             var feature = JsonConvert.DeserializeObject<GeoJsonFeature>(Feature);
             var ring = feature.Geometry.Coordinates.Single().Coordinates;

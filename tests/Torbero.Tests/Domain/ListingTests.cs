@@ -15,7 +15,7 @@ namespace Torbero.Tests.Domain
             new Listing { Id = 9, Status = status, MlsListingId = "1234567", Mls = new MultipleListingServiceInfo { Name = "NWMLS", PhotoFolder = "nwmls" } };
 
         [Fact]
-        public void J16_PhotoThumbnailAndDocumentUris()
+        public void ListingPhotoThumbnailAndDocumentUris()
         {
             var l = NewListing();
             Assert.Equal("https://photos.example/photos/nwmls/123/456/1234567.jpg", l.ToPhotoUri(new Uri("https://photos.example/"), 0).ToString());
@@ -38,7 +38,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J17_ClassifyMediaLinks()
+        public void ClassifyGalleryMediaLinks()
         {
             Assert.Equal(GalleryType.Vimeo, new Uri("https://vimeo.com/video/123").ToGalleryType());
             Assert.Equal(GalleryType.Matterport, new Uri("https://my.matterport.com/show?m=1").ToGalleryType());
@@ -49,7 +49,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J18_ListingDataHelpers()
+        public void ListingEventStatusAndDataHelpers()
         {
             Assert.Equal(ListingEvent.PriceChange | ListingEvent.NewListing, new[] { ListingEvent.PriceChange, ListingEvent.NewListing, ListingEvent.PriceChange }.ToFlagBitField());
             Assert.Equal("New Price", ListingEvent.PriceChange.ToChangeName());

@@ -13,7 +13,7 @@ namespace Torbero.Tests.Domain
         static string Flat(string sql) => Regex.Replace(sql, @"\s+", " ").Trim();
 
         [Fact]
-        public void J14_SearchCriteriaBecomeParameterizedSql()
+        public void ListingSearchCriteriaBecomeParameterizedSql()
         {
             var criteria = new ListingSearchCriteria { BedsFrom = 3, PriceFrom = 100000, PriceTo = 500000, MaxResults = 50, PropTypes = new[] { "SingleFamilyHome", "CondoOrTownhouse" } };
             var builder = criteria.ToGenericCriteria().ToQueryBuilder();
@@ -61,7 +61,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J15_DetailQueries()
+        public void ListingDetailQueriesByIds()
         {
             Assert.Equal("SELECT Id, MlsListingId, MLS, ListDate, ListPrice, PendingDate, CloseDate, ClosePrice, Latitude, Longitude, MlsId, MLSName, Street, Street2, City, County, State, Zip, Baths, Beds, Acreage, LotSize, Sqft, Price, CONCAT('[',Showings,']') Showings, Gallery, PhotoFolder, Status, StatusName, StatusDate, UpdateDate, PropCategoryId, Cdom, Dom, ShowAddress, ShowMap, VideoTour, VirtualTour, CommunityId FROM vwMapSearch v WHERE Id in (1,2) AND DisplayState = 1 ORDER BY IFNULL(NULLIF(ClosePrice, 0), ListPrice) DESC,Id DESC limit 0, 20;",
                 Flat(new QueryBuilder().GenerateSearchQueryForIds(new List<int> { 1, 2 }, true, SortField.Price, SortOrder.Desc, 0, 20)));

@@ -20,7 +20,7 @@ namespace Torbero.Tests.Domain
         };
 
         [Fact]
-        public void J24_SellerReportTotalsAndGrouping()
+        public void SellerReportViewTotalsAndGrouping()
         {
             var entries = new[] { Entry(("a", 3), (null, 4)), new SellerReportEntry() };
             Assert.Equal((7, 4, 3), (entries.TotalViews(), entries.TotalViewsForMobileApp(), entries.TotalViewsForSiteHost("a")));
@@ -31,14 +31,14 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J8_ReportWeekCountsFromTheFirstReportMonday()
+        public void ReportWeekCountsWeeksFromTheFirstReportMonday()
         {
             Assert.Equal(3, new DateTime(2016, 1, 18).ReportWeek());
             Assert.Equal(1, new DateTime(2016, 1, 4).ReportWeek());
         }
 
         [Fact]
-        public void J9_LinksAndUris()
+        public void ListingAndApiLinksAndUris()
         {
             Assert.Equal("http://svc.torbero.net/v1/x", new ApiConfiguration { BaseUrl = new Uri("https://api.torbero.com/") }.ToInternalUri(new Uri("http://svc.torbero.org/v1/x")).ToString());
             Assert.Equal("http://svc.torbero.com/v1/x", new ApiConfiguration { BaseUrl = new Uri("https://api.torbero.com/") }.ToInternalUri(new Uri("http://svc.torbero.com/v1/x")).ToString());
@@ -53,7 +53,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J25_SettingsDefaultsAndSitemapNavigation()
+        public void SiteSettingsDefaultsAndSitemapNavigation()
         {
             var settings = new SiteBuilderSettings().LoadFromConfig();
             Assert.Equal(1, settings.CorporateAccountId);
@@ -69,7 +69,7 @@ namespace Torbero.Tests.Domain
         }
 
         [Fact]
-        public void J26_ConsumerPolygonAndRecentlyViewed()
+        public void SavedSearchPolygonAndRecentlyViewedListings()
         {
             var search = new SavedSearch();
             search.Criteria.Polygon = new[] { "1,2", "3,4", "5,6" };

@@ -12,7 +12,7 @@ namespace Torbero.Tests.Libs
     public class ConfigurationTests
     {
         [Fact]
-        public void J1_AppSettingReader_reads_typed_values_from_the_config_files()
+        public void AppSettingReader_reads_typed_values_and_lists_from_the_config_files()
         {
             Assert.Equal(AppSettingReader.DataSource.SalesForce, AppSettingReader.TorberoServiceDataSource);
             Assert.Equal(32, AppSettingReader.NeighborhoodMapPolygonLimit);
@@ -22,7 +22,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J1_Override_file_comes_first_and_wins_over_the_main_file()
+        public void Override_file_comes_first_and_wins_over_the_main_file_except_empty_lists()
         {
             Assert.Equal(new[] { "web.config.override", "web.config" },
                          ConfigurationUtil.Configurations().Select(c => Path.GetFileName(c.FilePath)).Distinct());
@@ -33,7 +33,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J1_Blank_or_unparsable_values_give_the_default()
+        public void Blank_unparsable_or_relative_values_give_the_default()
         {
             Assert.Equal("d", ConfigurationUtil.ReadAppSettingString("Blank", "d"));
             Assert.True(ConfigurationUtil.ReadAppSettingBoolean("Flag", true));
@@ -44,7 +44,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J1_Required_or_malformed_values_throw()
+        public void Required_missing_or_malformed_setting_values_throw()
         {
             var e = Assert.Throws<ApplicationException>(() => AppSettingReader.EmailSendGridApiKey);
             Assert.StartsWith("config does not contain valid value for sendgrid:api:key ", e.Message);
@@ -58,7 +58,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J2_LoadSettings_binds_appsettings_json_and_keeps_defaults_for_absent_keys()
+        public void Settings_LoadSettings_binds_appsettings_json_and_keeps_defaults_for_absent_keys()
         {
             var azure = AzureSettings.LoadSettings();
             Assert.Equal("cid-123", azure.ClientId);
@@ -73,7 +73,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J2_Extensions_register_options_and_read_the_redis_connection_string()
+        public void Settings_extensions_register_options_and_read_the_redis_connection_string()
         {
             IConfiguration config = new ConfigurationBuilder().AddJsonFile("appsettings.json").Build();
             var services = new ServiceCollection();
@@ -88,7 +88,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J2_Relative_wcf_url_throws()
+        public void Relative_wcf_settings_url_throws_on_UrlAsUri()
         {
             var wcf = new WcfSettings { Url = "services/relative" };
             Assert.Throws<InvalidOperationException>(() => wcf.UrlAsUri);

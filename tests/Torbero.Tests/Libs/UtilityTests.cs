@@ -18,7 +18,7 @@ namespace Torbero.Tests.Libs
                                              checks = new Checks { additional = new Additional { has_known_bounces = bounces } } } };
 
         [Fact]
-        public void J3_EmailValidator_scores_blank_and_malformed_addresses_zero_without_calling_out()
+        public void EmailValidator_scores_blank_and_malformed_addresses_zero_without_calling_the_service()
         {
             var validator = new EmailValidator("key");
             foreach (var address in new[] { "", "not-an-email" })
@@ -31,7 +31,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J3_ToMessage_follows_verdict_and_score()
+        public void EmailValidation_ToMessage_follows_verdict_and_score()
         {
             Assert.Equal(ValidationMessage.EmailUndeliverable, Res(0.3).ToMessage());
             Assert.Equal("", Res(0.31).ToMessage());
@@ -45,7 +45,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J4_Median_of_even_odd_nullable_and_selected_values()
+        public void Median_of_even_odd_nullable_and_selected_values_and_empty_throws()
         {
             Assert.Equal(2.5, new[] { 1, 2, 3, 4 }.Median());
             Assert.Equal(2, new long[] { 3, 1, 2 }.Median());
@@ -57,7 +57,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J5_Collection_helpers()
+        public void Collection_helpers_split_join_dequeue_and_read_headers()
         {
             Assert.True(((int[])null).IsNullOrEmpty());
             Assert.False(new int[0].HasValue());
@@ -72,7 +72,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J5_Partition_and_DistinctBy_give_the_same_result_on_every_enumeration()
+        public void Collection_Partition_and_DistinctBy_give_the_same_result_on_every_enumeration()
         {
             var parts = new[] { 1, 2, 3, 4, 5 }.Partition(2);
             for (int pass = 0; pass < 2; pass++)
@@ -85,7 +85,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J5_Copying_add_and_remove_helpers()
+        public void Copying_add_and_remove_helpers_leave_the_source_list_unchanged()
         {
             var list = new List<int> { 1, 2 };
             Assert.Equal(new[] { 1, 2 }, ((IEnumerable<int>)list).AddTo(2, distinct: true));
@@ -96,7 +96,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J6_Flag_helpers_leave_out_the_zero_member()
+        public void Enum_flag_helpers_leave_out_the_zero_member()
         {
             var ev = Ev.Unknown.SetFlag(Ev.PriceChange).SetFlag(Ev.NewListing);
             Assert.Equal(new[] { "PriceChange", "NewListing" }, ev.GetFlagNames());
@@ -106,7 +106,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J6_GenericEnum_parses_names_and_canonical_numbers_only()
+        public void GenericEnum_parses_names_and_canonical_numbers_only_and_checks_all()
         {
             Assert.Equal(Status.Sold, GenericEnum<Status>.Parse("sold", Status.Unknown));
             Assert.Equal(new[] { Status.Active, Status.Unknown }, GenericEnum<Status>.Parse(new[] { " 1 ", "01" }, Status.Unknown));
@@ -117,7 +117,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J6_Bit_helpers()
+        public void Bit_helpers_test_bits_and_flip_them_both_ways()
         {
             Assert.True(5.BitIsOn(2));
             Assert.True(5.BitIsOff(1));
@@ -126,7 +126,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J7_String_helpers()
+        public void String_helpers_trim_cut_parse_hash_and_overwrite()
         {
             Assert.Equal("jdoe", "jdoe@realty.example".TrimAtDomain());
             Assert.Equal("@x", "@x".TrimAtDomain());
@@ -142,7 +142,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J8_Epoch_conversions_round_trip()
+        public void Epoch_seconds_conversions_round_trip()
         {
             Assert.Equal(1577836800, new DateTime(2020, 1, 1).ToSecondsSinceEpoch());
             Assert.Equal(new DateTime(2020, 1, 1), 1577836800L.SecondsSinceEpochToDateTime());
@@ -150,7 +150,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J9_Uri_helpers()
+        public void Uri_helpers_read_parameters_add_nocache_and_parse()
         {
             Assert.Equal("abc", new Uri("https://www.youtube.com/watch?v=abc&t=1").ToParameterValue("V"));
             Assert.Null(new Uri("https://x.example/?v").ToParameterValue("v"));
@@ -160,7 +160,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J10_StateHelper_finds_states_by_code_or_name()
+        public void StateHelper_finds_states_by_code_or_name_and_refuses_others()
         {
             var helper = new StateHelper();
             Assert.True(helper.TryParseState(" new york ", out var state));
@@ -172,7 +172,7 @@ namespace Torbero.Tests.Libs
         }
 
         [Fact]
-        public void J11_Runtime_plumbing()
+        public void Runtime_plumbing_runs_tasks_sync_and_reads_types_and_resources()
         {
             Assert.Equal(42, TaskRunner.RunSync(async () => { await Task.Yield(); return 42; }));
             Assert.Throws<InvalidOperationException>(() => TaskRunner.RunSync(() => Task.FromException(new InvalidOperationException())));
