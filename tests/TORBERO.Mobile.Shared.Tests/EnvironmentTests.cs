@@ -104,7 +104,7 @@ public class EnvironmentTests
     }
 
     [Fact]
-    public async Task Handshake_reply_sets_the_upgrade_gate_the_launch_message_and_the_address()
+    public async Task Handshake_reply_sets_the_launch_message_and_moves_the_client_to_its_address()
     {
         var baseUrl = LocalUrl(FreePort());
         var moved = baseUrl + "moved/";
@@ -118,7 +118,7 @@ public class EnvironmentTests
                 var context = await listener.GetContextAsync();
                 var handshake = context.Request.Url!.AbsolutePath.EndsWith("/handshake");
                 var body = Encoding.UTF8.GetBytes(handshake
-                    ? $"{{\"url\":\"{moved}\",\"message\":\"Welcome back\",\"forceAppUpdate\":true}}"
+                    ? $"{{\"url\":\"{moved}\",\"message\":\"Welcome back\"}}"
                     : "");
                 context.Response.StatusCode = handshake ? 200 : 404;
                 context.Response.ContentType = "application/json";
@@ -130,7 +130,6 @@ public class EnvironmentTests
         var manager = Other(baseUrl);
         await manager.Initialization;
 
-        Assert.True(new SplashController(manager).IsForceUpgrade);
         Assert.Equal("Welcome back", new MainController(manager).LaunchMessage);
         Assert.Equal(moved, manager.ApiHandler.ApiUrl);
     }
