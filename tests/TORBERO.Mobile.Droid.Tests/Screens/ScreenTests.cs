@@ -59,9 +59,11 @@ public class ScreenTests
         Assert.Contains((string)listing["mlsListingId"], Droid.Text("listingKey"));
 
         Droid.Do("item viewpager 1");
-        var photos = Droid.At<PhotoViewActivity>();
-        Assert.Equal(id, photos.Intent.GetIntExtra(PhotoViewActivity.KeyListingId, 0));
-        Assert.Equal(1, photos.Intent.GetIntExtra(PhotoViewActivity.KeyInitialPhotoPosition, 0));
+        Droid.At<PhotoViewActivity>();
+        var pager = Droid.View<Widget.HackyViewPager>("image_view_pager");
+        Assert.Equal(1, pager.CurrentItem);
+        var photo = Android.App.HostRuntime.Walk(pager.CurrentPage).OfType<Android.Widget.ImageView>().First(i => i.ImageUrl != null);
+        Assert.Contains(id + "-2", photo.ImageUrl);
     }
 
     [Fact]
