@@ -142,12 +142,14 @@ public static class AppHost
             case "menu": Menu(Arg(1)); break;
             case "marker": Marker(int.Parse(Arg(1))); break;
             case "snackbar": Snackbar(); break;
+            case "push": Push(line); break;
+            case "token": Firebase.Messaging.FirebaseMessagingService.DeliverNewToken(Arg(1)); break;
             default: throw new ArgumentException("usage: " + Usage);
         }
         return true;
     }
 
-    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | back | show | quit";
+    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | push KEY=VALUE ... | token TEXT | back | show | quit";
 
     public static void Snackbar()
     {
@@ -236,6 +238,19 @@ public static class AppHost
     /// <summary>The map on the current screen, if one is shown.</summary>
     public static Android.Gms.Maps.GoogleMap ShownMap =>
         HostRuntime.Walk(HostRuntime.CurrentActivity?.DecorView, true).OfType<Android.Gms.Maps.MapView>().FirstOrDefault(v => v.Map != null)?.Map;
+
+    /// <summary>
+    /// A push message arrives for the app's messaging service: "push title=Open house body=Sunday listingId=1798000".
+    /// All keys are its data; title and body are also its notification part, as the server's push messages carry them.
+    /// </summary>
+    public static void Push(string line)
+    {
+        var data = System.Text.RegularExpressions.Regex.Matches(line, @"(\w+)=(.*?)(?=\s+\w+=|\s*$)").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        if (data.Count == 0) throw new ArgumentException("usage: push KEY=VALUE ...");
+        data.TryGetValue("title", out var title);
+        data.TryGetValue("body", out var body);
+        Firebase.Messaging.FirebaseMessagingService.DeliverMessage(new Firebase.Messaging.RemoteMessage("fcm", title, body, data));
+    }
 
     /// <summary>Taps marker n of the shown map.</summary>
     public static void Marker(int n)

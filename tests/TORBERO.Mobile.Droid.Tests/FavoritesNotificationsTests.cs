@@ -1,6 +1,5 @@
 using Android.App;
 using Android.Content;
-using Firebase.Messaging;
 using TORBERO.Mobile.Droid;
 using Xunit;
 
@@ -39,8 +38,7 @@ public class FavoritesNotificationsTests(ApiServer api)
     {
         var title = "Open house " + Guid.NewGuid().ToString("N")[..6];
         Droid.SignIn(api.NewConsumer());
-        FirebaseMessagingService.DeliverMessage(new RemoteMessage("fcm", title, "Sunday 1-4pm", new Dictionary<string, string> { ["listingId"] = "1798000" }));
-        Droid.Settle();
+        Droid.Do($"push title={title} body=Sunday 1-4pm listingId=1798000");
         Droid.Do("menu nav_notification_history");
         Droid.At<NotificationHistoryActivity>();
         Droid.Until(() => HostRuntime.Walk(Droid.Screen.DecorView, true).OfType<Android.Widget.TextView>().Any(t => t.Text == title), "history");
@@ -81,16 +79,23 @@ public class FavoritesNotificationsTests(ApiServer api)
         Droid.LaunchToMain();
         lock (HostRuntime.Notifications) HostRuntime.Notifications.Clear();
         var title = "Price change " + Guid.NewGuid().ToString("N")[..6];
-        var message = new RemoteMessage("fcm", title, "Now $600,000", new Dictionary<string, string> { ["listingId"] = "1798000" });
-        Assert.True(FirebaseMessagingService.DeliverMessage(message));
-        Droid.Settle();
+        Droid.Do($"push title={title} body=Now $600,000 listingId=1798000");
         Notification posted;
         lock (HostRuntime.Notifications) posted = Assert.Single(HostRuntime.Notifications);
         Assert.Equal(title, posted.Title);
         var saved = Droid.Await(TORBERO.Mobile.Shared.ControllerFactory.Instance.CreateNotificationController().GetNotifications());
         Assert.Contains(saved, n => n.Title == title);
-        posted.Tap();
-        Droid.Settle();
+        Droid.Do("notification 0");
         Assert.Equal(1798000, Droid.At<ListingDetailActivity>().Intent.GetIntExtra("Listing Id", -1));
+    }
+
+    [Fact]
+    public void A_new_push_token_is_registered_for_the_signed_in_user()
+    {
+        var email = api.NewConsumer();
+        Droid.SignIn(email);
+        var token = "token-" + Guid.NewGuid().ToString("N");
+        Droid.Do("token " + token);
+        Droid.Until(() => { lock (api.Store) return api.Store.Consumers.Single(c => c.Email == email).Devices.Any(d => (string)d["deviceToken"] == token); }, "the registration");
     }
 }
