@@ -144,12 +144,14 @@ public static class AppHost
             case "snackbar": Snackbar(); break;
             case "push": Push(line); break;
             case "token": Firebase.Messaging.FirebaseMessagingService.DeliverNewToken(Arg(1)); break;
+            case "pan": Pan(Place(Arg(1)), parts.Length > 2 ? float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture) : null); break;
+            case "maptap": (ShownMap ?? throw new InvalidOperationException("no map is shown")).ClickMap(Place(Arg(1))); break;
             default: throw new ArgumentException("usage: " + Usage);
         }
         return true;
     }
 
-    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | push KEY=VALUE ... | token TEXT | back | show | quit";
+    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | push KEY=VALUE ... | token TEXT | pan LAT,LNG [ZOOM] | maptap LAT,LNG | back | show | quit";
 
     public static void Snackbar()
     {
@@ -238,6 +240,27 @@ public static class AppHost
     /// <summary>The map on the current screen, if one is shown.</summary>
     public static Android.Gms.Maps.GoogleMap ShownMap =>
         HostRuntime.Walk(HostRuntime.CurrentActivity?.DecorView, true).OfType<Android.Gms.Maps.MapView>().FirstOrDefault(v => v.Map != null)?.Map;
+
+    /// <summary>Two numbers written "A,B".</summary>
+    private static double[] Pair(string text)
+    {
+        var n = text.Split(',').Select(s => double.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        return n.Length == 2 ? n : throw new FormatException($"'{text}' is not two numbers A,B");
+    }
+
+    private static Android.Gms.Maps.Model.LatLng Place(string text)
+    {
+        var n = Pair(text);
+        return new Android.Gms.Maps.Model.LatLng(n[0], n[1]);
+    }
+
+    /// <summary>The user drags the shown map to that place (and pinches to that zoom).</summary>
+    public static void Pan(Android.Gms.Maps.Model.LatLng place, float? zoom)
+    {
+        var map = ShownMap ?? throw new InvalidOperationException("no map is shown");
+        var camera = map.CameraPosition;
+        map.SetCamera(new Android.Gms.Maps.Model.CameraPosition(place, zoom ?? camera.Zoom, camera.Tilt, camera.Bearing));
+    }
 
     /// <summary>
     /// A push message arrives for the app's messaging service: "push title=Open house body=Sunday listingId=1798000".

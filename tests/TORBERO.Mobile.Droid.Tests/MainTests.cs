@@ -52,6 +52,28 @@ public class MainTests
     }
 
     [Fact]
+    public void Panning_the_map_searches_the_new_area_or_offers_to()
+    {
+        Droid.LaunchToMain();
+        Droid.Tap("mapButton");
+        Droid.Until(() => AndroidHost.AppHost.ShownMap?.Markers.Count > 0, "markers");
+        var map = AndroidHost.AppHost.ShownMap;
+        bool InView() => map.Markers.Count > 0 && map.Markers.All(m => map.Projection.VisibleRegion.LatLngBounds.Contains(m.Position));
+        Droid.Do("pan 47.676,-122.206 15");
+        Droid.Until(InView, "the new area's markers");
+        var settings = ControllerFactory.Instance.CreateSettingsController(EnvironmentType.Prod);
+        settings.IsAutoSearchOnPanEnabled = false;
+        try
+        {
+            Droid.Do("pan 47.61,-122.2");
+            Assert.False(InView());
+            Droid.Tap("searchAreaButton");
+            Droid.Until(InView, "the searched area's markers");
+        }
+        finally { settings.IsAutoSearchOnPanEnabled = true; }
+    }
+
+    [Fact]
     public void The_criteria_bar_chips_change_the_saved_criteria()
     {
         Droid.LaunchToMain();
