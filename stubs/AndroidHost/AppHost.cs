@@ -146,12 +146,13 @@ public static class AppHost
             case "token": Firebase.Messaging.FirebaseMessagingService.DeliverNewToken(Arg(1)); break;
             case "pan": Pan(Place(Arg(1)), parts.Length > 2 ? float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture) : null); break;
             case "maptap": (ShownMap ?? throw new InvalidOperationException("no map is shown")).ClickMap(Place(Arg(1))); break;
+            case "draw": Draw(Find(Arg(1)), Arg(2).Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
             default: throw new ArgumentException("usage: " + Usage);
         }
         return true;
     }
 
-    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | push KEY=VALUE ... | token TEXT | pan LAT,LNG [ZOOM] | maptap LAT,LNG | back | show | quit";
+    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | push KEY=VALUE ... | token TEXT | pan LAT,LNG [ZOOM] | maptap LAT,LNG | draw ID X,Y X,Y ... | back | show | quit";
 
     public static void Snackbar()
     {
@@ -175,6 +176,16 @@ public static class AppHost
                 return;
             }
         }
+    }
+
+    /// <summary>A stroke on the view: down at the first point, a move at each next one, up at the last.</summary>
+    public static void Draw(View view, string[] points)
+    {
+        if (!view.IsShown) throw new InvalidOperationException(view + " is not shown");
+        var at = points.Select(Pair).ToList();
+        view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, (float)at[0][0], (float)at[0][1]));
+        foreach (var p in at.Skip(1)) view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, (float)p[0], (float)p[1]));
+        view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, (float)at[^1][0], (float)at[^1][1]));
     }
 
     public static void Type(View view, string text)
@@ -241,7 +252,7 @@ public static class AppHost
     public static Android.Gms.Maps.GoogleMap ShownMap =>
         HostRuntime.Walk(HostRuntime.CurrentActivity?.DecorView, true).OfType<Android.Gms.Maps.MapView>().FirstOrDefault(v => v.Map != null)?.Map;
 
-    /// <summary>Two numbers written "A,B".</summary>
+    /// <summary>Two numbers written "A,B" (a point X,Y or a place LAT,LNG).</summary>
     private static double[] Pair(string text)
     {
         var n = text.Split(',').Select(s => double.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();

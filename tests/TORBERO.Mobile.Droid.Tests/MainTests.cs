@@ -74,6 +74,27 @@ public class MainTests
     }
 
     [Fact]
+    public void A_boundary_drawn_on_the_map_searches_inside_it()
+    {
+        Droid.LaunchToMain();
+        Droid.Tap("mapButton");
+        Droid.Do("pan 47.64,-122.19 12");
+        var map = AndroidHost.AppHost.ShownMap;
+        Droid.Until(() => map.Markers.Count > 1, "the area's markers");
+        var before = map.Markers.Count;
+        if (Droid.Shown("fab_remove_polygon")) Droid.Tap("fab_remove_polygon");
+        Droid.Tap("fab_draw");
+        Droid.Do("draw draw_layout 720,600 960,900 720,1200 480,900");
+        Droid.Until(() => map.Polygons.Count == 1 && map.Markers.Count < before, "the search inside the boundary");
+        var shape = map.Polygons[0].Points;
+        Assert.Equal(new[] { (720, 600), (960, 900), (720, 1200), (480, 900) }, shape.Select(p => map.Projection.ToScreenLocation(p)).Select(p => (p.X, p.Y)));
+        var bounds = shape.Aggregate(Android.Gms.Maps.Model.LatLngBounds.InvokeBuilder(), (b, p) => b.Include(p)).Build();
+        Assert.NotEmpty(map.Markers);
+        Assert.All(map.Markers, m => Assert.True(bounds.Contains(m.Position)));
+        Droid.Tap("fab_remove_polygon");
+    }
+
+    [Fact]
     public void The_criteria_bar_chips_change_the_saved_criteria()
     {
         Droid.LaunchToMain();
