@@ -3,8 +3,10 @@
 # stand-in Android host (stubs/AndroidHost) with HTTPS_PROXY and SSL_CERT_FILE pointing at it, so
 # the app's calls to the addresses its code names reach the replacement. Stops the server at exit.
 # Usage: stubs/AndroidHost/start.sh [--fresh]   (--fresh: start as a new install, with no app data)
-# Commands on standard input: tap ID | type ID TEXT | item ID N | select ID N |
-#   dialog positive|negative|neutral | menu ID | back | show | quit (the end of input quits too).
+# Commands on standard input: tap ID | press TEXT | type ID TEXT | item ID N | select ID N |
+#   dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N |
+#   snackbar | notification N | push KEY=VALUE ... | token TEXT | pan LAT,LNG [ZOOM] | maptap LAT,LNG |
+#   draw ID X,Y X,Y ... | back | show | quit (the end of input quits too).
 set -euo pipefail
 root="$(cd "$(dirname "$0")/../.." && pwd)"
 data="${TORBERO_APP_DATA:-$HOME/.local/share/torbero-host}"
