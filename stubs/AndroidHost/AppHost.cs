@@ -142,12 +142,17 @@ public static class AppHost
             case "menu": Menu(Arg(1)); break;
             case "marker": Marker(int.Parse(Arg(1))); break;
             case "snackbar": Snackbar(); break;
+            case "push": Push(line); break;
+            case "token": Firebase.Messaging.FirebaseMessagingService.DeliverNewToken(Arg(1)); break;
+            case "pan": Pan(Place(Arg(1)), parts.Length > 2 ? float.Parse(parts[2], System.Globalization.CultureInfo.InvariantCulture) : null); break;
+            case "maptap": (ShownMap ?? throw new InvalidOperationException("no map is shown")).ClickMap(Place(Arg(1))); break;
+            case "draw": Draw(Find(Arg(1)), Arg(2).Split(' ', StringSplitOptions.RemoveEmptyEntries)); break;
             default: throw new ArgumentException("usage: " + Usage);
         }
         return true;
     }
 
-    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | back | show | quit";
+    public const string Usage = "tap ID | press TEXT | type ID TEXT | item ID N | select ID N | dialog positive|negative|neutral | dialog date YYYY-MM-DD | dialog time HH:MM | menu ID | marker N | snackbar (its action) | notification N | push KEY=VALUE ... | token TEXT | pan LAT,LNG [ZOOM] | maptap LAT,LNG | draw ID X,Y X,Y ... | back | show | quit";
 
     public static void Snackbar()
     {
@@ -171,6 +176,16 @@ public static class AppHost
                 return;
             }
         }
+    }
+
+    /// <summary>A stroke on the view: down at the first point, a move at each next one, up at the last.</summary>
+    public static void Draw(View view, string[] points)
+    {
+        if (!view.IsShown) throw new InvalidOperationException(view + " is not shown");
+        var at = points.Select(Pair).ToList();
+        view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, (float)at[0][0], (float)at[0][1]));
+        foreach (var p in at.Skip(1)) view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Move, (float)p[0], (float)p[1]));
+        view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, (float)at[^1][0], (float)at[^1][1]));
     }
 
     public static void Type(View view, string text)
@@ -236,6 +251,40 @@ public static class AppHost
     /// <summary>The map on the current screen, if one is shown.</summary>
     public static Android.Gms.Maps.GoogleMap ShownMap =>
         HostRuntime.Walk(HostRuntime.CurrentActivity?.DecorView, true).OfType<Android.Gms.Maps.MapView>().FirstOrDefault(v => v.Map != null)?.Map;
+
+    /// <summary>Two numbers written "A,B" (a point X,Y or a place LAT,LNG).</summary>
+    private static double[] Pair(string text)
+    {
+        var n = text.Split(',').Select(s => double.Parse(s, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+        return n.Length == 2 ? n : throw new FormatException($"'{text}' is not two numbers A,B");
+    }
+
+    private static Android.Gms.Maps.Model.LatLng Place(string text)
+    {
+        var n = Pair(text);
+        return new Android.Gms.Maps.Model.LatLng(n[0], n[1]);
+    }
+
+    /// <summary>The user drags the shown map to that place (and pinches to that zoom).</summary>
+    public static void Pan(Android.Gms.Maps.Model.LatLng place, float? zoom)
+    {
+        var map = ShownMap ?? throw new InvalidOperationException("no map is shown");
+        var camera = map.CameraPosition;
+        map.SetCamera(new Android.Gms.Maps.Model.CameraPosition(place, zoom ?? camera.Zoom, camera.Tilt, camera.Bearing));
+    }
+
+    /// <summary>
+    /// A push message arrives for the app's messaging service: "push title=Open house body=Sunday listingId=1798000".
+    /// All keys are its data; title and body are also its notification part, as the server's push messages carry them.
+    /// </summary>
+    public static void Push(string line)
+    {
+        var data = System.Text.RegularExpressions.Regex.Matches(line, @"(\w+)=(.*?)(?=\s+\w+=|\s*$)").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        if (data.Count == 0) throw new ArgumentException("usage: push KEY=VALUE ...");
+        data.TryGetValue("title", out var title);
+        data.TryGetValue("body", out var body);
+        Firebase.Messaging.FirebaseMessagingService.DeliverMessage(new Firebase.Messaging.RemoteMessage("fcm", title, body, data));
+    }
 
     /// <summary>Taps marker n of the shown map.</summary>
     public static void Marker(int n)
