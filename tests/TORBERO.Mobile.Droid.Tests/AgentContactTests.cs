@@ -19,8 +19,14 @@ public class AgentContactTests(ApiServer api)
         Assert.Equal("Broker", Droid.Text("agent_title"));
         Assert.Equal("425-555-0142", Droid.Text("agent_phone"));
         Assert.Equal("- English", Droid.Text("agent_languages"));
+        Assert.Equal("Work with this agent", Droid.Text("agent_connect_switch"));
         Droid.Tap("agent_twitter_icon");
         Assert.Equal(Android.Content.Intent.ActionView, HostRuntime.ExternalIntents.Last().Action);
+        Droid.Back();
+        Droid.Type("searchInput", "Eastside");
+        Droid.Until(() => Droid.Shown("recyclerview"), "suggestions");
+        Droid.Press("The Eastside Team");
+        Assert.Equal("Work with this team", Droid.Text("agent_connect_switch"));
     }
 
     [Fact]

@@ -31,7 +31,7 @@ namespace TORBERO.Mobile.Shared.Models
             Agent = 1,
             Team = 2,
             Office = 3,
-            Advisor = Agent,
+            Advisor = Team,
         }
 
         public bool IsTextEnabled { get; set; }
