@@ -90,6 +90,8 @@ public class MainTests
         var ascending = ControllerFactory.Instance.CreateListViewController(EnvironmentType.Prod).IsAscending;
         Droid.Tap("sortButton");
         Assert.True(Droid.Shown("sortPeekFragment"));
+        var choices = Android.App.HostRuntime.Walk(Droid.View("sortGroup"), true).OfType<Android.Widget.RadioButton>().Select(r => r.Text);
+        Assert.Equal(new[] { "Date listed", "Lowest price", "Highest price" }, choices);
         Droid.Tap("sortCreationDate");
         Droid.Tap("orderButton");
         Droid.Tap("applyButton");
