@@ -44,6 +44,8 @@ public class FavoritesNotificationsTests(ApiServer api)
         Droid.Do("menu nav_notification_history");
         Droid.At<NotificationHistoryActivity>();
         Droid.Until(() => HostRuntime.Walk(Droid.Screen.DecorView, true).OfType<Android.Widget.TextView>().Any(t => t.Text == title), "history");
+        Assert.Single(HostRuntime.Walk(Droid.Screen.DecorView).OfType<AndroidX.AppCompat.Widget.Toolbar>());
+        Assert.False(Droid.Shown("progress_spinner"));
         Droid.Press(title);
         Assert.Equal(1798000, Droid.At<ListingDetailActivity>().Intent.GetIntExtra("Listing Id", -1));
     }
