@@ -63,6 +63,8 @@ public class FavoritesNotificationsTests(ApiServer api)
         Droid.Type("passwordInput", ApiServer.Password);
         Droid.Tap("submitButton");
         Droid.At<NotificationTestActivity>();
+        Assert.True(Droid.Shown("textViewStatus"));
+        Assert.StartsWith("Logged in as", Droid.Text("textViewStatus"));
         Droid.Tap("radioButtonLocal");
         Droid.Type("editTextNotificationTitle", "Hello");
         Droid.Type("editTextMessage", "A local test");
