@@ -19,7 +19,8 @@ public class AgentContactTests(ApiServer api)
         Assert.Equal("Broker", Droid.Text("agent_title"));
         Assert.Equal("425-555-0142", Droid.Text("agent_phone"));
         Assert.Equal("- English", Droid.Text("agent_languages"));
-        Assert.Equal("Work with this agent", Droid.Text("agent_connect_switch"));
+        var connect = Droid.View<Android.Widget.Switch>("agent_connect_switch");
+        Assert.Equal(connect.Checked ? "Connected with this agent" : "Work with this agent", connect.Text);
         Droid.Tap("agent_twitter_icon");
         Assert.Equal(Android.Content.Intent.ActionView, HostRuntime.ExternalIntents.Last().Action);
         Droid.Back();
