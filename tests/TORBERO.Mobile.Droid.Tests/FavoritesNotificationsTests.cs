@@ -42,6 +42,8 @@ public class FavoritesNotificationsTests(ApiServer api)
         Droid.Do("menu nav_notification_history");
         Droid.At<NotificationHistoryActivity>();
         Droid.Until(() => HostRuntime.Walk(Droid.Screen.DecorView, true).OfType<Android.Widget.TextView>().Any(t => t.Text == title), "history");
+        Assert.Single(HostRuntime.Walk(Droid.Screen.DecorView).OfType<AndroidX.AppCompat.Widget.Toolbar>());
+        Assert.False(Droid.Shown("progress_spinner"));
         Droid.Press(title);
         Assert.Equal(1798000, Droid.At<ListingDetailActivity>().Intent.GetIntExtra("Listing Id", -1));
     }
@@ -59,6 +61,8 @@ public class FavoritesNotificationsTests(ApiServer api)
         Droid.Type("passwordInput", ApiServer.Password);
         Droid.Tap("submitButton");
         Droid.At<NotificationTestActivity>();
+        Assert.True(Droid.Shown("textViewStatus"));
+        Assert.StartsWith("Logged in as", Droid.Text("textViewStatus"));
         Droid.Tap("radioButtonLocal");
         Droid.Type("editTextNotificationTitle", "Hello");
         Droid.Type("editTextMessage", "A local test");
