@@ -1,6 +1,6 @@
 // Stand-in for the Java bridge the Android bindings rest on (Java.Lang.Object and the exceptions,
-// the Android.Runtime attributes, IJavaObject and JavaCast, Java.Interop.Export). There is no Java
-// VM here: every "Java" object is a plain .NET object.
+// the Android.Runtime GeneratedEnum attribute, IJavaObject and JavaCast, Java.Interop.Export).
+// There is no Java VM here: every "Java" object is a plain .NET object.
 using System;
 using System.Collections.Generic;
 
@@ -8,24 +8,14 @@ namespace Java.Lang
 {
     public interface ICharSequence : IEnumerable<char>
     {
-        int Length();
-        char CharAt(int index);
     }
 
     public class Object : IDisposable, Android.Runtime.IJavaObject
     {
         public Object() { }
-        public Object(IntPtr handle, Android.Runtime.JniHandleOwnership transfer) { }
-        public IntPtr Handle => IntPtr.Zero;
-        public void Dispose() { Dispose(true); GC.SuppressFinalize(this); }
-        protected virtual void Dispose(bool disposing) { }
+        public void Dispose() { GC.SuppressFinalize(this); }
 
         public static implicit operator Object(string value) => value == null ? null : new Boxed(value);
-        public static implicit operator Object(int value) => new Boxed(value);
-        public static implicit operator Object(long value) => new Boxed(value);
-        public static implicit operator Object(bool value) => new Boxed(value);
-        public static implicit operator Object(double value) => new Boxed(value);
-        public static explicit operator string(Object value) => value?.ToString();
         internal static Object Wrap(object value) => value == null ? null : value as Object ?? new Boxed(value);
 
         /// <summary>The .NET value a boxed Java value carries (string, int, ...).</summary>
@@ -46,7 +36,6 @@ namespace Java.Lang
     {
         public Throwable() { }
         public Throwable(string message) : base(message) { }
-        public Throwable(string message, System.Exception inner) : base(message, inner) { }
         public void PrintStackTrace() => Console.Error.WriteLine(ToString());
     }
 
@@ -58,13 +47,11 @@ namespace Java.Lang
 
     public class IllegalArgumentException : RuntimeException
     {
-        public IllegalArgumentException() { }
         public IllegalArgumentException(string message) : base(message) { }
     }
 
     public class IllegalStateException : RuntimeException
     {
-        public IllegalStateException() { }
         public IllegalStateException(string message) : base(message) { }
     }
 }
@@ -74,7 +61,6 @@ namespace Java.Interop
     [AttributeUsage(AttributeTargets.Method | AttributeTargets.Constructor, AllowMultiple = false)]
     public sealed class ExportAttribute : Attribute
     {
-        public ExportAttribute() { }
         public ExportAttribute(string name) { Name = name; }
         public string Name { get; }
     }
@@ -84,26 +70,10 @@ namespace Android.Runtime
 {
     public interface IJavaObject : IDisposable
     {
-        IntPtr Handle { get; }
-    }
-
-    public enum JniHandleOwnership { DoNotTransfer = 0, TransferLocalRef = 1, TransferGlobalRef = 2 }
-
-    [AttributeUsage(AttributeTargets.All, AllowMultiple = false)]
-    public sealed class RegisterAttribute : Attribute
-    {
-        public RegisterAttribute(string name) { Name = name; }
-        public RegisterAttribute(string name, string signature, string connector) { Name = name; }
-        public string Name { get; }
     }
 
     [AttributeUsage(AttributeTargets.Parameter | AttributeTargets.ReturnValue)]
     public sealed class GeneratedEnumAttribute : Attribute { }
-
-    [AttributeUsage(AttributeTargets.All)]
-    public sealed class PreserveAttribute : Attribute
-    {
-    }
 
     public static class Extensions
     {
