@@ -195,7 +195,7 @@ public static class AppHost
         field.Text = text;
     }
 
-    /// <summary>Taps row n of a list (RecyclerView or ListView).</summary>
+    /// <summary>Taps row n of a list (RecyclerView or Spinner).</summary>
     public static void Item(View list, int n)
     {
         if (list is AdapterView adapterView) { adapterView.PerformItemClick(n); return; }

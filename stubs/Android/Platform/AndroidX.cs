@@ -534,7 +534,6 @@ namespace AndroidX.AppCompat.Widget
 
     public class AppCompatSpinner : Spinner
     {
-        public AppCompatSpinner(Context context) : base(context) { }
         public AppCompatSpinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 

@@ -17,28 +17,15 @@ namespace Android.Graphics
     {
         readonly int _argb;
         public Color(int argb) { _argb = argb; }
-        public Color(byte r, byte g, byte b) : this(r, g, b, 255) { }
-        public Color(byte r, byte g, byte b, byte a) { _argb = (a << 24) | (r << 16) | (g << 8) | b; }
-        public byte A => (byte)(_argb >> 24);
-        public byte R => (byte)(_argb >> 16);
-        public byte G => (byte)(_argb >> 8);
-        public byte B => (byte)_argb;
         public int ToArgb() => _argb;
         public static implicit operator int(Color c) => c._argb;
         public static implicit operator Color(int argb) => new Color(argb);
         public static Color White => new Color(unchecked((int)0xffffffff));
-        public static Color Black => new Color(unchecked((int)0xff000000));
-        public static Color Transparent => new Color(0);
-        public static Color Red => new Color(unchecked((int)0xffff0000));
-        public static Color Gray => new Color(unchecked((int)0xff888888));
-        public static Color ParseColor(string colorString) => new Color(ResourceTable.ParseColor(colorString) ?? throw new ArgumentException("Unknown color"));
-        public static int Argb(int a, int r, int g, int b) => (a << 24) | (r << 16) | (g << 8) | b;
         public override string ToString() => "#" + ((uint)_argb).ToString("x8");
     }
 
     public class Point : Java.Lang.Object
     {
-        public Point() { }
         public Point(int x, int y) { X = x; Y = y; }
         public int X { get; set; }
         public int Y { get; set; }
@@ -47,13 +34,10 @@ namespace Android.Graphics
     public class Rect : Java.Lang.Object
     {
         public Rect() { }
-        public Rect(int left, int top, int right, int bottom) { Set(left, top, right, bottom); }
         public int Left { get; set; }
         public int Top { get; set; }
         public int Right { get; set; }
         public int Bottom { get; set; }
-        public int Width() => Right - Left;
-        public int Height() => Bottom - Top;
         public void Set(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
     }
 
@@ -65,7 +49,6 @@ namespace Android.Graphics
         public int Height { get; }
         public string Source { get; internal set; }
         public static Bitmap CreateBitmap(int width, int height, Config config) => new Bitmap(width, height, null);
-        public void Recycle() { }
         public override string ToString() => Source ?? $"bitmap {Width}x{Height}";
 
         public sealed class Config : Java.Lang.Object
@@ -81,8 +64,6 @@ namespace Android.Graphics
         {
             Mode() { }
             public static Mode SrcAtop { get; } = new Mode();
-            public static Mode SrcIn { get; } = new Mode();
-            public static Mode Multiply { get; } = new Mode();
         }
     }
 
@@ -90,8 +71,6 @@ namespace Android.Graphics
     {
         BlendMode() { }
         public static BlendMode SrcAtop { get; } = new BlendMode();
-        public static BlendMode SrcIn { get; } = new BlendMode();
-        public static BlendMode Multiply { get; } = new BlendMode();
     }
 
     public class ColorFilter : Java.Lang.Object
@@ -108,14 +87,6 @@ namespace Android.Graphics
     {
         public PorterDuffColorFilter(Color color, PorterDuff.Mode mode) { Color = color; }
     }
-
-    public enum TypefaceStyle { Normal = 0, Bold = 1, Italic = 2, BoldItalic = 3 }
-
-    public class Typeface : Java.Lang.Object
-    {
-        public static Typeface Default { get; } = new Typeface();
-        public static Typeface Create(Typeface family, TypefaceStyle style) => family;
-    }
 }
 
 namespace Android.Graphics.Drawables
@@ -126,12 +97,10 @@ namespace Android.Graphics.Drawables
         public string Name { get; protected set; }
         public int ResourceId { get; private set; }
         public ColorFilter ColorFilter { get; private set; }
-        public int Alpha { get; set; } = 255;
 
         public static Drawable FromResource(int id) => new Drawable { ResourceId = id, Name = ResourceTable.NameOfAny(id) ?? "#" + id };
         public void SetColorFilter(ColorFilter colorFilter) => ColorFilter = colorFilter;
         public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = new PorterDuffColorFilter(color, mode);
-        public void ClearColorFilter() => ColorFilter = null;
         public override string ToString() => Name;
     }
 
@@ -139,13 +108,6 @@ namespace Android.Graphics.Drawables
     {
         public ColorDrawable(Color color) { Color = color; Name = color.ToString(); }
         public Color Color { get; }
-    }
-
-    public class BitmapDrawable : Drawable
-    {
-        public BitmapDrawable(Bitmap bitmap) { Bitmap = bitmap; Name = bitmap?.ToString(); }
-        public BitmapDrawable(Android.Content.Res.Resources res, Bitmap bitmap) : this(bitmap) { }
-        public Bitmap Bitmap { get; }
     }
 
     public class Icon : Java.Lang.Object
@@ -163,8 +125,6 @@ namespace Android.Text
     {
         readonly string _text;
         public SpannedString(string text) { _text = text ?? ""; }
-        public int Length() => _text.Length;
-        public char CharAt(int index) => _text[index];
         public IEnumerator<char> GetEnumerator() => _text.GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();
         public override string ToString() => _text;
@@ -173,13 +133,6 @@ namespace Android.Text
     public class Editable : SpannedString, IEditable
     {
         public Editable(string text) : base(text) { }
-    }
-
-    public interface ITextWatcher : Android.Runtime.IJavaObject
-    {
-        void AfterTextChanged(IEditable s);
-        void BeforeTextChanged(Java.Lang.ICharSequence s, int start, int count, int after);
-        void OnTextChanged(Java.Lang.ICharSequence s, int start, int before, int count);
     }
 
     public class TextChangedEventArgs : EventArgs
@@ -199,10 +152,7 @@ namespace Android.Text
     }
 
     [Flags]
-    public enum FromHtmlOptions { ModeLegacy = 0, ModeCompact = 63 }
-
-    [Flags]
-    public enum InputTypes { Null = 0, ClassText = 1, ClassNumber = 2, ClassPhone = 3, TextVariationEmailAddress = 32, TextVariationPassword = 128 }
+    public enum FromHtmlOptions { ModeLegacy = 0 }
 
     public static class Html
     {
@@ -223,9 +173,9 @@ namespace Android.Text
 
 namespace Android.Text.Style
 {
+    /// <summary>Nothing of it is called; it holds the namespace, which the app imports.</summary>
     public class ForegroundColorSpan : Java.Lang.Object
     {
-        public ForegroundColorSpan(Android.Graphics.Color color) { }
     }
 }
 
@@ -255,7 +205,6 @@ namespace Android.Transitions
         internal readonly List<ITransitionListener> Listeners = new List<ITransitionListener>();
         public Transition AddListener(ITransitionListener listener) { Listeners.Add(listener); return this; }
         public Transition ExcludeChildren(View target, bool exclude) => this;
-        public Transition SetDuration(long duration) => this;
 
         public interface ITransitionListener : Android.Runtime.IJavaObject
         {
@@ -286,21 +235,15 @@ namespace Android.Util
 {
     public interface IAttributeSet : Android.Runtime.IJavaObject
     {
-        int AttributeCount { get; }
-        string GetAttributeValue(string namespaceUri, string name);
     }
-
-    public enum ComplexUnitType { Px = 0, Dip = 1, Sp = 2 }
 
     public class DisplayMetrics : Java.Lang.Object
     {
-        public float Density { get; set; } = 1;
     }
 
     public class TypedValue : Java.Lang.Object
     {
         public int Data { get; set; }
-        public int ResourceId { get; set; }
     }
 
     /// <summary>Logcat: lines go to standard error as "L/tag: message".</summary>
@@ -311,13 +254,9 @@ namespace Android.Util
         public static int Debug(string tag, string msg) => Write('D', tag, msg);
         public static int Debug(string tag, string format, params object[] args) => Write('D', tag, F(format, args));
         public static int Info(string tag, string msg) => Write('I', tag, msg);
-        public static int Info(string tag, string format, params object[] args) => Write('I', tag, F(format, args));
         public static int Warn(string tag, string msg) => Write('W', tag, msg);
-        public static int Warn(string tag, string format, params object[] args) => Write('W', tag, F(format, args));
         public static int Error(string tag, string msg) => Write('E', tag, msg);
         public static int Error(string tag, string format, params object[] args) => Write('E', tag, F(format, args));
-        public static int Verbose(string tag, string msg) => Write('V', tag, msg);
-        public static int Verbose(string tag, string format, params object[] args) => Write('V', tag, F(format, args));
     }
 }
 

@@ -1,5 +1,5 @@
 // Stand-in for Android.Widget: text, buttons, checkable views, images, layouts, pickers, adapters
-// (setting an adapter or NotifyDataSetChanged builds every row as a child view) and toasts
+// (setting a spinner's adapter builds its selected row as a child view) and toasts
 // (recorded in HostRuntime.Toasts). Views keep their state and raise their events; the host acts
 // on them through PerformClick, Text, Checked, SetSelection, PerformItemClick.
 using System;
@@ -16,7 +16,6 @@ using Android.Views;
 namespace Android.Widget
 {
     public enum ToastLength { Short = 0, Long = 1 }
-    public enum Orientation { Horizontal = 0, Vertical = 1 }
 
     public class FrameLayout : ViewGroup
     {
@@ -28,28 +27,12 @@ namespace Android.Widget
     {
         public LinearLayout(Context context) : base(context) { }
         public LinearLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public Orientation Orientation { get; set; }
-        public new class LayoutParams : ViewGroup.MarginLayoutParams
-        {
-            public LayoutParams(int width, int height) : base(width, height) { }
-            public LayoutParams(int width, int height, float weight) : base(width, height) { Weight = weight; }
-            public float Weight { get; set; }
-        }
-    }
-
-    public class RelativeLayout : ViewGroup
-    {
-        public RelativeLayout(Context context) : base(context) { }
-        public RelativeLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class ScrollView : FrameLayout
     {
-        public ScrollView(Context context) : base(context) { }
         public ScrollView(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
-
-    public enum FocusSearchDirection { Up = 33, Down = 130 }
 
     public class TextView : View
     {
@@ -57,15 +40,9 @@ namespace Android.Widget
 
         public TextView(Context context) : base(context) { }
         public TextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public TextView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
-        public event EventHandler<TextChangedEventArgs> BeforeTextChanged;
         public event EventHandler<TextChangedEventArgs> TextChanged;
         public event EventHandler<AfterTextChangedEventArgs> AfterTextChanged;
-        public event EventHandler<EditorActionEventArgs> EditorAction;
-
-        readonly List<ITextWatcher> _watchers = new List<ITextWatcher>();
-        public void AddTextChangedListener(ITextWatcher watcher) => _watchers.Add(watcher);
 
         /// <summary>Setting the text raises the text-changed events, as on a device.</summary>
         public string Text
@@ -75,14 +52,9 @@ namespace Android.Widget
             {
                 var old = _text;
                 var text = value ?? "";
-                var before = new TextChangedEventArgs(old, 0, old.Length, text.Length);
-                foreach (var w in _watchers.ToList()) w.BeforeTextChanged(new SpannedString(old), 0, old.Length, text.Length);
-                BeforeTextChanged?.Invoke(this, before);
                 _text = text;
-                foreach (var w in _watchers.ToList()) w.OnTextChanged(new SpannedString(text), 0, old.Length, text.Length);
                 TextChanged?.Invoke(this, new TextChangedEventArgs(text, 0, old.Length, text.Length));
                 var editable = new Editable(text);
-                foreach (var w in _watchers.ToList()) w.AfterTextChanged(editable);
                 AfterTextChanged?.Invoke(this, new AfterTextChangedEventArgs(editable));
             }
         }
@@ -91,29 +63,13 @@ namespace Android.Widget
         public string Hint { get; set; }
         public string Error { get; set; }
         public int CurrentTextColor { get; private set; }
-        public float TextSize { get; set; }
-        public GravityFlags Gravity { get; set; }
-        public int MaxLines { get; set; }
         public Android.Text.Method.IMovementMethod MovementMethod { get; set; }
         public Drawable[] CompoundDrawables { get; private set; } = new Drawable[4];
 
-        public void SetText(string text, BufferType type) => Text = text;
-        public void SetText(int resid) => Text = Context.GetString(resid);
         public void SetTextColor(Color color) => CurrentTextColor = color.ToArgb();
         public void SetCompoundDrawablesRelativeWithIntrinsicBounds(Drawable start, Drawable top, Drawable end, Drawable bottom) => CompoundDrawables = new[] { start, top, end, bottom };
-        public void SetCompoundDrawablesRelativeWithIntrinsicBounds(int start, int top, int end, int bottom) => CompoundDrawables = new[] { start, top, end, bottom }.Select(r => r == 0 ? null : Drawable.FromResource(r)).ToArray();
-        public void SetCompoundDrawablesWithIntrinsicBounds(Drawable left, Drawable top, Drawable right, Drawable bottom) => CompoundDrawables = new[] { left, top, right, bottom };
-        public void SetCompoundDrawablesWithIntrinsicBounds(int left, int top, int right, int bottom) => SetCompoundDrawablesRelativeWithIntrinsicBounds(left, top, right, bottom);
         public Drawable[] GetCompoundDrawablesRelative() => CompoundDrawables.ToArray();
         public Drawable[] GetCompoundDrawables() => CompoundDrawables.ToArray();
-
-        /// <summary>The user presses the keyboard's action key (host).</summary>
-        public bool PerformEditorAction(Android.Views.InputMethods.ImeAction action)
-        {
-            var e = new EditorActionEventArgs(action);
-            EditorAction?.Invoke(this, e);
-            return e.Handled;
-        }
 
         internal override void ApplyAttributes(AttributeSet a)
         {
@@ -128,44 +84,29 @@ namespace Android.Widget
         }
 
         public override string Describe() => "\"" + (string.IsNullOrEmpty(_text) && !string.IsNullOrEmpty(Hint) ? "(" + Hint + ")" : _text) + "\"" + (string.IsNullOrEmpty(Error) ? "" : " error: " + Error);
-
-        public enum BufferType { Normal = 0, Spannable = 1, Editable = 2 }
-
-        public class EditorActionEventArgs : EventArgs
-        {
-            public EditorActionEventArgs(Android.Views.InputMethods.ImeAction actionId) { ActionId = actionId; }
-            public Android.Views.InputMethods.ImeAction ActionId { get; }
-            public bool Handled { get; set; } = true;
-        }
     }
 
     public class EditText : TextView
     {
         public EditText(Context context) : base(context) { Focusable = true; }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { Focusable = true; }
-        public EditText(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Focusable = true; }
-        public int SelectionStart { get; private set; }
-        public void SetSelection(int index) => SelectionStart = index;
     }
 
     public class Button : TextView
     {
         public Button(Context context) : base(context) { Clickable = true; }
         public Button(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
-        public Button(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { Clickable = true; }
         public override string Describe() => "[" + Text + "]";
     }
 
     public abstract class CompoundButton : Button
     {
         bool _checked;
-        IOnCheckedChangeListener _listener;
 
         protected CompoundButton(Context context) : base(context) { }
         protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
-        public void SetOnCheckedChangeListener(IOnCheckedChangeListener listener) => _listener = listener;
 
         /// <summary>Setting Checked raises CheckedChange when it changes, as on a device.</summary>
         public bool Checked
@@ -175,7 +116,6 @@ namespace Android.Widget
             {
                 if (_checked == value) return;
                 _checked = value;
-                _listener?.OnCheckedChanged(this, value);
                 CheckedChange?.Invoke(this, new CheckedChangeEventArgs(value));
                 OnCheckedChanged();
             }
@@ -204,8 +144,6 @@ namespace Android.Widget
             public CheckedChangeEventArgs(bool isChecked) { IsChecked = isChecked; }
             public bool IsChecked { get; }
         }
-
-        public interface IOnCheckedChangeListener : Android.Runtime.IJavaObject { void OnCheckedChanged(CompoundButton buttonView, bool isChecked); }
     }
 
     public class CheckBox : CompoundButton
@@ -222,7 +160,6 @@ namespace Android.Widget
 
     public class ToggleButton : CompoundButton
     {
-        public ToggleButton(Context context) : base(context) { }
         public ToggleButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
@@ -291,25 +228,17 @@ namespace Android.Widget
         }
     }
 
-    public enum ImageViewScaleType { Center, CenterCrop, CenterInside, FitCenter, FitXy, Matrix }
-
     public class ImageView : View
     {
         public ImageView(Context context) : base(context) { }
         public ImageView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ImageView(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
         public Drawable Drawable { get; private set; }
         /// <summary>The URL an image loader (Glide) put in this view, or null.</summary>
         public string ImageUrl { get; internal set; }
-        public int ColorFilter { get; private set; }
-        public ImageViewScaleType ScaleType { get; set; }
 
         public void SetImageResource(int resId) { ImageUrl = null; Drawable = resId == 0 ? null : Drawable.FromResource(resId); }
         public void SetImageDrawable(Drawable drawable) { ImageUrl = null; Drawable = drawable; }
-        public void SetColorFilter(Color color) => ColorFilter = color.ToArgb();
-        public void SetColorFilter(Color color, PorterDuff.Mode mode) => ColorFilter = color.ToArgb();
-        public void ClearColorFilter() => ColorFilter = 0;
 
         internal override void ApplyAttributes(AttributeSet a)
         {
@@ -323,15 +252,12 @@ namespace Android.Widget
 
     public class ImageButton : ImageView
     {
-        public ImageButton(Context context) : base(context) { Clickable = true; }
         public ImageButton(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
     }
 
     public class ProgressBar : View
     {
-        public ProgressBar(Context context) : base(context) { }
         public ProgressBar(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ProgressBar(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
         public int Progress { get; set; }
         public int Max { get; set; } = 100;
         public bool Indeterminate { get; set; } = true;
@@ -341,7 +267,6 @@ namespace Android.Widget
     public class NumberPicker : LinearLayout
     {
         public NumberPicker(Context context) : base(context) { }
-        public NumberPicker(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public int MinValue { get; set; }
         public int MaxValue { get; set; }
         public int Value { get; set; }
@@ -353,7 +278,6 @@ namespace Android.Widget
     public class DatePicker : FrameLayout
     {
         public DatePicker(Context context) : base(context) { }
-        public DatePicker(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public int Year { get; private set; }
         /// <summary>0-based.</summary>
         public int Month { get; private set; }
@@ -364,7 +288,6 @@ namespace Android.Widget
     public class TimePicker : FrameLayout
     {
         public TimePicker(Context context) : base(context) { }
-        public TimePicker(Context context, IAttributeSet attrs) : base(context, attrs) { }
         public int Hour { get; set; }
         public int Minute { get; set; }
         public bool Is24HourView { get; private set; }
@@ -379,25 +302,15 @@ namespace Android.Widget
         long GetItemId(int position);
         View GetView(int position, View convertView, ViewGroup parent);
     }
-    public interface IListAdapter : IAdapter { }
     public interface ISpinnerAdapter : IAdapter { View GetDropDownView(int position, View convertView, ViewGroup parent); }
 
-    public abstract class BaseAdapter : Java.Lang.Object, IListAdapter, ISpinnerAdapter
+    public abstract class BaseAdapter : Java.Lang.Object, ISpinnerAdapter
     {
-        internal event Action DataSetChanged;
         public abstract int Count { get; }
         public abstract Java.Lang.Object GetItem(int position);
         public virtual long GetItemId(int position) => position;
         public abstract View GetView(int position, View convertView, ViewGroup parent);
         public virtual View GetDropDownView(int position, View convertView, ViewGroup parent) => GetView(position, convertView, parent);
-        public virtual bool IsEmpty => Count == 0;
-        public void NotifyDataSetChanged() => DataSetChanged?.Invoke();
-    }
-
-    public abstract class BaseAdapter<T> : BaseAdapter
-    {
-        public abstract T this[int position] { get; }
-        public override Java.Lang.Object GetItem(int position) => Java.Lang.Object.Wrap(this[position]);
     }
 
     public class ArrayAdapter : BaseAdapter
@@ -406,15 +319,12 @@ namespace Android.Widget
         readonly int _resource;
         int _dropDownResource;
 
-        public ArrayAdapter(Context context, int resource) : this(context, resource, new List<object>()) { }
         internal ArrayAdapter(Context context, int resource, IEnumerable<object> items) { Context = context; _resource = _dropDownResource = resource; Items = items.ToList(); }
 
         public Context Context { get; }
         public override int Count => Items.Count;
         public override Java.Lang.Object GetItem(int position) => position >= 0 && position < Items.Count ? Java.Lang.Object.Wrap(Items[position]) : null;
-        public int GetPosition(Java.Lang.Object item) => Items.FindIndex(i => Equals(Java.Lang.Object.Wrap(i), item) || Equals(i?.ToString(), item?.ToString()));
         public void SetDropDownViewResource(int resource) => _dropDownResource = resource;
-        public void Clear() { Items.Clear(); NotifyDataSetChanged(); }
 
         public static ArrayAdapter CreateFromResource(Context context, int textArrayResId, int textViewResId)
             => new ArrayAdapter(context, textViewResId, context.Resources.GetStringArray(textArrayResId));
@@ -433,27 +343,16 @@ namespace Android.Widget
 
     public class ArrayAdapter<T> : ArrayAdapter
     {
-        public ArrayAdapter(Context context, int resource) : base(context, resource) { }
         public ArrayAdapter(Context context, int resource, T[] objects) : base(context, resource, objects.Cast<object>()) { }
-        public ArrayAdapter(Context context, int resource, IList<T> objects) : base(context, resource, objects.Cast<object>()) { }
-        public ArrayAdapter(Context context, int resource, int textViewResourceId, T[] objects) : base(context, resource, objects.Cast<object>()) { }
-        public new T GetItem(int position) => (T)Items[position];
-        public void Add(T item) { Items.Add(item); NotifyDataSetChanged(); }
-        public void AddAll(ICollection<T> items) { Items.AddRange(items.Cast<object>()); NotifyDataSetChanged(); }
-        public void Insert(T item, int index) { Items.Insert(index, item); NotifyDataSetChanged(); }
-        public void Remove(T item) { Items.Remove(item); NotifyDataSetChanged(); }
-        public int GetPosition(T item) => Items.IndexOf(item);
     }
 
     public abstract class AdapterView : ViewGroup
     {
-        protected AdapterView(Context context) : base(context) { }
         protected AdapterView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public const int InvalidPosition = -1;
 
         public event EventHandler<ItemClickEventArgs> ItemClick;
-        public event EventHandler<ItemLongClickEventArgs> ItemLongClick;
 
         internal abstract IAdapter RawAdapter { get; }
 
@@ -467,13 +366,6 @@ namespace Android.Widget
 
         public bool PerformItemClick(int position) => PerformItemClick(GetChildAt(position), position, RawAdapter?.GetItemId(position) ?? position);
 
-        public bool PerformItemLongClick(int position)
-        {
-            var e = new ItemLongClickEventArgs(true, this, GetChildAt(position), position, position);
-            ItemLongClick?.Invoke(this, e);
-            return e.Handled;
-        }
-
         public class ItemClickEventArgs : EventArgs
         {
             public ItemClickEventArgs(AdapterView parent, View view, int position, long id) { Parent = parent; View = view; Position = position; Id = id; }
@@ -483,90 +375,30 @@ namespace Android.Widget
             public long Id { get; }
         }
 
-        public class ItemLongClickEventArgs : ItemClickEventArgs
-        {
-            public ItemLongClickEventArgs(bool handled, AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { Handled = handled; }
-            public bool Handled { get; set; }
-        }
-
         public class ItemSelectedEventArgs : ItemClickEventArgs
         {
             public ItemSelectedEventArgs(AdapterView parent, View view, int position, long id) : base(parent, view, position, id) { }
         }
-
-        public class NothingSelectedEventArgs : EventArgs
-        {
-            public NothingSelectedEventArgs(AdapterView parent) { Parent = parent; }
-            public AdapterView Parent { get; }
-        }
-
-        public interface IOnItemSelectedListener : Android.Runtime.IJavaObject
-        {
-            void OnItemSelected(AdapterView parent, View view, int position, long id);
-            void OnNothingSelected(AdapterView parent);
-        }
-    }
-
-    /// <summary>A list: every row of its adapter is built as a child view.</summary>
-    public class ListView : AdapterView
-    {
-        IListAdapter _adapter;
-        public ListView(Context context) : base(context) { }
-        public ListView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public IListAdapter Adapter
-        {
-            get => _adapter;
-            set
-            {
-                if (_adapter is BaseAdapter old) old.DataSetChanged -= Rebind;
-                _adapter = value;
-                if (_adapter is BaseAdapter b) b.DataSetChanged += Rebind;
-                Rebind();
-            }
-        }
-
-        internal override IAdapter RawAdapter => _adapter;
-
-        void Rebind()
-        {
-            RemoveAllViews();
-            if (_adapter == null) return;
-            for (int i = 0; i < _adapter.Count; i++)
-            {
-                var row = _adapter.GetView(i, null, this);
-                if (row != null) { row.ParentGroup?.RemoveView(row); AddView(row); }
-            }
-        }
-
-        public void SmoothScrollToPosition(int position) { }
-        public void SetSelection(int position) { }
     }
 
     /// <summary>A spinner: the selected row is its child view; selection changes are reported after the current work, as a layout pass would.</summary>
     public class Spinner : AdapterView
     {
         ISpinnerAdapter _adapter;
-        IOnItemSelectedListener _listener;
         int _selected = InvalidPosition, _notified = InvalidPosition;
         bool _checkPosted;
         string[] _entries;
 
-        public Spinner(Context context) : base(context) { }
         public Spinner(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<ItemSelectedEventArgs> ItemSelected;
-        public event EventHandler<NothingSelectedEventArgs> NothingSelected;
-        public IOnItemSelectedListener OnItemSelectedListener { get => _listener; set => _listener = value; }
 
         public ISpinnerAdapter Adapter
         {
             get => _adapter;
             set
             {
-                if (_adapter is BaseAdapter old) old.DataSetChanged -= Changed;
                 _adapter = value;
-                if (_adapter is BaseAdapter b) b.DataSetChanged += Changed;
                 _selected = _adapter != null && _adapter.Count > 0 ? 0 : InvalidPosition;
                 Changed();
             }
@@ -576,7 +408,6 @@ namespace Android.Widget
         public int SelectedItemPosition => _selected;
         public long SelectedItemId => _selected < 0 ? long.MinValue : _adapter.GetItemId(_selected);
         public Java.Lang.Object SelectedItem => _selected < 0 || _adapter == null ? null : _adapter.GetItem(_selected);
-        public View SelectedView => GetChildAt(0);
         public int Count => _adapter?.Count ?? 0;
 
         public void SetSelection(int position) => SetSelection(position, false);
@@ -604,15 +435,7 @@ namespace Android.Widget
                 if (_selected == _notified) return;
                 _notified = _selected;
                 if (_selected >= 0)
-                {
-                    _listener?.OnItemSelected(this, GetChildAt(0), _selected, SelectedItemId);
                     ItemSelected?.Invoke(this, new ItemSelectedEventArgs(this, GetChildAt(0), _selected, SelectedItemId));
-                }
-                else
-                {
-                    _listener?.OnNothingSelected(this);
-                    NothingSelected?.Invoke(this, new NothingSelectedEventArgs(this));
-                }
             });
         }
 
@@ -645,10 +468,8 @@ namespace Android.Widget
 
         public static Toast MakeText(Context context, string text, ToastLength duration) => new Toast(context, text, duration);
         public static Toast MakeText(Context context, int resId, ToastLength duration) => new Toast(context, context.GetString(resId), duration);
-        public static Toast MakeText(Context context, Java.Lang.ICharSequence text, ToastLength duration) => new Toast(context, text?.ToString(), duration);
 
         public void SetGravity(GravityFlags gravity, int xOffset, int yOffset) => Gravity = gravity;
-        public void SetText(string text) => Text = text;
 
         public void Show()
         {
