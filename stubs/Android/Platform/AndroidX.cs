@@ -31,69 +31,34 @@ namespace AndroidX.Fragment.App
         public FragmentManager FragmentManager => Manager;
         public FragmentManager ChildFragmentManager => _child ??= new FragmentManager(null, this);
         internal FragmentManager ChildIfAny => _child;
-        public Fragment ParentFragment => Manager?.ParentFragment;
         public string Tag { get; internal set; }
-        public int Id => ContainerId;
-        public bool IsAdded => Manager != null && Level > 0;
-        public bool IsHidden { get; internal set; }
-        public bool IsVisible => IsAdded && !IsHidden && View != null && View.IsShown;
         public bool IsRemoving { get; internal set; }
         public Android.Content.Res.Resources Resources => Context?.Resources ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to a context.");
-        public LayoutInflater LayoutInflater => LayoutInflater.ForFragments(Context, ChildFragmentManager);
 
-        public virtual void OnAttach(Context context) { }
         public virtual void OnCreate(Bundle savedInstanceState) { }
         public virtual View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => null;
-        public virtual void OnViewCreated(View view, Bundle savedInstanceState) { }
-        public virtual void OnActivityCreated(Bundle savedInstanceState) { }
         public virtual void OnStart() { }
         public virtual void OnResume() { }
-        public virtual void OnPause() { }
-        public virtual void OnStop() { }
         public virtual void OnDestroyView() { }
-        public virtual void OnDestroy() { }
-        public virtual void OnDetach() { }
-        public virtual void OnHiddenChanged(bool hidden) { }
-        public virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnActivityResult(int requestCode, int resultCode, Intent data) { }
-        public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
-        public virtual void OnCreateOptionsMenu(IMenu menu, MenuInflater inflater) { }
-        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
         public FragmentActivity RequireActivity() => Activity ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to an activity.");
         public Context RequireContext() => Context ?? throw new Java.Lang.IllegalStateException("Fragment " + this + " not attached to a context.");
-        public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
 
         public void StartActivity(Intent intent) => RequireActivity().StartActivity(intent);
         public void StartActivityForResult(Intent intent, int requestCode) => HostRuntime.StartActivity(RequireActivity(), intent, requestCode, RequireActivity(), this);
-        public void RequestPermissions(string[] permissions, int requestCode)
-        {
-            var results = permissions.Select(_ => HostRuntime.GrantPermissions ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied).ToArray();
-            HostRuntime.Post(() => OnRequestPermissionsResult(requestCode, permissions, results));
-        }
 
         internal virtual void AfterViewCreated() { }
         internal virtual void AfterStart() { }
-        internal virtual void BeforeStop() { }
 
         public override string ToString() => GetType().Name + (Tag != null ? "{" + Tag + "}" : "");
     }
-
-    public class MenuInflater : Java.Lang.Object { }
 
     public class FragmentActivity : Android.App.Activity
     {
         FragmentManager _fragments;
         public FragmentManager SupportFragmentManager => _fragments ??= new FragmentManager(this, null);
         internal override void DispatchFragments(LifeState state) => SupportFragmentManager.HostChanged();
-
-        /// <summary>Pops the fragment back stack first; an empty stack finishes the activity.</summary>
-        public override void OnBackPressed()
-        {
-            if (SupportFragmentManager.PopBackStackImmediate()) return;
-            base.OnBackPressed();
-        }
     }
 
     /// <summary>Keeps the fragments of an activity (or a parent fragment) and moves them with their host's state.</summary>
@@ -102,20 +67,15 @@ namespace AndroidX.Fragment.App
         readonly FragmentActivity _activity;
         readonly List<Fragment> _added = new List<Fragment>();
         readonly List<FragmentTransaction> _pending = new List<FragmentTransaction>();
-        readonly List<FragmentTransaction> _backStack = new List<FragmentTransaction>();
         bool _executing;
 
         internal FragmentManager(FragmentActivity activity, Fragment parent) { _activity = activity; ParentFragment = parent; }
 
         internal FragmentActivity Activity => _activity ?? ParentFragment?.Activity;
         internal Fragment ParentFragment { get; }
-        public IList<Fragment> Fragments => _added.ToList();
-        public int BackStackEntryCount => _backStack.Count;
-        public bool IsDestroyed => HostLevel == 0 && Activity?.IsDestroyed == true;
 
         public FragmentTransaction BeginTransaction() => new FragmentTransaction(this);
         public Fragment FindFragmentById(int id) => _added.LastOrDefault(f => f.ContainerId == id) ?? _added.Select(f => f.ChildIfAny?.FindFragmentById(id)).FirstOrDefault(f => f != null);
-        public Fragment FindFragmentByTag(string tag) => tag == null ? null : _added.LastOrDefault(f => f.Tag == tag) ?? _added.Select(f => f.ChildIfAny?.FindFragmentByTag(tag)).FirstOrDefault(f => f != null);
 
         public bool ExecutePendingTransactions()
         {
@@ -128,8 +88,7 @@ namespace AndroidX.Fragment.App
                 {
                     var t = _pending[0];
                     _pending.RemoveAt(0);
-                    t.Run(false);
-                    if (t.BackStackName != null || t.AddedToBackStack) _backStack.Add(t);
+                    t.Run();
                     any = true;
                 }
             }
@@ -138,21 +97,10 @@ namespace AndroidX.Fragment.App
             return any;
         }
 
-        public bool PopBackStackImmediate()
-        {
-            ExecutePendingTransactions();
-            if (_backStack.Count == 0) return false;
-            var t = _backStack[^1];
-            _backStack.RemoveAt(_backStack.Count - 1);
-            t.Run(true);
-            return true;
-        }
-
-        internal void Enqueue(FragmentTransaction t, bool now)
+        internal void Enqueue(FragmentTransaction t)
         {
             _pending.Add(t);
-            if (now) ExecutePendingTransactions();
-            else HostRuntime.Post(() => ExecutePendingTransactions());
+            HostRuntime.Post(() => ExecutePendingTransactions());
         }
 
         /// <summary>The level fragments may reach: 2 view created, 3 started, 4 resumed (0 when the host is gone).</summary>
@@ -196,14 +144,6 @@ namespace AndroidX.Fragment.App
             f.Manager = null;
         }
 
-        internal void SetHidden(Fragment f, bool hidden)
-        {
-            if (f.IsHidden == hidden) return;
-            f.IsHidden = hidden;
-            if (f.View != null) f.View.Visibility = hidden ? ViewStates.Gone : ViewStates.Visible;
-            f.OnHiddenChanged(hidden);
-        }
-
         /// <summary>A &lt;fragment android:name=...&gt; tag: the fragment is created and its view goes into the holder.</summary>
         internal void AddFromLayout(string className, FrameLayout holder, string tag)
         {
@@ -241,7 +181,6 @@ namespace AndroidX.Fragment.App
             if (f.Level < 1 && target >= 1)
             {
                 f.Level = 1;
-                f.OnAttach(ctx);
                 f.OnCreate(null);
             }
             if (f.Level < 2 && target >= 2)
@@ -256,10 +195,7 @@ namespace AndroidX.Fragment.App
                     f.View = view;
                     view.OwnerFragment = f;
                     if (view.ParentGroup == null) container?.AddView(view);
-                    if (f.IsHidden) view.Visibility = ViewStates.Gone;
-                    f.OnViewCreated(view, null);
                 }
-                f.OnActivityCreated(null);
                 f.AfterViewCreated();
                 f.ChildIfAny?.HostChanged();
             }
@@ -280,14 +216,11 @@ namespace AndroidX.Fragment.App
             {
                 f.Level = 3;
                 f.ChildIfAny?.HostChanged();
-                f.OnPause();
             }
             if (f.Level > 2 && target <= 2)
             {
                 f.Level = 2;
                 f.ChildIfAny?.HostChanged();
-                f.BeforeStop();
-                f.OnStop();
             }
             if (f.Level > 1 && target <= 1)
             {
@@ -301,38 +234,23 @@ namespace AndroidX.Fragment.App
             {
                 f.Level = 0;
                 f.ChildIfAny?.HostChanged();
-                f.OnDestroy();
-                f.OnDetach();
             }
         }
     }
 
     public class FragmentTransaction : Java.Lang.Object
     {
-        enum Op { Add, Replace, Remove, Show, Hide }
+        enum Op { Add, Remove }
         readonly FragmentManager _manager;
         readonly List<(Op op, Fragment f, int container, string tag)> _ops = new List<(Op, Fragment, int, string)>();
-        readonly List<Fragment> _replaced = new List<Fragment>();
         bool _committed;
-        internal string BackStackName;
-        internal bool AddedToBackStack;
 
         internal FragmentTransaction(FragmentManager manager) { _manager = manager; }
 
         public FragmentTransaction Add(int containerViewId, Fragment fragment) => Do(Op.Add, fragment, containerViewId, null);
         public FragmentTransaction Add(int containerViewId, Fragment fragment, string tag) => Do(Op.Add, fragment, containerViewId, tag);
         public FragmentTransaction Add(Fragment fragment, string tag) => Do(Op.Add, fragment, 0, tag);
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment) => Do(Op.Replace, fragment, containerViewId, null);
-        public FragmentTransaction Replace(int containerViewId, Fragment fragment, string tag) => Do(Op.Replace, fragment, containerViewId, tag);
         public FragmentTransaction Remove(Fragment fragment) => Do(Op.Remove, fragment, 0, null);
-        public FragmentTransaction Show(Fragment fragment) => Do(Op.Show, fragment, 0, null);
-        public FragmentTransaction Hide(Fragment fragment) => Do(Op.Hide, fragment, 0, null);
-        public FragmentTransaction Detach(Fragment fragment) => Do(Op.Remove, fragment, 0, null);
-        public FragmentTransaction Attach(Fragment fragment) => Do(Op.Add, fragment, fragment.ContainerId, fragment.Tag);
-        public FragmentTransaction AddToBackStack(string name) { AddedToBackStack = true; BackStackName = name; return this; }
-        public FragmentTransaction SetCustomAnimations(int enter, int exit) => this;
-        public FragmentTransaction SetCustomAnimations(int enter, int exit, int popEnter, int popExit) => this;
-        public bool IsEmpty => _ops.Count == 0;
 
         FragmentTransaction Do(Op op, Fragment f, int container, string tag)
         {
@@ -342,46 +260,21 @@ namespace AndroidX.Fragment.App
         }
 
         /// <summary>Runs after the current work (on the main thread), as on a device.</summary>
-        public int Commit() => Enqueue(false);
-        public void CommitNow() => Enqueue(true);
-
-        int Enqueue(bool now)
+        public int Commit()
         {
             if (_committed) throw new Java.Lang.IllegalStateException("commit already called");
             _committed = true;
-            _manager.Enqueue(this, now);
-            return AddedToBackStack ? _manager.BackStackEntryCount : -1;
+            _manager.Enqueue(this);
+            return -1;
         }
 
-        internal void Run(bool reverse)
+        internal void Run()
         {
-            if (!reverse)
-            {
-                foreach (var (op, f, container, tag) in _ops)
-                    switch (op)
-                    {
-                        case Op.Add: _manager.AddFragment(f, container, tag); break;
-                        case Op.Replace:
-                            foreach (var old in _manager.Fragments.Where(x => x.ContainerId == container && x != f)) { _replaced.Add(old); _manager.RemoveFragment(old); }
-                            _manager.AddFragment(f, container, tag);
-                            break;
-                        case Op.Remove: _manager.RemoveFragment(f); break;
-                        case Op.Show: _manager.SetHidden(f, false); break;
-                        case Op.Hide: _manager.SetHidden(f, true); break;
-                    }
-                return;
-            }
-            foreach (var (op, f, container, tag) in Enumerable.Reverse(_ops))
+            foreach (var (op, f, container, tag) in _ops)
                 switch (op)
                 {
-                    case Op.Add: _manager.RemoveFragment(f); break;
-                    case Op.Replace:
-                        _manager.RemoveFragment(f);
-                        foreach (var old in _replaced) _manager.AddFragment(old, old.ContainerId, old.Tag);
-                        break;
-                    case Op.Remove: _manager.AddFragment(f, f.ContainerId, f.Tag); break;
-                    case Op.Show: _manager.SetHidden(f, true); break;
-                    case Op.Hide: _manager.SetHidden(f, false); break;
+                    case Op.Add: _manager.AddFragment(f, container, tag); break;
+                    case Op.Remove: _manager.RemoveFragment(f); break;
                 }
         }
     }
@@ -395,14 +288,7 @@ namespace AndroidX.Fragment.App
         public bool ShowsDialog { get; set; } = true;
 
         public virtual Dialog OnCreateDialog(Bundle savedInstanceState) => new Dialog(RequireContext());
-        public void SetStyle(int style, int theme) { }
         public void Show(FragmentManager manager, string tag) => manager.BeginTransaction().Add(this, tag).Commit();
-
-        public void Dismiss()
-        {
-            Dialog?.Dismiss();
-            if (Manager != null) Manager.BeginTransaction().Remove(this).Commit();
-        }
 
 
         internal override void AfterViewCreated()
@@ -416,7 +302,6 @@ namespace AndroidX.Fragment.App
         }
 
         internal override void AfterStart() => Dialog?.Show();
-        internal override void BeforeStop() { }
         public override void OnDestroyView() { Dialog?.Dismiss(); base.OnDestroyView(); }
     }
 }
@@ -449,18 +334,13 @@ namespace AndroidX.AppCompat.App
         internal ActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar, AppCompatActivity activity) { _toolbar = toolbar; _activity = activity; toolbar.ActionBarOf = this; }
         public bool DisplayHomeAsUp { get; private set; }
         public bool DisplayShowTitle { get; private set; } = true;
-        public string Title { get => _toolbar.Title; set => _toolbar.Title = value; }
-        public bool IsShowing => _toolbar.Visibility == ViewStates.Visible;
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUp = showHomeAsUp;
         public void SetDisplayShowTitleEnabled(bool showTitle) => DisplayShowTitle = showTitle;
-        public void Hide() => _toolbar.Visibility = ViewStates.Gone;
-        public void Show() => _toolbar.Visibility = ViewStates.Visible;
 
-        /// <summary>The up arrow was tapped: OnOptionsItemSelected(home), else up navigation.</summary>
+        /// <summary>The up arrow was tapped: up navigation.</summary>
         internal void Up()
         {
-            var home = new MenuItem { ItemId = Android.Resource.Id.Home };
-            if (!_activity.OnOptionsItemSelected(home) && DisplayHomeAsUp) _activity.OnSupportNavigateUp();
+            if (DisplayHomeAsUp) _activity.OnSupportNavigateUp();
         }
     }
 
@@ -471,7 +351,6 @@ namespace AndroidX.AppCompat.App
         public new class Builder : AlertDialogBuilder<Builder, AlertDialog>
         {
             public Builder(Context context) : base(context, 0) { }
-            public Builder(Context context, int themeResId) : base(context, themeResId) { }
             protected override AlertDialog NewDialog(Context context, int theme) => new AlertDialog(context, theme);
         }
     }
@@ -483,25 +362,15 @@ namespace AndroidX.AppCompat.Widget
     public class Toolbar : ViewGroup
     {
         Android.Views.Menu _menu;
-        public Toolbar(Context context) : base(context) { }
         public Toolbar(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         internal AndroidX.AppCompat.App.ActionBar ActionBarOf;
         public string Title { get; set; }
-        public string Subtitle { get; set; }
         public IMenu Menu => _menu ??= new Android.Views.Menu();
-        public event EventHandler NavigationClick;
         public event EventHandler<MenuItemClickEventArgs> MenuItemClick;
 
-        public void InflateMenu(int resId) { var m = Android.Views.Menu.Load(resId); _menu ??= new Android.Views.Menu(); foreach (var i in m.Items) _menu.Add(i.GroupId, i.ItemId, 0, i.TitleFormatted); }
-        public void SetTitle(int resId) => Title = Context.GetString(resId);
-
         /// <summary>The user taps the navigation (up) button (host).</summary>
-        public void PerformNavigationClick()
-        {
-            if (NavigationClick != null) NavigationClick(this, EventArgs.Empty);
-            else ActionBarOf?.Up();
-        }
+        public void PerformNavigationClick() => ActionBarOf?.Up();
 
         /// <summary>The user picks a toolbar menu item (host).</summary>
         public bool PerformMenuItemClick(int itemId)
@@ -547,15 +416,11 @@ namespace AndroidX.RecyclerView.Widget
         Adapter _adapter;
         LayoutManager _layoutManager;
         readonly List<ViewHolder> _holders = new List<ViewHolder>();
-        readonly List<OnScrollListener> _scrollListeners = new List<OnScrollListener>();
         bool _binding, _again;
 
-        public RecyclerView(Context context) : base(context) { }
         public RecyclerView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
-        public IReadOnlyList<ViewHolder> Holders => _holders.ToList();
         public override string Describe() => _adapter == null ? null : _holders.Count + " items";
-        public bool HasFixedSize { get; private set; }
 
         public void SetAdapter(Adapter adapter)
         {
@@ -566,12 +431,7 @@ namespace AndroidX.RecyclerView.Widget
         }
 
         public Adapter GetAdapter() => _adapter;
-        public void SetLayoutManager(LayoutManager layout) { _layoutManager = layout; if (layout != null) layout.Recycler = this; }
-        public void SmoothScrollToPosition(int position) { }
-        public ViewHolder FindViewHolderForAdapterPosition(int position) => _holders.FirstOrDefault(h => h.LayoutPosition == position);
-
-        /// <summary>The list scrolled to its end (host): the scroll listeners hear it.</summary>
-        public void PerformScroll(int dy) { foreach (var l in _scrollListeners.ToList()) { l.OnScrolled(this, 0, dy); l.OnScrollStateChanged(this, 0); } }
+        public void SetLayoutManager(LayoutManager layout) => _layoutManager = layout;
 
         internal void Rebind()
         {
@@ -602,13 +462,6 @@ namespace AndroidX.RecyclerView.Widget
             finally { _binding = false; }
         }
 
-        internal void RebindItem(int position)
-        {
-            var h = _holders.FirstOrDefault(x => x.Position == position);
-            if (h == null || _adapter == null || _binding || position >= _adapter.ItemCount || _adapter.GetItemViewType(position) != h.ItemViewType) { Rebind(); return; }
-            _adapter.OnBindViewHolder(h, position);
-        }
-
         public abstract class Adapter : Java.Lang.Object
         {
             readonly List<RecyclerView> _views = new List<RecyclerView>();
@@ -618,16 +471,11 @@ namespace AndroidX.RecyclerView.Widget
             public abstract int ItemCount { get; }
             public abstract ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType);
             public abstract void OnBindViewHolder(ViewHolder holder, int position);
-            public virtual void OnBindViewHolder(ViewHolder holder, int position, IList<Java.Lang.Object> payloads) => OnBindViewHolder(holder, position);
             public virtual int GetItemViewType(int position) => 0;
-            public virtual long GetItemId(int position) => -1;
             public virtual void OnViewRecycled(Java.Lang.Object holder) { }
 
             void All(Action<RecyclerView> a) { foreach (var rv in _views.ToList()) HostRuntime.RunOnMain(() => a(rv)); }
             public void NotifyDataSetChanged() => All(rv => rv.Rebind());
-            public void NotifyItemChanged(int position) => All(rv => rv.RebindItem(position));
-            public void NotifyItemChanged(int position, Java.Lang.Object payload) => All(rv => rv.RebindItem(position));
-            public void NotifyItemInserted(int position) => All(rv => rv.Rebind());
         }
 
         public abstract class ViewHolder : Java.Lang.Object
@@ -641,27 +489,15 @@ namespace AndroidX.RecyclerView.Widget
 
         public abstract class LayoutManager : Java.Lang.Object
         {
-            internal RecyclerView Recycler;
-            public int ItemCount => Recycler?.GetAdapter()?.ItemCount ?? 0;
-        }
-
-        public abstract class ItemDecoration : Java.Lang.Object { }
-
-        public abstract class OnScrollListener : Java.Lang.Object
-        {
-            public virtual void OnScrolled(RecyclerView recyclerView, int dx, int dy) { }
-            public virtual void OnScrollStateChanged(RecyclerView recyclerView, int newState) { }
         }
     }
 
     public class LinearLayoutManager : RecyclerView.LayoutManager
     {
-        public const int Horizontal = 0;
         public const int Vertical = 1;
         public LinearLayoutManager(Context context) : this(context, Vertical, false) { }
         public LinearLayoutManager(Context context, int orientation, bool reverseLayout) { Orientation = orientation; }
         public int Orientation { get; set; }
-        public int FindFirstVisibleItemPosition() => ItemCount > 0 ? 0 : -1;
     }
 
 }
@@ -679,9 +515,6 @@ namespace AndroidX.ViewPager.Widget
         public virtual Java.Lang.Object InstantiateItem(ViewGroup container, int position) => throw new Java.Lang.RuntimeException("Required method instantiateItem was not overridden");
         public virtual void DestroyItem(ViewGroup container, int position, Java.Lang.Object @object) => throw new Java.Lang.RuntimeException("Required method destroyItem was not overridden");
         public virtual int GetItemPosition(Java.Lang.Object @object) => PositionUnchanged;
-        public virtual void StartUpdate(ViewGroup container) { }
-        public virtual void FinishUpdate(ViewGroup container) { }
-        public virtual void SetPrimaryItem(ViewGroup container, int position, Java.Lang.Object @object) { }
         public void NotifyDataSetChanged() => Changed?.Invoke();
     }
 
@@ -691,14 +524,11 @@ namespace AndroidX.ViewPager.Widget
         PagerAdapter _adapter;
         int _current;
         readonly List<(int position, Java.Lang.Object item)> _items = new List<(int, Java.Lang.Object)>();
-        readonly List<IOnPageChangeListener> _listeners = new List<IOnPageChangeListener>();
 
         public ViewPager(Context context) : base(context) { }
         public ViewPager(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<PageSelectedEventArgs> PageSelected;
-        public event EventHandler<PageScrollStateChangedEventArgs> PageScrollStateChanged;
-        public event EventHandler<PageScrolledEventArgs> PageScrolled;
 
         public PagerAdapter Adapter
         {
@@ -720,7 +550,6 @@ namespace AndroidX.ViewPager.Widget
             item = Math.Max(0, Math.Min(item, _adapter.Count - 1));
             if (item == _current) return;
             _current = item;
-            foreach (var l in _listeners.ToList()) l.OnPageSelected(item);
             PageSelected?.Invoke(this, new PageSelectedEventArgs(item));
         }
 
@@ -732,19 +561,14 @@ namespace AndroidX.ViewPager.Widget
 
         void DestroyAll()
         {
-            _adapter.StartUpdate(this);
             foreach (var (p, o) in _items.ToList()) _adapter.DestroyItem(this, p, o);
             _items.Clear();
-            _adapter.FinishUpdate(this);
         }
 
         void Populate()
         {
-            _adapter.StartUpdate(this);
             for (int i = 0; i < _adapter.Count; i++) _items.Add((i, _adapter.InstantiateItem(this, i)));
             if (_current >= _adapter.Count) _current = Math.Max(0, _adapter.Count - 1);
-            if (_items.Count > 0) _adapter.SetPrimaryItem(this, _current, _items[_current].item);
-            _adapter.FinishUpdate(this);
         }
 
         void DataChanged()
@@ -755,21 +579,11 @@ namespace AndroidX.ViewPager.Widget
             Populate();
         }
 
-        public interface IOnPageChangeListener : Android.Runtime.IJavaObject
-        {
-            void OnPageScrollStateChanged(int state);
-            void OnPageScrolled(int position, float positionOffset, int positionOffsetPixels);
-            void OnPageSelected(int position);
-        }
-
         public class PageSelectedEventArgs : EventArgs
         {
             public PageSelectedEventArgs(int position) { Position = position; }
             public int Position { get; }
         }
-
-        public class PageScrollStateChangedEventArgs : EventArgs { public int State { get; set; } }
-        public class PageScrolledEventArgs : EventArgs { public int Position { get; set; } }
     }
 }
 
@@ -777,7 +591,6 @@ namespace AndroidX.ConstraintLayout.Widget
 {
     public class ConstraintLayout : ViewGroup
     {
-        public ConstraintLayout(Context context) : base(context) { }
         public ConstraintLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
@@ -785,7 +598,6 @@ namespace AndroidX.ConstraintLayout.Widget
     public class Group : View
     {
         string[] _refs = Array.Empty<string>();
-        public Group(Context context) : base(context) { }
         public Group(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int[] GetReferencedIds() => _refs.Select(Android.App.HostRuntime.IdOf).ToArray();
@@ -841,18 +653,6 @@ namespace AndroidX.ConstraintLayout.Widget
             }
         }
 
-        public void Clone(ConstraintLayout constraintLayout)
-        {
-            _states.Clear();
-            foreach (var c in constraintLayout.Children) if (c.Id != -1) _states[c.Id] = (c.Visibility, c.Alpha);
-        }
-
-        public void Clone(ConstraintSet set)
-        {
-            _states.Clear();
-            foreach (var kv in set._states) _states[kv.Key] = kv.Value;
-        }
-
 
         public void ApplyTo(ConstraintLayout constraintLayout)
         {
@@ -879,38 +679,25 @@ namespace AndroidX.DrawerLayout.Widget
     public class DrawerLayout : ViewGroup
     {
         bool _open;
-        public DrawerLayout(Context context) : base(context) { }
         public DrawerLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
-
-        public event EventHandler<DrawerOpenedEventArgs> DrawerOpened;
-        public event EventHandler<DrawerClosedEventArgs> DrawerClosed;
 
         View Drawer => Children.FirstOrDefault(c => c.LayoutGravity != null && (c.LayoutGravity.Contains("start") || c.LayoutGravity.Contains("left") || c.LayoutGravity.Contains("end") || c.LayoutGravity.Contains("right")))
             ?? Children.OfType<Google.Android.Material.Navigation.NavigationView>().FirstOrDefault();
 
         public bool IsDrawerOpen(int gravity) => _open;
-        public bool IsDrawerOpen(View drawer) => _open;
         public void OpenDrawer(int gravity) => SetOpen(true);
-        public void OpenDrawer(View drawer) => SetOpen(true);
-        public void CloseDrawer(int gravity) => SetOpen(false);
-        public void CloseDrawer(View drawer) => SetOpen(false);
         public void CloseDrawers() => SetOpen(false);
 
         void SetOpen(bool open)
         {
             var drawer = Drawer;
             if (drawer != null) drawer.Visibility = open ? ViewStates.Visible : ViewStates.Gone;
-            if (_open == open) return;
             _open = open;
-            if (open) DrawerOpened?.Invoke(this, new DrawerOpenedEventArgs(drawer)); else DrawerClosed?.Invoke(this, new DrawerClosedEventArgs(drawer));
         }
 
         protected internal override void OnFinishInflate() { var d = Drawer; if (d != null) d.Visibility = ViewStates.Gone; }
 
         public override string Describe() => _open ? "drawer open" : "drawer closed";
-
-        public class DrawerOpenedEventArgs : EventArgs { public DrawerOpenedEventArgs(View drawerView) { DrawerView = drawerView; } public View DrawerView { get; } }
-        public class DrawerClosedEventArgs : EventArgs { public DrawerClosedEventArgs(View drawerView) { DrawerView = drawerView; } public View DrawerView { get; } }
     }
 }
 
@@ -921,7 +708,6 @@ namespace AndroidX.Core.App
         public static void RequestPermissions(Android.App.Activity activity, string[] permissions, int requestCode) => activity.RequestPermissionsFromHost(permissions, requestCode);
         /// <summary>No rationale is due: the user has not refused before.</summary>
         public static bool ShouldShowRequestPermissionRationale(Android.App.Activity activity, string permission) => false;
-        public static void FinishAffinity(Android.App.Activity activity) => activity.FinishAffinity();
     }
 
     public static class NavUtils
@@ -950,13 +736,7 @@ namespace AndroidX.Core.App
         {
             public Android.Graphics.Bitmap Picture { get; private set; }
             public BigPictureStyle BigPicture(Android.Graphics.Bitmap b) { Picture = b; return this; }
-            public BigPictureStyle BigLargeIcon(Android.Graphics.Bitmap b) => this;
             public BigPictureStyle BigLargeIcon(Android.Graphics.Drawables.Icon icon) => this;
-        }
-
-        public class BigTextStyle : Style
-        {
-            public string Text { get; private set; }
         }
 
         public class Builder : Java.Lang.Object
@@ -979,7 +759,6 @@ namespace AndroidX.Core.App
         NotificationManagerCompat() { }
         public static NotificationManagerCompat From(Context context) => new NotificationManagerCompat();
         public void Notify(int id, Notification notification) => NotificationManager.Instance.Notify(id, notification);
-        public void Cancel(int id) => NotificationManager.Instance.Cancel(id);
     }
 
     public class TaskStackBuilder : Java.Lang.Object
@@ -1000,7 +779,6 @@ namespace AndroidX.Core.Content
         public static Android.Content.PM.Permission CheckSelfPermission(Context context, string permission)
             => HostRuntime.GrantedPermissions.Contains(permission) ? Android.Content.PM.Permission.Granted : Android.Content.PM.Permission.Denied;
         public static int GetColor(Context context, int id) => context.Resources.GetColor(id, null);
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Context context, int id) => context.Resources.GetDrawable(id, null);
     }
 }
 
@@ -1009,7 +787,6 @@ namespace AndroidX.Core.Content.Resources
     public static class ResourcesCompat
     {
         public static int GetColor(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetColor(id, theme);
-        public static Android.Graphics.Drawables.Drawable GetDrawable(Android.Content.Res.Resources res, int id, Android.Content.Res.Resources.Theme theme) => res.GetDrawable(id, theme);
     }
 }
 
@@ -1018,7 +795,6 @@ namespace AndroidX.Core.View
     public static class GravityCompat
     {
         public const int Start = 8388611;
-        public const int End = 8388613;
     }
 
 }

@@ -11,7 +11,7 @@ using Android.Widget;
 
 namespace Android.App
 {
-    public enum Result { Canceled = 0, Ok = -1, FirstUser = 1 }
+    public enum Result { Canceled = 0, Ok = -1 }
 
     public class Activity : ContextThemeWrapper
     {
@@ -31,32 +31,19 @@ namespace Android.App
         public LifeState State { get; private set; }
         public Intent Intent { get; set; }
         public Application Application => HostRuntime.Application;
-        public override Context ApplicationContext => HostRuntime.Application;
         public bool IsFinishing => FinishingFlag;
         public bool IsDestroyed => State == LifeState.Destroyed;
         public string Title { get; set; }
-        public void SetTitle(int resId) => Title = GetString(resId);
 
         /// <summary>The window's root view (android:id/content); the content view is its child.</summary>
         public FrameLayout DecorView => _decor ??= new FrameLayout(this) { Id = Android.Resource.Id.Content, Width = 1080, Height = 2340 };
-        public LayoutInflater LayoutInflater => LayoutInflater.From(this);
-        public View CurrentFocus => HostRuntime.Walk(DecorView).FirstOrDefault(v => v.IsFocused);
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
-        protected virtual void OnStart() { }
-        protected virtual void OnRestart() { }
         protected virtual void OnResume() { }
-        protected virtual void OnPostResume() { }
-        protected virtual void OnPause() { }
-        protected virtual void OnStop() { }
-        protected virtual void OnDestroy() { }
         protected virtual void OnNewIntent(Intent intent) { }
         protected virtual void OnActivityResult(int requestCode, [Android.Runtime.GeneratedEnum] Result resultCode, Intent data) { }
-        protected virtual void OnSaveInstanceState(Bundle outState) { }
         public virtual void OnBackPressed() => Finish();
         public virtual void OnRequestPermissionsResult(int requestCode, string[] permissions, [Android.Runtime.GeneratedEnum] Android.Content.PM.Permission[] grantResults) { }
-        public virtual bool OnCreateOptionsMenu(IMenu menu) => true;
-        public virtual bool OnOptionsItemSelected(IMenuItem item) => false;
 
         // Lifecycle steps, run by HostRuntime on the main thread.
         internal void PerformCreate(Bundle state)
@@ -64,25 +51,24 @@ namespace Android.App
             Title ??= ResourceTable.ResolveText(GetType().GetCustomAttributes(typeof(ActivityAttribute), true).Cast<ActivityAttribute>().FirstOrDefault()?.Label);
             State = LifeState.Created;
             OnCreate(state);
-            Application.Dispatch(c => c.OnActivityCreated(this, state));
             DispatchFragments(LifeState.Created);
         }
-        internal void PerformStart() { State = LifeState.Started; OnStart(); Application.Dispatch(c => c.OnActivityStarted(this)); DispatchFragments(LifeState.Started); }
-        internal void PerformRestart() { if (State == LifeState.Stopped) { OnRestart(); PerformStart(); } }
+        internal void PerformStart() { State = LifeState.Started; DispatchFragments(LifeState.Started); }
+        internal void PerformRestart() { if (State == LifeState.Stopped) PerformStart(); }
         internal void PerformResume()
         {
             if (State == LifeState.Resumed) return;
             if (State == LifeState.Stopped) PerformRestart();
-            State = LifeState.Resumed; OnResume(); Application.Dispatch(c => c.OnActivityResumed(this)); DispatchFragments(LifeState.Resumed); OnPostResume();
+            State = LifeState.Resumed; OnResume(); DispatchFragments(LifeState.Resumed);
         }
-        internal void PerformPause() { if (State != LifeState.Resumed) return; State = LifeState.Paused; DispatchFragments(LifeState.Paused); OnPause(); Application.Dispatch(c => c.OnActivityPaused(this)); }
-        internal void PerformStop() { if (State == LifeState.Resumed) PerformPause(); if (State != LifeState.Paused && State != LifeState.Started) return; State = LifeState.Stopped; DispatchFragments(LifeState.Stopped); OnStop(); Application.Dispatch(c => c.OnActivityStopped(this)); }
+        internal void PerformPause() { if (State != LifeState.Resumed) return; State = LifeState.Paused; DispatchFragments(LifeState.Paused); }
+        internal void PerformStop() { if (State == LifeState.Resumed) PerformPause(); if (State != LifeState.Paused && State != LifeState.Started) return; State = LifeState.Stopped; DispatchFragments(LifeState.Stopped); }
         internal void PerformDestroy()
         {
             if (State == LifeState.Destroyed) return;
             if (State == LifeState.Resumed || State == LifeState.Paused || State == LifeState.Started) PerformStop();
             DispatchFragments(LifeState.Destroyed);
-            State = LifeState.Destroyed; OnDestroy(); Application.Dispatch(c => c.OnActivityDestroyed(this));
+            State = LifeState.Destroyed;
             foreach (var d in HostRuntime.Dialogs.Where(d => d.Context is Context c && OwnerOf(c) == this).ToList()) d.Dismiss();
         }
         internal void PerformNewIntent(Intent intent) => OnNewIntent(intent);
@@ -105,17 +91,10 @@ namespace Android.App
             LayoutInflater.From(this).Inflate(layoutResID, DecorView, true);
         }
 
-        public void SetContentView(View view)
-        {
-            DecorView.RemoveAllViews();
-            DecorView.AddView(view);
-        }
-
         public View FindViewById(int id) => DecorView.FindViewById(id);
         public T FindViewById<T>(int id) where T : View => DecorView.FindViewById<T>(id);
 
         public override void StartActivity(Intent intent) => HostRuntime.StartActivity(this, intent, -1, this, null);
-        public void StartActivity(Intent intent, Bundle options) => StartActivity(intent);
         public virtual void StartActivityForResult(Intent intent, int requestCode) => HostRuntime.StartActivity(this, intent, requestCode, this, null);
         public void SetResult(Result resultCode) { ResultCode = resultCode; ResultData = null; }
         public void SetResult(Result resultCode, Intent data) { ResultCode = resultCode; ResultData = data; }
@@ -125,7 +104,6 @@ namespace Android.App
             FinishingFlag = true;
             HostRuntime.Finish(this);
         }
-        public void FinishAffinity() { foreach (var a in HostRuntime.BackStack) a.Finish(); }
         public virtual void Recreate() => HostRuntime.Recreate(this);
         public void RunOnUiThread(Action action) => HostRuntime.RunOnMain(action);
 
@@ -141,43 +119,17 @@ namespace Android.App
 
     public class Application : ContextWrapper
     {
-        readonly List<IActivityLifecycleCallbacks> _callbacks = new List<IActivityLifecycleCallbacks>();
-
         /// <summary>The application's context.</summary>
         public static new Android.Content.Context Context => HostRuntime.Application;
-
-        public virtual void OnCreate() { }
-        public void RegisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (_callbacks) _callbacks.Add(callback); }
-        public void UnregisterActivityLifecycleCallbacks(IActivityLifecycleCallbacks callback) { lock (_callbacks) _callbacks.Remove(callback); }
-        internal void Dispatch(Action<IActivityLifecycleCallbacks> call)
-        {
-            IActivityLifecycleCallbacks[] list;
-            lock (_callbacks) list = _callbacks.ToArray();
-            foreach (var c in list) call(c);
-        }
-
-        public interface IActivityLifecycleCallbacks : Android.Runtime.IJavaObject
-        {
-            void OnActivityCreated(Activity activity, Bundle savedInstanceState);
-            void OnActivityStarted(Activity activity);
-            void OnActivityResumed(Activity activity);
-            void OnActivityPaused(Activity activity);
-            void OnActivityStopped(Activity activity);
-            void OnActivitySaveInstanceState(Activity activity, Bundle outState);
-            void OnActivityDestroyed(Activity activity);
-        }
     }
 
     public class Service : ContextWrapper
     {
         public Service() : base(HostRuntime.Application) { }
-        public virtual void OnCreate() { }
-        public virtual void OnDestroy() { }
     }
 
-    public class Dialog : Java.Lang.Object, IDialogInterface
+    public class Dialog : Java.Lang.Object
     {
-        bool _created;
         FrameLayout _content;
 
         public Dialog(Context context) : this(context, 0) { }
@@ -190,20 +142,14 @@ namespace Android.App
         public string Title { get; protected set; }
         public FrameLayout ContentView => _content ??= new FrameLayout(Context);
         public event EventHandler DismissEvent;
-        public event EventHandler CancelEvent;
 
-        protected virtual void OnCreate(Bundle savedInstanceState) { }
         public void SetTitle(string title) => Title = title;
-        public void SetTitle(int resId) => Title = Context.GetString(resId);
         public void SetCancelable(bool flag) => Cancelable = flag;
-        public void SetContentView(int layoutResID) { ContentView.RemoveAllViews(); LayoutInflater.From(Context).Inflate(layoutResID, ContentView, true); }
         public void SetContentView(View view) { ContentView.RemoveAllViews(); ContentView.AddView(view); }
         public View FindViewById(int id) => ContentView.FindViewById(id);
-        public T FindViewById<T>(int id) where T : View => ContentView.FindViewById<T>(id);
 
         public virtual void Show()
         {
-            if (!_created) { _created = true; OnCreate(null); }
             if (IsShowing) return;
             IsShowing = true;
             lock (HostRuntime.Dialogs) HostRuntime.Dialogs.Add(this);
@@ -220,11 +166,8 @@ namespace Android.App
         public void Cancel()
         {
             if (!Cancelable || !IsShowing) return;
-            CancelEvent?.Invoke(this, EventArgs.Empty);
             Dismiss();
         }
-
-        public void Hide() => Dismiss();
 
         /// <summary>Button texts by which (Positive, Negative, Neutral) the user can press.</summary>
         public virtual IReadOnlyDictionary<DialogButtonType, string> Buttons => new Dictionary<DialogButtonType, string>();
@@ -237,14 +180,12 @@ namespace Android.App
     public class AlertDialog : Dialog
     {
         internal readonly Dictionary<DialogButtonType, (string text, EventHandler<DialogClickEventArgs> handler)> ButtonMap = new Dictionary<DialogButtonType, (string, EventHandler<DialogClickEventArgs>)>();
-        internal string[] ItemTexts;
-        internal EventHandler<DialogClickEventArgs> ItemHandler;
 
-        protected internal AlertDialog(Context context) : base(context) { }
         protected internal AlertDialog(Context context, int theme) : base(context, theme) { }
 
         public string Message { get; protected set; }
-        public IReadOnlyList<string> Items => ItemTexts;
+        /// <summary>The rows of a list dialog (host); no builder here makes one, so it is null.</summary>
+        public IReadOnlyList<string> Items { get; }
         public void SetMessage(string message) => Message = message;
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonMap[(DialogButtonType)whichButton] = (text, handler);
 
@@ -257,19 +198,11 @@ namespace Android.App
             Dismiss();
         }
 
-        /// <summary>The user picks item N of a list dialog (host).</summary>
-        public void PerformItem(int index)
-        {
-            ItemHandler?.Invoke(this, new DialogClickEventArgs(index));
-            Dismiss();
-        }
-
         public override string Describe() => string.Join(" | ", new[] { Title, Message }.Where(s => !string.IsNullOrEmpty(s)));
 
         public class Builder : AlertDialogBuilder<Builder, AlertDialog>
         {
             public Builder(Context context) : base(context, 0) { }
-            public Builder(Context context, int themeResId) : base(context, themeResId) { }
             protected override AlertDialog NewDialog(Context context, int theme) => new AlertDialog(context, theme);
         }
     }
@@ -279,45 +212,25 @@ namespace Android.App
     {
         readonly int _theme;
         string _title, _message;
-        bool _cancelable = true;
-        View _view;
-        string[] _items;
-        EventHandler<DialogClickEventArgs> _itemHandler;
-        EventHandler _dismiss;
         readonly Dictionary<DialogButtonType, (string, EventHandler<DialogClickEventArgs>)> _buttons = new Dictionary<DialogButtonType, (string, EventHandler<DialogClickEventArgs>)>();
 
         protected AlertDialogBuilder(Context context, int theme) { Context = context; _theme = theme; }
         public Context Context { get; }
         protected abstract TDialog NewDialog(Context context, int theme);
         TBuilder Self => (TBuilder)this;
-        string Text(int resId) => Context.GetString(resId);
 
         public TBuilder SetTitle(string title) { _title = title; return Self; }
-        public TBuilder SetTitle(int resId) { _title = Text(resId); return Self; }
         public TBuilder SetMessage(string message) { _message = message; return Self; }
-        public TBuilder SetMessage(int resId) { _message = Text(resId); return Self; }
-        public TBuilder SetIcon(int resId) => Self;
-        public TBuilder SetCancelable(bool cancelable) { _cancelable = cancelable; return Self; }
-        public TBuilder SetView(View view) { _view = view; return Self; }
-        public TBuilder SetView(int layoutResId) { _view = LayoutInflater.From(Context).Inflate(layoutResId, null); return Self; }
         public TBuilder SetPositiveButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogButtonType.Positive] = (text, handler); return Self; }
-        public TBuilder SetPositiveButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetPositiveButton(Text(resId), handler);
         public TBuilder SetNegativeButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogButtonType.Negative] = (text, handler); return Self; }
-        public TBuilder SetNegativeButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetNegativeButton(Text(resId), handler);
         public TBuilder SetNeutralButton(string text, EventHandler<DialogClickEventArgs> handler) { _buttons[DialogButtonType.Neutral] = (text, handler); return Self; }
-        public TBuilder SetNeutralButton(int resId, EventHandler<DialogClickEventArgs> handler) => SetNeutralButton(Text(resId), handler);
-        public TBuilder SetItems(string[] items, EventHandler<DialogClickEventArgs> handler) { _items = items; _itemHandler = handler; return Self; }
 
         public TDialog Create()
         {
             var d = NewDialog(Context, _theme);
             d.SetTitle(_title);
             d.SetMessage(_message);
-            d.SetCancelable(_cancelable);
-            if (_view != null) d.SetContentView(_view);
             foreach (var kv in _buttons) d.ButtonMap[kv.Key] = kv.Value;
-            d.ItemTexts = _items; d.ItemHandler = _itemHandler;
-            if (_dismiss != null) d.DismissEvent += _dismiss;
             return d;
         }
 
@@ -333,7 +246,6 @@ namespace Android.App
     {
         readonly IOnDateSetListener _listener;
 
-        public DatePickerDialog(Context context, IOnDateSetListener listener, int year, int month, int dayOfMonth) : this(context, 0, listener, year, month, dayOfMonth) { }
         public DatePickerDialog(Context context, int themeResId, IOnDateSetListener listener, int year, int month, int dayOfMonth) : base(context, themeResId)
         {
             _listener = listener;
@@ -359,7 +271,6 @@ namespace Android.App
     {
         readonly IOnTimeSetListener _listener;
 
-        public TimePickerDialog(Context context, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : this(context, 0, listener, hourOfDay, minute, is24HourView) { }
         public TimePickerDialog(Context context, int themeResId, IOnTimeSetListener listener, int hourOfDay, int minute, bool is24HourView) : base(context, themeResId)
         {
             _listener = listener;
@@ -386,10 +297,10 @@ namespace Android.App
     }
 
     // ---- notifications ----
-    public enum NotificationImportance { Unspecified = -1000, None = 0, Min = 1, Low = 2, Default = 3, High = 4, Max = 5 }
+    public enum NotificationImportance { Default = 3 }
 
     [Flags]
-    public enum PendingIntentFlags { Mutable = 0x02000000, Immutable = 0x04000000, UpdateCurrent = 0x08000000, CancelCurrent = 0x10000000, NoCreate = 0x20000000, OneShot = 0x40000000 }
+    public enum PendingIntentFlags { Immutable = 0x04000000 }
 
     public class NotificationChannel : Java.Lang.Object
     {
@@ -437,8 +348,6 @@ namespace Android.App
             lock (HostRuntime.Notifications) { HostRuntime.Notifications.RemoveAll(n => n.Id == id); HostRuntime.Notifications.Add(notification); }
             HostRuntime.WriteLog($"I/Notification: [{id}] {notification.Title}: {notification.Text}");
         }
-
-        public void Cancel(int id) { lock (HostRuntime.Notifications) HostRuntime.Notifications.RemoveAll(n => n.Id == id); }
     }
 
     public class PendingIntent : Java.Lang.Object, IParcelable
@@ -455,7 +364,6 @@ namespace Android.App
         public void Send()
         {
             if (IsActivity) HostRuntime.StartActivity(Context, new Intent(Intent), -1, null, null);
-            else Context.SendBroadcast(Intent);
         }
     }
 
@@ -471,18 +379,12 @@ namespace Android.App
         public bool NoHistory { get; set; }
         public Android.Content.PM.LaunchMode LaunchMode { get; set; }
         public Type ParentActivity { get; set; }
-        public bool Exported { get; set; }
-        public string Name { get; set; }
-        public Android.Content.PM.ScreenOrientation ScreenOrientation { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = false, Inherited = false)]
     public sealed class ServiceAttribute : Attribute
     {
         public bool Exported { get; set; }
-        public bool Enabled { get; set; }
-        public string Name { get; set; }
-        public string Label { get; set; }
     }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = false)]
@@ -499,7 +401,6 @@ namespace Android.App
         public MetaDataAttribute(string name) { Name = name; }
         public string Name { get; }
         public string Value { get; set; }
-        public string Resource { get; set; }
     }
 
 }

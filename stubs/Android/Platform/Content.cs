@@ -1,4 +1,4 @@
-// Stand-in for Android.Content (Context, Intent, dialogs' interface), Android.Content.PM,
+// Stand-in for Android.Content (Context, Intent, dialog clicks), Android.Content.PM,
 // Android.Content.Res (Resources read from the app's Resources folder), Android.Net.Uri,
 // Android.OS (Bundle, Build, Handler) and Android.Provider: state only, backed by HostRuntime.
 using System;
@@ -13,23 +13,19 @@ namespace Android.Content
     {
         public const string InputMethodService = "input_method";
         public const string NotificationService = "notification";
-        public const string LayoutInflaterService = "layout_inflater";
 
         public virtual Android.Content.Res.Resources Resources => Android.Content.Res.Resources.Instance;
         public virtual ContentResolver ContentResolver { get; } = new ContentResolver();
         public virtual string PackageName => HostRuntime.PackageName;
-        public virtual Context ApplicationContext => HostRuntime.Application;
         public virtual int ThemeResId { get; protected set; }
         public virtual void SetTheme(int resid) => ThemeResId = resid;
 
         public string GetString(int resId) => Resources.GetString(resId);
-        public string GetString(int resId, params object[] formatArgs) => Resources.GetString(resId, formatArgs);
 
         public virtual Java.Lang.Object GetSystemService(string name) => name switch
         {
             InputMethodService => Android.Views.InputMethods.InputMethodManager.Instance,
             NotificationService => NotificationManager.Instance,
-            LayoutInflaterService => Android.Views.LayoutInflater.From(this),
             _ => null,
         };
 
@@ -41,12 +37,8 @@ namespace Android.Content
             return new ComponentName(PackageName, service.ComponentType?.FullName ?? service.Action);
         }
 
-        public virtual void SendBroadcast(Intent intent) { }
-
         public Android.Content.Res.TypedArray ObtainStyledAttributes(int resid, int[] attrs)
             => new Android.Content.Res.TypedArray(ThemeResId != 0 ? ThemeResId : resid, attrs);
-        public Android.Content.Res.TypedArray ObtainStyledAttributes(int[] attrs)
-            => new Android.Content.Res.TypedArray(ThemeResId, attrs);
     }
 
     public class ContextWrapper : Context
@@ -72,15 +64,12 @@ namespace Android.Content
 
     public class ActivityNotFoundException : Java.Lang.RuntimeException
     {
-        public ActivityNotFoundException() { }
-        public ActivityNotFoundException(string message) : base(message) { }
     }
 
     [Flags]
     public enum ActivityFlags
     {
-        NoHistory = 0x40000000, SingleTop = 0x20000000, NewTask = 0x10000000, ClearTop = 0x04000000,
-        ClearTask = 0x00008000, ReorderToFront = 0x00020000, NoAnimation = 0x00010000,
+        NoHistory = 0x40000000, NewTask = 0x10000000, ClearTop = 0x04000000,
     }
 
     public enum DialogButtonType { Positive = -1, Negative = -2, Neutral = -3 }
@@ -89,12 +78,6 @@ namespace Android.Content
     {
         public DialogClickEventArgs(int which) { Which = which; }
         public int Which { get; }
-    }
-
-    public interface IDialogInterface
-    {
-        void Cancel();
-        void Dismiss();
     }
 
     public class Intent : Java.Lang.Object, IParcelable
@@ -136,7 +119,6 @@ namespace Android.Content
         Bundle Ext => _extras ??= new Bundle();
 
         public Intent SetComponent(Type type) { ComponentType = type; return this; }
-        public Intent SetAction(string action) { Action = action; return this; }
         public Intent SetData(Android.Net.Uri data) { Data = data; return this; }
         public Intent SetType(string type) { Type = type; return this; }
         public Intent SetPackage(string package) { Package = package; return this; }
@@ -144,16 +126,10 @@ namespace Android.Content
 
         public Intent PutExtra(string name, string value) { Ext.PutString(name, value); return this; }
         public Intent PutExtra(string name, int value) { Ext.PutInt(name, value); return this; }
-        public Intent PutExtra(string name, long value) { Ext.PutLong(name, value); return this; }
         public Intent PutExtra(string name, bool value) { Ext.PutBoolean(name, value); return this; }
-        public Intent PutExtra(string name, double value) { Ext.PutDouble(name, value); return this; }
-        public Intent PutExtra(string name, float value) { Ext.PutFloat(name, value); return this; }
         public Intent PutExtra(string name, string[] value) { Ext.PutStringArray(name, value); return this; }
-        public Intent PutExtra(string name, int[] value) { Ext.PutIntArray(name, value); return this; }
-        public Intent PutExtra(string name, Bundle value) { Ext.PutBundle(name, value); return this; }
         public Intent PutExtra(string name, IParcelable value) { Ext.PutParcelable(name, value); return this; }
         public Intent PutExtras(Bundle extras) { Ext.PutAll(extras); return this; }
-        public Intent PutExtras(Intent src) { if (src._extras != null) Ext.PutAll(src._extras); return this; }
         public void RemoveExtra(string name) => _extras?.Remove(name);
 
         public string GetStringExtra(string name) => _extras?.GetString(name);
@@ -184,17 +160,14 @@ namespace Android.Content
 
 namespace Android.Content.PM
 {
-    public enum LaunchMode { Multiple = 0, SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
+    public enum LaunchMode { SingleTop = 1, SingleTask = 2, SingleInstance = 3 }
     public enum Permission { Denied = -1, Granted = 0 }
-    public enum ScreenOrientation { Unspecified = -1, Landscape = 0, Portrait = 1 }
-    [Flags]
-    public enum ConfigChanges { Orientation = 0x80, ScreenSize = 0x400, UiMode = 0x200, Keyboard = 0x10, KeyboardHidden = 0x20 }
 }
 
 namespace Android.Content.Res
 {
     [Flags]
-    public enum UiMode { NightUndefined = 0, NightNo = 0x10, NightYes = 0x20, NightMask = 0x30, TypeNormal = 1, TypeMask = 0xf }
+    public enum UiMode { NightNo = 0x10, NightYes = 0x20, NightMask = 0x30, TypeNormal = 1 }
 
     public class Configuration : Java.Lang.Object
     {
@@ -206,17 +179,11 @@ namespace Android.Content.Res
     {
         internal static readonly Resources Instance = new Resources();
         public Configuration Configuration { get; } = new Configuration();
-        public Android.Util.DisplayMetrics DisplayMetrics { get; } = new Android.Util.DisplayMetrics();
 
         public string GetString(int id) => ResourceTable.GetString(id);
-        public string GetString(int id, params object[] formatArgs) => ResourceTable.Format(GetString(id), formatArgs);
         public string[] GetStringArray(int id) => ResourceTable.GetArray(id);
         public int GetColor(int id, Theme theme) => ResourceTable.GetColor(id);
-        public int GetColor(int id) => ResourceTable.GetColor(id);
-        public bool GetBoolean(int id) => ResourceTable.GetValue("Boolean", "bool", id) == "true";
-        public float GetDimension(int id) => ResourceTable.GetDimension(id);
         public Android.Graphics.Drawables.Drawable GetDrawable(int id, Theme theme) => Android.Graphics.Drawables.Drawable.FromResource(id);
-        public Android.Graphics.Drawables.Drawable GetDrawable(int id) => Android.Graphics.Drawables.Drawable.FromResource(id);
         public System.IO.Stream OpenRawResource(int id) => ResourceTable.OpenRaw(id);
         public int GetIdentifier(string name, string defType, string defPackage) => ResourceTable.Identifier(name, defType, defPackage);
 
@@ -230,9 +197,7 @@ namespace Android.Content.Res
         readonly int _style;
         readonly int[] _attrs;
         internal TypedArray(int style, int[] attrs) { _style = style; _attrs = attrs; }
-        public int Length() => _attrs.Length;
         public int GetColor(int index, int defValue) => ResourceTable.ThemeColor(_style, _attrs[index]) ?? defValue;
-        public string GetString(int index) => ResourceTable.ThemeValue(_style, _attrs[index]);
         public void Recycle() { }
     }
 }
@@ -244,20 +209,6 @@ namespace Android.Net
         readonly string _text;
         Uri(string text) { _text = text; }
         public static Uri Parse(string uriString) => new Uri(uriString);
-        System.Uri Sys => System.Uri.TryCreate(_text, UriKind.Absolute, out var u) ? u : null;
-        public string Host => Sys?.Host;
-        public string Path => Sys?.AbsolutePath;
-        public string GetQueryParameter(string key)
-        {
-            var q = Sys?.Query?.TrimStart('?');
-            if (string.IsNullOrEmpty(q)) return null;
-            foreach (var pair in q.Split('&'))
-            {
-                var kv = pair.Split('=', 2);
-                if (System.Uri.UnescapeDataString(kv[0]) == key) return kv.Length > 1 ? System.Uri.UnescapeDataString(kv[1].Replace('+', ' ')) : "";
-            }
-            return null;
-        }
         public override string ToString() => _text;
     }
 }
@@ -277,77 +228,49 @@ namespace Android.OS
         public Bundle(Bundle other) { if (other != null) foreach (var kv in other._map) _map[kv.Key] = kv.Value; }
 
         public bool IsEmpty => _map.Count == 0;
-        public int Size() => _map.Count;
         public ICollection<string> KeySet() => _map.Keys.ToList();
-        public bool ContainsKey(string key) => _map.ContainsKey(key);
         public void Remove(string key) => _map.Remove(key);
-        public void Clear() => _map.Clear();
         public void PutAll(Bundle bundle) { if (bundle != null) foreach (var kv in bundle._map) _map[kv.Key] = kv.Value; }
-        /// <summary>The raw .NET value under key (host use).</summary>
-        public object GetValue(string key) => _map.TryGetValue(key, out var v) ? v : null;
 
         public void PutString(string key, string value) => _map[key] = value;
         public void PutInt(string key, int value) => _map[key] = value;
-        public void PutLong(string key, long value) => _map[key] = value;
         public void PutBoolean(string key, bool value) => _map[key] = value;
-        public void PutDouble(string key, double value) => _map[key] = value;
-        public void PutFloat(string key, float value) => _map[key] = value;
         public void PutStringArray(string key, string[] value) => _map[key] = value;
-        public void PutIntArray(string key, int[] value) => _map[key] = value;
-        public void PutBundle(string key, Bundle value) => _map[key] = value;
         public void PutParcelable(string key, IParcelable value) => _map[key] = value;
 
         T Get<T>(string key, T def) => _map.TryGetValue(key, out var v) && v is T t ? t : def;
         public string GetString(string key) => Get<string>(key, null);
-        public string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public int GetInt(string key) => Get(key, 0);
         public int GetInt(string key, int defaultValue) => Get(key, defaultValue);
-        public long GetLong(string key) => Get(key, 0L);
-        public long GetLong(string key, long defaultValue) => Get(key, defaultValue);
-        public bool GetBoolean(string key) => Get(key, false);
         public bool GetBoolean(string key, bool defaultValue) => Get(key, defaultValue);
-        public double GetDouble(string key) => Get(key, 0d);
-        public double GetDouble(string key, double defaultValue) => Get(key, defaultValue);
-        public float GetFloat(string key) => Get(key, 0f);
-        public float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
         public string[] GetStringArray(string key) => Get<string[]>(key, null);
-        public int[] GetIntArray(string key) => Get<int[]>(key, null);
-        public Bundle GetBundle(string key) => Get<Bundle>(key, null);
 
         public override string ToString() => "{" + string.Join(", ", _map.Select(kv => kv.Key + "=" + (kv.Value is Array a ? "[" + string.Join(",", a.Cast<object>()) + "]" : kv.Value))) + "}";
     }
 
     public enum BuildVersionCodes
     {
-        Kitkat = 19, Lollipop = 21, LollipopMr1 = 22, M = 23, N = 24, NMr1 = 25, O = 26, OMr1 = 27, P = 28, Q = 29, R = 30, S = 31, SV2 = 32, Tiramisu = 33, UpsideDownCake = 34,
+        M = 23, N = 24, O = 26, UpsideDownCake = 34,
     }
 
     public static class Build
     {
         public static string Serial => "unknown";
-        public static string Model => "Stand-in";
         public static class VERSION
         {
             public static BuildVersionCodes SdkInt => BuildVersionCodes.UpsideDownCake;
         }
     }
 
+    /// <summary>Nothing of it is called; it holds the name the app's using alias gives.</summary>
     public static class Environment
     {
-        public const string MediaMounted = "mounted";
-    }
-
-    public class Looper : Java.Lang.Object
-    {
-        public static Looper MainLooper { get; } = new Looper();
     }
 
     /// <summary>Posts work to the main thread's queue.</summary>
     public class Handler : Java.Lang.Object
     {
         public Handler() { }
-        public Handler(Looper looper) { }
-        public bool Post(Action action) { HostRuntime.Post(action); return true; }
         public bool PostDelayed(Action action, long delayMillis) { HostRuntime.PostDelayed(action, delayMillis); return true; }
     }
 }

@@ -1,7 +1,7 @@
 // Stand-in for Google Play services as the app calls them: availability (always available),
 // the API client, fused location (the host's location from env ANDROID_LOCATION="lat,lng", else
 // no fix), tasks, and Maps. The map draws nothing: GoogleMap keeps its markers, polygons,
-// polylines, circles and camera; a nominal 1080x1920 viewport gives the projection and the
+// polylines and camera; a nominal 1080x1920 viewport gives the projection and the
 // visible region; OnMapReady comes after GetMapAsync; the host taps markers through ClickMarker.
 using System;
 using System.Collections.Generic;
@@ -55,10 +55,8 @@ namespace Android.Gms.Common.Apis
 
 namespace Android.Gms.Tasks
 {
-    /// <summary>OnComplete has a default body: a listener that is never registered need not write it.</summary>
-    public interface IOnCompleteListener : Android.Runtime.IJavaObject { void OnComplete(Task task) { } }
-    public interface IOnSuccessListener : Android.Runtime.IJavaObject { void OnSuccess(Java.Lang.Object result); }
-    public interface IOnFailureListener : Android.Runtime.IJavaObject { void OnFailure(Exception e); }
+    /// <summary>Nothing registers a listener, so it has no members to write.</summary>
+    public interface IOnCompleteListener : Android.Runtime.IJavaObject { }
 
     /// <summary>A finished Play services task (its result is known when it is made).</summary>
     public class Task : Java.Lang.Object
@@ -67,9 +65,6 @@ namespace Android.Gms.Tasks
         public bool IsSuccessful => Error == null;
         public Java.Lang.Object Result { get; }
         public Exception Error { get; }
-
-        public Task AddOnCompleteListener(IOnCompleteListener listener) { HostRuntime.Post(() => listener.OnComplete(this)); return this; }
-        public Task AddOnCompleteListener(Android.App.Activity activity, IOnCompleteListener listener) => AddOnCompleteListener(listener);
     }
 }
 
@@ -79,8 +74,6 @@ namespace Android.Gms.Extensions
     {
         public static System.Threading.Tasks.Task<TResult> AsAsync<TResult>(this Android.Gms.Tasks.Task task) where TResult : class, Android.Runtime.IJavaObject
             => task.IsSuccessful ? System.Threading.Tasks.Task.FromResult(task.Result as TResult) : System.Threading.Tasks.Task.FromException<TResult>(task.Error);
-        public static System.Threading.Tasks.Task AsAsync(this Android.Gms.Tasks.Task task)
-            => task.IsSuccessful ? System.Threading.Tasks.Task.CompletedTask : System.Threading.Tasks.Task.FromException(task.Error);
     }
 }
 
@@ -89,7 +82,6 @@ namespace Android.Gms.Location
     public interface IFusedLocationProviderClient : Android.Runtime.IJavaObject
     {
         System.Threading.Tasks.Task<Android.Locations.Location> GetLastLocationAsync();
-        Android.Gms.Tasks.Task LastLocation { get; }
     }
 
     public class FusedLocationProviderClient : Java.Lang.Object, IFusedLocationProviderClient
@@ -104,14 +96,12 @@ namespace Android.Gms.Location
         }
 
         public System.Threading.Tasks.Task<Android.Locations.Location> GetLastLocationAsync() => System.Threading.Tasks.Task.FromResult(Fix());
-        public Android.Gms.Tasks.Task LastLocation => new Android.Gms.Tasks.Task(Fix(), null);
     }
 
     public static class LocationServices
     {
         public static Android.Gms.Common.Apis.Api API { get; } = new Android.Gms.Common.Apis.Api("LocationServices.API");
         public static IFusedLocationProviderClient GetFusedLocationProviderClient(Context context) => new FusedLocationProviderClient();
-        public static IFusedLocationProviderClient GetFusedLocationProviderClient(Android.App.Activity activity) => new FusedLocationProviderClient();
     }
 }
 
@@ -120,7 +110,6 @@ namespace Android.Gms.Location.Places
     public static class PlacesClass
     {
         public static Android.Gms.Common.Apis.Api GEO_DATA_API { get; } = new Android.Gms.Common.Apis.Api("Places.GEO_DATA_API");
-        public static Android.Gms.Common.Apis.Api PLACE_DETECTION_API { get; } = new Android.Gms.Common.Apis.Api("Places.PLACE_DETECTION_API");
     }
 }
 
@@ -131,7 +120,6 @@ namespace Android.Gms.Maps
 
     public class MapsInitializer : Java.Lang.Object
     {
-        public static int Initialize(Context context) => 0;
         public static int Initialize(Context context, Renderer preferredRenderer, IOnMapsSdkInitializedCallback callback)
         {
             if (callback != null) HostRuntime.Post(() => callback.OnMapsSdkInitialized(Renderer.Latest));
@@ -160,11 +148,6 @@ namespace Android.Gms.Maps
     {
         public bool MapToolbarEnabled { get; set; } = true;
         public bool MyLocationButtonEnabled { get; set; } = true;
-        public bool CompassEnabled { get; set; } = true;
-        public bool RotateGesturesEnabled { get; set; } = true;
-        public bool ScrollGesturesEnabled { get; set; } = true;
-        public bool TiltGesturesEnabled { get; set; } = true;
-        public bool ZoomGesturesEnabled { get; set; } = true;
     }
 
     public class CameraUpdate : Java.Lang.Object
@@ -178,7 +161,6 @@ namespace Android.Gms.Maps
         public static CameraUpdate NewCameraPosition(CameraPosition cameraPosition) => new CameraUpdate(_ => cameraPosition);
         public static CameraUpdate NewLatLng(LatLng latLng) => new CameraUpdate(c => new CameraPosition(latLng, c.Zoom, c.Tilt, c.Bearing));
         public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int padding) => new CameraUpdate(c => Projection.Fit(bounds, padding, c));
-        public static CameraUpdate NewLatLngBounds(LatLngBounds bounds, int width, int height, int padding) => NewLatLngBounds(bounds, padding);
     }
 
     /// <summary>Web Mercator over a nominal 1080x1920 pixel viewport (density 2.625).</summary>
@@ -265,15 +247,10 @@ namespace Android.Gms.Maps
         public bool MyLocationEnabled { get; set; }
         public MapStyleOptions Style { get; private set; }
         public Projection Projection => new Projection(CameraPosition);
-        public IReadOnlyList<Marker> Markers => _markers.Where(m => !m.Removed).ToList();
-        public IReadOnlyList<Polygon> Polygons => _polygons.Where(p => !p.Removed).ToList();
-        public IReadOnlyList<Polyline> Polylines => _polylines.Where(p => !p.Removed).ToList();
+        public IReadOnlyList<Marker> Markers => _markers.ToList();
+        public IReadOnlyList<Polygon> Polygons => _polygons.ToList();
 
         public event EventHandler<CameraChangeEventArgs> CameraChange;
-        public event EventHandler CameraIdle;
-        public event EventHandler<MarkerClickEventArgs> MarkerClick;
-        public event EventHandler<MapClickEventArgs> MapClick;
-        public event EventHandler<InfoWindowClickEventArgs> InfoWindowClick;
 
         public Marker AddMarker(MarkerOptions options) { var m = new Marker(options); _markers.Add(m); return m; }
         public Polygon AddPolygon(PolygonOptions options) { var p = new Polygon(options); _polygons.Add(p); return p; }
@@ -282,11 +259,9 @@ namespace Android.Gms.Maps
         public bool SetMapStyle(MapStyleOptions style) { Style = style; return true; }
         public void SetOnMarkerClickListener(IOnMarkerClickListener listener) => _markerListener = listener;
         public void SetOnMapClickListener(IOnMapClickListener listener) => _mapListener = listener;
-        public void SetPadding(int left, int top, int right, int bottom) { }
 
         public void MoveCamera(CameraUpdate update) => SetCamera(update.Apply(CameraPosition));
         public void AnimateCamera(CameraUpdate update) => SetCamera(update.Apply(CameraPosition));
-        public void AnimateCamera(CameraUpdate update, int durationMs, ICancelableCallback callback) { SetCamera(update.Apply(CameraPosition)); if (callback != null) HostRuntime.Post(callback.OnFinish); }
 
         /// <summary>The camera moves (by the app, or by the user through the host): the change is reported after the current work.</summary>
         public void SetCamera(CameraPosition position)
@@ -295,7 +270,6 @@ namespace Android.Gms.Maps
             HostRuntime.Post(() =>
             {
                 CameraChange?.Invoke(this, new CameraChangeEventArgs(CameraPosition));
-                CameraIdle?.Invoke(this, EventArgs.Empty);
             });
         }
 
@@ -303,7 +277,6 @@ namespace Android.Gms.Maps
         public bool ClickMarker(Marker marker)
         {
             bool handled = _markerListener?.OnMarkerClick(marker) ?? false;
-            if (MarkerClick != null) { var e = new MarkerClickEventArgs(true, marker); MarkerClick(this, e); handled |= e.Handled; }
             if (!handled) { marker.ShowInfoWindow(); AnimateCamera(CameraUpdateFactory.NewLatLng(marker.Position)); }
             return handled;
         }
@@ -312,34 +285,20 @@ namespace Android.Gms.Maps
         public void ClickMap(LatLng point)
         {
             _mapListener?.OnMapClick(point);
-            MapClick?.Invoke(this, new MapClickEventArgs(point));
         }
-
-        public void ClickInfoWindow(Marker marker) => InfoWindowClick?.Invoke(this, new InfoWindowClickEventArgs(marker));
 
         public interface IOnMarkerClickListener : Android.Runtime.IJavaObject { bool OnMarkerClick(Marker marker); }
         public interface IOnMapClickListener : Android.Runtime.IJavaObject { void OnMapClick(LatLng point); }
-        public interface IOnCameraIdleListener : Android.Runtime.IJavaObject { void OnCameraIdle(); }
-        public interface ICancelableCallback : Android.Runtime.IJavaObject { void OnCancel(); void OnFinish(); }
 
         public class CameraChangeEventArgs : EventArgs { public CameraChangeEventArgs(CameraPosition position) { Position = position; } public CameraPosition Position { get; } }
-        public class MarkerClickEventArgs : EventArgs { public MarkerClickEventArgs(bool handled, Marker marker) { Handled = handled; Marker = marker; } public bool Handled { get; set; } public Marker Marker { get; } }
-        public class MapClickEventArgs : EventArgs { public MapClickEventArgs(LatLng point) { Point = point; } public LatLng Point { get; } }
-        public class InfoWindowClickEventArgs : EventArgs { public InfoWindowClickEventArgs(Marker marker) { Marker = marker; } public Marker Marker { get; } }
     }
 
     /// <summary>The view a map fragment shows; the host finds the map through it.</summary>
     public class MapView : FrameLayout
     {
-        public MapView(Context context) : base(context) { }
-        public MapView(Context context, Android.Util.IAttributeSet attrs) : base(context, attrs) { }
         public MapView(Context context, GoogleMapOptions options) : base(context) { Map = new GoogleMap(options); }
         public GoogleMap Map { get; internal set; }
         public void GetMapAsync(IOnMapReadyCallback callback) { Map ??= new GoogleMap(null); HostRuntime.Post(() => callback.OnMapReady(Map)); }
-        public void OnCreate(Bundle savedInstanceState) { }
-        public void OnResume() { }
-        public void OnPause() { }
-        public void OnDestroy() { }
         public override string Describe() => Map == null ? "map" : $"map at {Map.CameraPosition.Target} zoom {Map.CameraPosition.Zoom:0.#}, {Map.Markers.Count} markers, {Map.Polygons.Count} polygons";
     }
 
@@ -347,11 +306,8 @@ namespace Android.Gms.Maps
     {
         GoogleMapOptions _options;
         MapView _view;
-        public static SupportMapFragment NewInstance() => new SupportMapFragment();
         public static SupportMapFragment NewInstance(GoogleMapOptions options) => new SupportMapFragment { _options = options };
 
-        /// <summary>The fragment's map (host).</summary>
-        public GoogleMap Map => MapViewOf.Map;
         MapView MapViewOf => _view ??= new MapView(Context ?? HostRuntime.Application, _options);
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState) => MapViewOf;
@@ -414,17 +370,14 @@ namespace Android.Gms.Maps.Model
         public float Tilt { get; }
         public float Bearing { get; }
         public static Builder InvokeBuilder() => new Builder();
-        public static Builder InvokeBuilder(CameraPosition camera) => new Builder().Target(camera.Target).Zoom(camera.Zoom).Tilt(camera.Tilt).Bearing(camera.Bearing);
 
         public class Builder : Java.Lang.Object
         {
             LatLng _target = new LatLng(0, 0);
-            float _zoom, _tilt, _bearing;
+            float _zoom;
             public Builder Target(LatLng target) { _target = target; return this; }
             public Builder Zoom(float zoom) { _zoom = zoom; return this; }
-            public Builder Tilt(float tilt) { _tilt = tilt; return this; }
-            public Builder Bearing(float bearing) { _bearing = bearing; return this; }
-            public CameraPosition Build() => new CameraPosition(_target, _zoom, _tilt, _bearing);
+            public CameraPosition Build() => new CameraPosition(_target, _zoom, 0, 0);
         }
     }
 
@@ -438,8 +391,6 @@ namespace Android.Gms.Maps.Model
     public static class BitmapDescriptorFactory
     {
         public static BitmapDescriptor FromResource(int resourceId) => new BitmapDescriptor(Android.ResourceTable.NameOfAny(resourceId) ?? "#" + resourceId);
-        public static BitmapDescriptor DefaultMarker() => new BitmapDescriptor("default");
-        public static BitmapDescriptor DefaultMarker(float hue) => new BitmapDescriptor("default hue " + hue);
     }
 
     public class MapStyleOptions : Java.Lang.Object
@@ -456,7 +407,6 @@ namespace Android.Gms.Maps.Model
     public class MarkerOptions : Java.Lang.Object
     {
         public LatLng Position { get; private set; }
-        public string Title { get; private set; }
         public string Snippet { get; private set; }
         public BitmapDescriptor Icon { get; private set; }
         public float AnchorU { get; private set; } = 0.5f;
@@ -464,7 +414,6 @@ namespace Android.Gms.Maps.Model
         public float ZIndex { get; private set; }
         public bool Visible { get; private set; } = true;
         public MarkerOptions SetPosition(LatLng position) { Position = position; return this; }
-        public MarkerOptions SetTitle(string title) { Title = title; return this; }
         public MarkerOptions SetIcon(BitmapDescriptor icon) { Icon = icon; return this; }
         public MarkerOptions Anchor(float u, float v) { AnchorU = u; AnchorV = v; return this; }
     }
@@ -472,11 +421,10 @@ namespace Android.Gms.Maps.Model
     public class Marker : Java.Lang.Object
     {
         static int _next;
-        internal bool Removed;
         internal Marker(MarkerOptions o)
         {
             Id = "m" + System.Threading.Interlocked.Increment(ref _next);
-            Position = o.Position; Title = o.Title; Snippet = o.Snippet; Icon = o.Icon; ZIndex = o.ZIndex; Visible = o.Visible;
+            Position = o.Position; Snippet = o.Snippet; Icon = o.Icon; ZIndex = o.ZIndex; Visible = o.Visible;
         }
         public string Id { get; }
         public LatLng Position { get; set; }
@@ -490,7 +438,6 @@ namespace Android.Gms.Maps.Model
         public void SetIcon(BitmapDescriptor icon) => Icon = icon;
         public void SetAnchor(float u, float v) { }
         public void ShowInfoWindow() => IsInfoWindowShown = true;
-        public void Remove() => Removed = true;
         public override string ToString() => $"{Id} {Title} {Position} {Icon}";
     }
 
@@ -501,24 +448,18 @@ namespace Android.Gms.Maps.Model
         public int StrokeColor { get; private set; }
         public float StrokeWidth { get; private set; }
         public PolygonOptions Add(LatLng point) { PointList.Add(point); return this; }
-        public PolygonOptions Add(params LatLng[] points) { PointList.AddRange(points); return this; }
-        public PolygonOptions AddAll(IEnumerable<LatLng> points) { PointList.AddRange(points); return this; }
         public PolygonOptions InvokeFillColor(int color) { FillColor = color; return this; }
         public PolygonOptions InvokeStrokeColor(int color) { StrokeColor = color; return this; }
         public PolygonOptions InvokeStrokeWidth(float width) { StrokeWidth = width; return this; }
-        public PolygonOptions Clickable(bool clickable) => this;
     }
 
     public class Polygon : Java.Lang.Object
     {
-        internal bool Removed;
         internal Polygon(PolygonOptions o) { Points = o.PointList.ToList(); FillColor = o.FillColor; StrokeColor = o.StrokeColor; StrokeWidth = o.StrokeWidth; }
         public IList<LatLng> Points { get; set; }
         public int FillColor { get; set; }
         public int StrokeColor { get; set; }
         public float StrokeWidth { get; set; }
-        public Java.Lang.Object Tag { get; set; }
-        public void Remove() => Removed = true;
     }
 
     public class PolylineOptions : Java.Lang.Object
@@ -527,19 +468,16 @@ namespace Android.Gms.Maps.Model
         public int Color { get; private set; }
         public float Width { get; private set; }
         public PolylineOptions Add(LatLng point) { PointList.Add(point); return this; }
-        public PolylineOptions Add(params LatLng[] points) { PointList.AddRange(points); return this; }
         public PolylineOptions InvokeColor(int color) { Color = color; return this; }
         public PolylineOptions InvokeWidth(float width) { Width = width; return this; }
     }
 
     public class Polyline : Java.Lang.Object
     {
-        internal bool Removed;
         internal Polyline(PolylineOptions o) { Points = o.PointList.ToList(); Color = o.Color; Width = o.Width; }
         public IList<LatLng> Points { get; set; }
         public int Color { get; set; }
         public float Width { get; set; }
-        public void Remove() => Removed = true;
     }
 
 }

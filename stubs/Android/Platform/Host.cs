@@ -59,8 +59,6 @@ namespace Android.App
         public static List<Intent> StartedServices { get; } = new List<Intent>();
         /// <summary>Exceptions thrown by work on the main thread (on a device the app would crash).</summary>
         public static List<Exception> Errors { get; } = new List<Exception>();
-        /// <summary>Raised (on the main thread) when the current screen changes.</summary>
-        public static event Action ScreenChanged;
 
         public static IReadOnlyList<Activity> BackStack { get { lock (_stack) return _stack.ToList(); } }
         public static Activity CurrentActivity { get { lock (_stack) return _stack.LastOrDefault(); } }
@@ -197,7 +195,6 @@ namespace Android.App
                 if (existing != top) existing.PerformRestart();
                 existing.PerformNewIntent(intent);
                 existing.PerformResume();
-                ScreenChanged?.Invoke();
                 return;
             }
             var activity = (Activity)Activator.CreateInstance(type);
@@ -217,7 +214,6 @@ namespace Android.App
                 top.PerformStop();
                 if (top.NoHistory) { top.FinishingFlag = true; Remove(top); top.PerformDestroy(); }
             }
-            ScreenChanged?.Invoke();
         }
 
         static void Remove(Activity a) { lock (_stack) _stack.Remove(a); }
@@ -248,7 +244,6 @@ namespace Android.App
                 else Exited = true;
             }
             if (activity.State != Activity.LifeState.Destroyed) { activity.PerformStop(); activity.PerformDestroy(); }
-            if (wasTop) ScreenChanged?.Invoke();
         }
 
         internal static void Recreate(Activity activity) => Post(() =>
@@ -266,7 +261,6 @@ namespace Android.App
             fresh.PerformCreate(new Bundle());
             fresh.PerformStart();
             if (top) fresh.PerformResume(); else fresh.PerformStop();
-            ScreenChanged?.Invoke();
         });
 
         /// <summary>The user pressed back: the current activity's OnBackPressed (posted; run the queue after).</summary>
@@ -281,25 +275,6 @@ namespace Android.App
         });
 
         // ---- helpers for a host ----
-        /// <summary>The user taps a shown, enabled view: touch down and up reach it (an edit text gets focus and the keyboard).</summary>
-        public static bool Tap(View view)
-        {
-            if (view == null || !view.IsShown || !view.Enabled) return false;
-            if (view is Android.Widget.EditText) { view.RequestFocus(); Android.Views.InputMethods.InputMethodManager.Instance.Request(true); }
-            float x = view.Width / 2f, y = view.Height / 2f;
-            view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Down, x, y));
-            return view.DispatchTouchEvent(new MotionEvent(MotionEventActions.Up, x, y));
-        }
-
-        /// <summary>The user types text into an edit text (replacing what it held).</summary>
-        public static bool Type(Android.Widget.TextView view, string text)
-        {
-            if (view == null || !view.IsShown || !view.Enabled) return false;
-            Tap(view);
-            view.Text = text;
-            return true;
-        }
-
         /// <summary>The name of a view id (Resource.Id constant name), or null.</summary>
         public static string IdName(int id) => ResourceTable.NameOf("Id", id);
         public static int IdOf(string name) => ResourceTable.ValueOf("Id", name, false);

@@ -89,7 +89,6 @@ namespace Firebase.Messaging
         {
             var service = Create();
             if (service == null) return false;
-            service.OnCreate();
             service.OnMessageReceived(message);
             return true;
         }
@@ -99,7 +98,6 @@ namespace Firebase.Messaging
         {
             var service = Create();
             if (service == null) return false;
-            service.OnCreate();
             service.OnNewToken(token);
             return true;
         }
@@ -116,7 +114,6 @@ namespace Bumptech.Glide.Request
     public interface IFutureTarget : Bumptech.Glide.Request.Target.ITarget
     {
         Java.Lang.Object Get();
-        bool Cancel(bool mayInterruptIfRunning);
     }
 
     public class RequestOptions : Java.Lang.Object
@@ -127,10 +124,8 @@ namespace Bumptech.Glide.Request
         public int ErrorId { get; private set; }
         public RequestOptions CenterCrop() { IsCenterCrop = true; return this; }
         public RequestOptions CircleCrop() { IsCircleCrop = true; return this; }
-        public RequestOptions FitCenter() => this;
         public RequestOptions Placeholder(int resourceId) { PlaceholderId = resourceId; return this; }
         public RequestOptions Error(int resourceId) { ErrorId = resourceId; return this; }
-        public RequestOptions Override(int width, int height) => this;
     }
 }
 
@@ -143,8 +138,6 @@ namespace Bumptech.Glide
     {
         public static RequestManager With(Context context) => new RequestManager(context);
         public static RequestManager With(Android.App.Activity activity) => new RequestManager(activity);
-        public static RequestManager With(View view) => new RequestManager(view.Context);
-        public static RequestManager With(AndroidX.Fragment.App.Fragment fragment) => new RequestManager(fragment.Context);
     }
 
     public class RequestManager : Java.Lang.Object
@@ -176,10 +169,6 @@ namespace Bumptech.Glide
         public RequestBuilder Load(string url) { _url = url; _resource = 0; return this; }
         public RequestBuilder Load(int resourceId) { _resource = resourceId; _url = null; return this; }
         public RequestBuilder Apply(RequestOptions options) { _options = options ?? _options; return this; }
-        public RequestBuilder Placeholder(int resourceId) { _options.Placeholder(resourceId); return this; }
-        public RequestBuilder Error(int resourceId) { _options.Error(resourceId); return this; }
-        public RequestBuilder CenterCrop() { _options.CenterCrop(); return this; }
-        public RequestBuilder CircleCrop() { _options.CircleCrop(); return this; }
 
         public ViewTarget Into(ImageView view)
         {
@@ -194,14 +183,12 @@ namespace Bumptech.Glide
         public void Into(Bitmap bitmap) { if (bitmap != null) bitmap.Source = _url ?? Android.ResourceTable.NameOfAny(_resource); }
 
         public IFutureTarget Submit() => new Future(_url, _resource);
-        public IFutureTarget Submit(int width, int height) => new Future(_url, _resource);
 
         sealed class Future : Java.Lang.Object, IFutureTarget
         {
             readonly string _source;
             public Future(string url, int resource) { _source = url ?? Android.ResourceTable.NameOfAny(resource); }
             public Java.Lang.Object Get() => new Bitmap(1, 1, _source);
-            public bool Cancel(bool mayInterruptIfRunning) => false;
         }
     }
 }
@@ -214,13 +201,10 @@ namespace Google.Android.Material.Navigation
         global::Android.Views.Menu _menu = new global::Android.Views.Menu();
         readonly List<View> _headers = new List<View>();
 
-        public NavigationView(Context context) : base(context) { }
         public NavigationView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public IMenu Menu => _menu;
-        public int HeaderCount => _headers.Count;
         public event EventHandler<NavigationItemSelectedEventArgs> NavigationItemSelected;
-        IOnNavigationItemSelectedListener _listener;
 
         public View GetHeaderView(int index) => index >= 0 && index < _headers.Count ? _headers[index] : null;
         public View InflateHeaderView(int res)
@@ -230,14 +214,13 @@ namespace Google.Android.Material.Navigation
             AddView(header, _headers.Count - 1);
             return header;
         }
-        public void InflateMenu(int resId) => _menu = global::Android.Views.Menu.Load(resId);
 
         /// <summary>The user picks a menu item (host).</summary>
         public bool PerformItem(int itemId)
         {
             var item = _menu.FindItem(itemId);
             if (item == null || !item.IsVisible || !item.IsEnabled) return false;
-            bool handled = _listener?.OnNavigationItemSelected(item) ?? false;
+            bool handled = false;
             if (NavigationItemSelected != null) { var e = new NavigationItemSelectedEventArgs(true, item); NavigationItemSelected(this, e); handled |= e.Handled; }
             return handled;
         }
@@ -259,8 +242,6 @@ namespace Google.Android.Material.Navigation
             public bool Handled { get; set; }
             public IMenuItem MenuItem { get; }
         }
-
-        public interface IOnNavigationItemSelectedListener : global::Android.Runtime.IJavaObject { bool OnNavigationItemSelected(IMenuItem menuItem); }
     }
 }
 
@@ -282,14 +263,10 @@ namespace Google.Android.Material.Snackbar
         public View View { get; }
         public bool IsShown { get; private set; }
 
-        public static Snackbar Make(View view, string text, int duration) => new Snackbar(view, text, duration);
         public static Snackbar Make(View view, int resId, int duration) => new Snackbar(view, (view?.Context ?? HostRuntime.Application).GetString(resId), duration);
-        public static Snackbar Make(View view, Java.Lang.ICharSequence text, int duration) => new Snackbar(view, text?.ToString(), duration);
 
         public Snackbar SetAction(string text, Action<View> action) { ActionText = text; _action = action; return this; }
         public Snackbar SetAction(int resId, Action<View> action) => SetAction((Anchor?.Context ?? HostRuntime.Application).GetString(resId), action);
-        public Snackbar SetDuration(int duration) { Duration = duration; return this; }
-        public Snackbar SetText(string text) { Text = text; return this; }
 
         public void Show()
         {
@@ -322,12 +299,10 @@ namespace Google.Android.Material.TextField
     public class TextInputLayout : LinearLayout
     {
         FrameLayout _frame;
-        public TextInputLayout(Context context) : base(context) { }
         public TextInputLayout(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public string Error { get; set; }
         public string Hint { get; set; }
-        public EditText EditText => _frame?.Children.OfType<EditText>().FirstOrDefault();
 
         public override void AddView(View child, int index)
         {
@@ -352,7 +327,6 @@ namespace Google.Android.Material.TextField
 
     public class TextInputEditText : EditText
     {
-        public TextInputEditText(Context context) : base(context) { }
         public TextInputEditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 }
@@ -362,8 +336,6 @@ namespace Google.Android.Material.FloatingActionButton
     public class FloatingActionButton : ImageButton
     {
         public FloatingActionButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public void Show() => Visibility = ViewStates.Visible;
-        public void Hide() => Visibility = ViewStates.Gone;
     }
 }
 
@@ -426,8 +398,6 @@ namespace ImageViews.Photo
     public class PhotoView : ImageView
     {
         public PhotoView(Context context) : base(context) { }
-        public PhotoView(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public float Scale { get; set; } = 1;
     }
 }
 
@@ -448,7 +418,7 @@ namespace Microsoft.Maui.ApplicationModel
         public AppAction AppAction { get; }
     }
 
-    /// <summary>Home-screen shortcuts: the app's list is kept; launching through one (AppActions.CreateIntent) raises OnAppAction via Platform.</summary>
+    /// <summary>Home-screen shortcuts: the app's list is kept; launching through one (an IntentAction intent with ExtraAppActionId) raises OnAppAction via Platform.</summary>
     public static class AppActions
     {
         public const string IntentAction = "ACTION_XE_APP_ACTION";
@@ -458,14 +428,6 @@ namespace Microsoft.Maui.ApplicationModel
         public static event EventHandler<AppActionEventArgs> OnAppAction;
         public static Task SetAsync(params AppAction[] actions) => SetAsync((IEnumerable<AppAction>)actions);
         public static Task SetAsync(IEnumerable<AppAction> actions) { _actions = actions.ToList(); return Task.CompletedTask; }
-
-        /// <summary>The launcher intent of a shortcut (host): start the app's launcher activity with it.</summary>
-        public static Intent CreateIntent(string id)
-        {
-            var intent = new Intent(IntentAction);
-            intent.PutExtra(ExtraAppActionId, id);
-            return intent;
-        }
 
         internal static void Handle(Intent intent)
         {
@@ -480,24 +442,12 @@ namespace Microsoft.Maui.ApplicationModel
 
     public static class MainThread
     {
-        public static bool IsMainThread => HostRuntime.IsMainThread;
         public static void BeginInvokeOnMainThread(Action action) => HostRuntime.RunOnMain(action);
-        public static Task InvokeOnMainThreadAsync(Action action)
-        {
-            var tcs = new TaskCompletionSource<bool>();
-            HostRuntime.RunOnMain(() => { try { action(); tcs.SetResult(true); } catch (Exception e) { tcs.SetException(e); } });
-            return tcs.Task;
-        }
     }
 
     public static class Platform
     {
-        public static Android.App.Activity CurrentActivity => HostRuntime.CurrentActivity;
-        public static Context AppContext => HostRuntime.Application;
-        public static void Init(Android.App.Application application) { }
-        public static void Init(Android.App.Activity activity, Bundle bundle) { }
         public static void OnResume(Android.App.Activity activity = null) => AppActions.Handle(activity?.Intent);
         public static void OnNewIntent(Intent intent) => AppActions.Handle(intent);
-        public static void OnRequestPermissionsResult(int requestCode, string[] permissions, Android.Content.PM.Permission[] grantResults) { }
     }
 }

@@ -35,17 +35,6 @@ namespace Android
             public const int Content = 0x01020002;
             public const int Home = 0x0102002c;
             public const int Text1 = 0x01020014;
-            public const int Message = 0x0102000b;
-        }
-        public sealed class String
-        {
-            public const int Ok = 0x0104000a;
-            public const int Cancel = 0x01040000;
-            public const int Yes = 0x01040013;
-            public const int No = 0x01040009;
-        }
-        public sealed class Attribute
-        {
         }
     }
 
@@ -191,9 +180,8 @@ namespace Android
 
         public static string GetString(int id)
         {
-            var name = NameOf("String", id) ?? NameOf("android:String", id);
+            var name = NameOf("String", id);
             if (name == null) throw new Android.Content.Res.Resources.NotFoundException("String resource ID #0x" + id.ToString("x"));
-            if (_androidStrings.TryGetValue(name, out var a)) return a;
             return StringByName(name);
         }
 
@@ -202,13 +190,6 @@ namespace Android
             var el = Element("String", name);
             if (el == null) { Warn("string '" + name + "' is not in values/"); return name; }
             return ResolveText(Unescape(el.Value));
-        }
-
-        public static string GetValue(string kind, string tag, int id)
-        {
-            var name = NameOf(kind, id);
-            var el = Element(kind, name);
-            return el == null ? null : ResolveText(el.Value.Trim());
         }
 
         /// <summary>Text as written in XML: "@string/x" is looked up, other text unescaped.</summary>
@@ -231,27 +212,6 @@ namespace Android
             s = s.Trim();
             if (s.Length >= 2 && s[0] == '"' && s[^1] == '"') s = s.Substring(1, s.Length - 2);
             return s.Replace("\\'", "'").Replace("\\\"", "\"").Replace("\\n", "\n").Replace("\\t", "\t").Replace("\\@", "@").Replace("\\?", "?");
-        }
-
-        /// <summary>Java format (%s, %d, %1$s, %.2f) applied to the args.</summary>
-        public static string Format(string format, object[] args)
-        {
-            if (format == null || args == null || args.Length == 0) return format;
-            int next = 0;
-            return Regex.Replace(format, @"%(?:(\d+)\$)?([-#+ 0,(]*)?(\d+)?(?:\.(\d+))?([sdfxXc%])", m =>
-            {
-                if (m.Groups[5].Value == "%") return "%";
-                int index = m.Groups[1].Success ? int.Parse(m.Groups[1].Value) - 1 : next++;
-                var arg = index < args.Length ? args[index] : null;
-                if (arg is Java.Lang.Object jo) arg = jo.Value;
-                return m.Groups[5].Value switch
-                {
-                    "f" => Convert.ToDouble(arg).ToString("F" + (m.Groups[4].Success ? m.Groups[4].Value : "6"), System.Globalization.CultureInfo.InvariantCulture),
-                    "x" => Convert.ToInt64(arg).ToString("x"),
-                    "X" => Convert.ToInt64(arg).ToString("X"),
-                    _ => Convert.ToString(arg, System.Globalization.CultureInfo.InvariantCulture),
-                };
-            });
         }
 
         public static string[] GetArray(int id)
@@ -286,13 +246,6 @@ namespace Android
             return uint.TryParse(hex, System.Globalization.NumberStyles.HexNumber, null, out var argb) ? unchecked((int)argb) : null;
         }
 
-        public static float GetDimension(int id)
-        {
-            var el = Element("Dimension", NameOf("Dimension", id));
-            var m = el == null ? null : Regex.Match(el.Value, @"-?[\d.]+");
-            return m != null && m.Success ? float.Parse(m.Value, System.Globalization.CultureInfo.InvariantCulture) : 0;
-        }
-
         // ---- themes ----
         static string ThemeItem(string styleName, string attr, int depth = 0)
         {
@@ -312,7 +265,7 @@ namespace Android
 
         public static string ThemeValue(int styleId, int attrId)
         {
-            var attr = NameOf("Attribute", attrId) ?? NameOf("android:Attribute", attrId);
+            var attr = NameOf("Attribute", attrId);
             if (attr == null) return null;
             var value = ThemeItem(NameOf("Style", styleId), attr);
             if (value == null)

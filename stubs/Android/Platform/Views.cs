@@ -18,12 +18,9 @@ namespace Android.Views
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
     [Flags]
-    public enum GravityFlags { NoGravity = 0, Left = 3, Top = 48, Right = 5, Bottom = 80, CenterVertical = 16, CenterHorizontal = 1, Center = 17, Start = 8388611, End = 8388613, FillHorizontal = 7, FillVertical = 112, Fill = 119 }
+    public enum GravityFlags { Center = 17 }
 
-    [Flags]
-    public enum SoftInput { StateUnspecified = 0, StateHidden = 2, StateAlwaysHidden = 3, StateVisible = 4, AdjustResize = 16, AdjustPan = 32, AdjustNothing = 48 }
-
-    public enum MotionEventActions { Down = 0, Up = 1, Move = 2, Cancel = 3, Outside = 4, PointerDown = 5, PointerUp = 6 }
+    public enum MotionEventActions { Down = 0, Up = 1, Move = 2 }
 
     public class ContextThemeWrapper : ContextWrapper
     {
@@ -48,21 +45,18 @@ namespace Android.Views
         public float RawY { get; }
         public float GetX() => _x;
         public float GetY() => _y;
-        public void Recycle() { }
     }
 
     public class View : Java.Lang.Object
     {
         IOnClickListener _clickListener;
         IOnTouchListener _touchListener;
-        IOnLongClickListener _longClickListener;
         ViewTreeObserver _observer;
         bool _focused;
 
         public View(Context context) { Context = context; }
         public View(Context context, IAttributeSet attrs) : this(context) { }
         public View(Context context, IAttributeSet attrs, int defStyleAttr) : this(context) { }
-        public View(Context context, IAttributeSet attrs, int defStyleAttr, int defStyleRes) : this(context) { }
 
         public Context Context { get; }
         public virtual int Id { get; set; } = -1;
@@ -74,15 +68,10 @@ namespace Android.Views
         internal string LayoutGravity { get; set; }
         public virtual bool Enabled { get; set; } = true;
         public bool Clickable { get; set; }
-        public bool Focusable { get; set; }
-        public bool Selected { get; set; }
         public float Alpha { get; set; } = 1;
-        public float Elevation { get; set; }
         public string ContentDescription { get; set; }
         public int Width { get; set; }
         public int Height { get; set; }
-        public int Left => 0;
-        public int Top => 0;
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public Drawable Background { get; set; }
         public int BackgroundColor { get; private set; }
@@ -91,9 +80,6 @@ namespace Android.Views
         public View RootView { get { var v = this; while (v.ParentGroup != null) v = v.ParentGroup; return v; } }
         public bool IsShown { get { for (var v = this; v != null; v = v.ParentGroup) if (v.Visibility != ViewStates.Visible) return false; return true; } }
         public bool IsFocused => _focused;
-        public bool HasFocus => _focused;
-        public bool IsAttachedToWindow => RootView is FrameLayout f && f.Id == Android.Resource.Id.Content;
-        public Android.Content.Res.Resources Resources => Context?.Resources ?? Android.Content.Res.Resources.Instance;
         /// <summary>The observer of the tree this view is in (a detached tree's listeners join the window's when attached).</summary>
         public ViewTreeObserver ViewTreeObserver => RootView == this ? (_observer ??= new ViewTreeObserver()) : RootView.ViewTreeObserver;
         internal ViewTreeObserver OwnObserver { get => _observer; set => _observer = value; }
@@ -116,14 +102,6 @@ namespace Android.Views
             bool handled = false;
             if (_clickListener != null) { _clickListener.OnClick(this); handled = true; }
             if (Click != null) { Click(this, EventArgs.Empty); handled = true; }
-            return handled;
-        }
-
-        public virtual bool PerformLongClick()
-        {
-            bool handled = false;
-            if (_longClickListener != null) handled = _longClickListener.OnLongClick(this);
-            if (LongClick != null) { var e = new LongClickEventArgs(true); LongClick(this, e); handled |= e.Handled; }
             return handled;
         }
 
@@ -160,10 +138,7 @@ namespace Android.Views
 
         public void SetBackgroundColor(Color color) { BackgroundColor = color.ToArgb(); Background = new ColorDrawable(color); }
         public void SetBackgroundResource(int resid) => Background = resid == 0 ? null : Drawable.FromResource(resid);
-        public void SetPadding(int left, int top, int right, int bottom) { }
         public void GetWindowVisibleDisplayFrame(Rect outRect) => outRect.Set(0, 0, 1080, 2340 - (Android.Views.InputMethods.InputMethodManager.Instance.IsKeyboardShown ? 900 : 0));
-        public bool Post(Action action) { HostRuntime.Post(action); return true; }
-        public bool PostDelayed(Action action, long delayMillis) { HostRuntime.PostDelayed(action, delayMillis); return true; }
 
         public View FindViewById(int id) => FindViewTraversal(id);
         public T FindViewById<T>(int id) where T : View => (T)FindViewTraversal(id);
@@ -197,9 +172,7 @@ namespace Android.Views
         public override string ToString() => GetType().Name + (IdName != null ? "#" + IdName : "");
 
         public interface IOnClickListener : Android.Runtime.IJavaObject { void OnClick(View v); }
-        public interface IOnLongClickListener : Android.Runtime.IJavaObject { bool OnLongClick(View v); }
         public interface IOnTouchListener : Android.Runtime.IJavaObject { bool OnTouch(View v, MotionEvent e); }
-        public interface IOnFocusChangeListener : Android.Runtime.IJavaObject { void OnFocusChange(View v, bool hasFocus); }
 
         public class TouchEventArgs : EventArgs
         {
@@ -210,19 +183,12 @@ namespace Android.Views
 
         public class LongClickEventArgs : EventArgs
         {
-            public LongClickEventArgs(bool handled) { Handled = handled; }
-            public bool Handled { get; set; }
         }
 
         public class FocusChangeEventArgs : EventArgs
         {
             public FocusChangeEventArgs(bool hasFocus) { HasFocus = hasFocus; }
             public bool HasFocus { get; }
-        }
-
-        public class KeyEventArgs : EventArgs
-        {
-            public bool Handled { get; set; }
         }
     }
 
@@ -232,7 +198,6 @@ namespace Android.Views
 
         public ViewGroup(Context context) : base(context) { }
         public ViewGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
-        public ViewGroup(Context context, IAttributeSet attrs, int defStyleAttr) : base(context, attrs, defStyleAttr) { }
 
         public IReadOnlyList<View> Children => _children.ToList();
         public int ChildCount => _children.Count;
@@ -247,9 +212,7 @@ namespace Android.Views
             if (child.OwnObserver != null) { RootView.ViewTreeObserver.MergeFrom(child.OwnObserver); child.OwnObserver = null; }
             if (index < 0 || index > _children.Count) _children.Add(child); else _children.Insert(index, child);
         }
-        public void AddView(View child, LayoutParams p) { child.LayoutParameters = p; AddView(child); }
         public void AddView(View child, int width, int height) { child.LayoutParameters = new LayoutParams(width, height); AddView(child); }
-        public void AddView(View child, int index, LayoutParams p) { child.LayoutParameters = p; AddView(child, index); }
         public virtual void RemoveView(View child)
         {
             if (child != null && _children.Remove(child)) child.ParentGroup = null;
@@ -278,31 +241,20 @@ namespace Android.Views
             public int Width { get; set; }
             public int Height { get; set; }
         }
-
-        public class MarginLayoutParams : LayoutParams
-        {
-            public MarginLayoutParams(int width, int height) : base(width, height) { }
-            public int LeftMargin { get; set; }
-            public int TopMargin { get; set; }
-            public int RightMargin { get; set; }
-            public int BottomMargin { get; set; }
-        }
     }
 
     public class ViewTreeObserver : Java.Lang.Object
     {
         readonly List<IOnGlobalLayoutListener> _layout = new List<IOnGlobalLayoutListener>();
-        public event EventHandler GlobalLayout;
 
         public void AddOnGlobalLayoutListener(IOnGlobalLayoutListener listener) => _layout.Add(listener);
 
-        internal void MergeFrom(ViewTreeObserver other) { _layout.AddRange(other._layout); GlobalLayout += other.GlobalLayout; }
+        internal void MergeFrom(ViewTreeObserver other) => _layout.AddRange(other._layout);
 
         /// <summary>A layout pass happened (host).</summary>
         public void DispatchOnGlobalLayout()
         {
             foreach (var l in _layout.ToList()) l.OnGlobalLayout();
-            GlobalLayout?.Invoke(this, EventArgs.Empty);
         }
 
         public interface IOnGlobalLayoutListener : Android.Runtime.IJavaObject { void OnGlobalLayout(); }
@@ -327,8 +279,6 @@ namespace Android.Views
             }
             return null;
         }
-
-        public View Inflate(int resource, ViewGroup root) => Inflate(resource, root, root != null);
 
         public View Inflate(int resource, ViewGroup root, bool attachToRoot)
         {
@@ -442,7 +392,6 @@ namespace Android.Views
     {
         readonly XElement _el;
         internal AttributeSet(XElement el) { _el = el; }
-        public int AttributeCount => _el.Attributes().Count(a => !a.IsNamespaceDeclaration);
         /// <summary>The value of an attribute by local name (any namespace: android:, app:, none).</summary>
         public string Get(string localName, string defaultValue = null, bool anyNamespace = true)
         {
@@ -450,8 +399,6 @@ namespace Android.Views
                 if (!a.IsNamespaceDeclaration && a.Name.LocalName == localName && (anyNamespace || a.Name.Namespace == XNamespace.None)) return a.Value;
             return defaultValue;
         }
-        public string GetAttributeValue(string ns, string name) => Get(name);
-        public string GetAttributeValue(int index) => _el.Attributes().Where(a => !a.IsNamespaceDeclaration).ElementAt(index).Value;
     }
 
     /// <summary>Element name to stand-in view class: android.widget/view names, AndroidX and Material full names, the app's own views.</summary>
@@ -496,43 +443,23 @@ namespace Android.Views
         bool IsVisible { get; }
         bool IsEnabled { get; }
         bool IsChecked { get; }
-        ISubMenu SubMenu { get; }
         IMenuItem SetVisible(bool visible);
-        IMenuItem SetEnabled(bool enabled);
-        IMenuItem SetChecked(bool @checked);
         IMenuItem SetTitle(string title);
-        IMenuItem SetTitle(int title);
         IMenuItem SetIcon(int iconRes);
-        IMenuItem SetIcon(Drawable icon);
     }
 
     public interface IMenu : Android.Runtime.IJavaObject
     {
-        int Size();
-        IMenuItem GetItem(int index);
         IMenuItem FindItem(int id);
-        IMenuItem Add(int groupId, int itemId, int order, string title);
-        void RemoveItem(int id);
-        void Clear();
-        void SetGroupVisible(int group, bool visible);
     }
 
-    public interface ISubMenu : IMenu { }
-
     /// <summary>A menu read from menu/NAME.xml or built in code.</summary>
-    public class Menu : Java.Lang.Object, ISubMenu
+    public class Menu : Java.Lang.Object, IMenu
     {
         readonly List<MenuItem> _items = new List<MenuItem>();
-        public IReadOnlyList<MenuItem> Items => _items;
-        public int Size() => _items.Count;
-        public IMenuItem GetItem(int index) => _items[index];
         /// <summary>Finds an item by id in this menu and its submenus.</summary>
         public IMenuItem FindItem(int id) => AllItems().FirstOrDefault(i => i.ItemId == id);
         public IEnumerable<MenuItem> AllItems() => _items.SelectMany(i => new[] { i }.Concat(i.Sub?.AllItems() ?? Enumerable.Empty<MenuItem>()));
-        public IMenuItem Add(int groupId, int itemId, int order, string title) { var i = new MenuItem { ItemId = itemId, GroupId = groupId, TitleFormatted = title }; _items.Add(i); return i; }
-        public void RemoveItem(int id) => _items.RemoveAll(i => i.ItemId == id);
-        public void Clear() => _items.Clear();
-        public void SetGroupVisible(int group, bool visible) { foreach (var i in _items.Where(i => i.GroupId == group)) i.SetVisible(visible); }
 
         internal static Menu Load(int menuRes)
         {
@@ -580,15 +507,10 @@ namespace Android.Views
         public bool IsVisible { get; internal set; } = true;
         public bool IsEnabled { get; internal set; } = true;
         public bool IsChecked { get; internal set; }
-        public ISubMenu SubMenu => Sub;
         public string IdName => HostRuntime.IdName(ItemId);
         public IMenuItem SetVisible(bool visible) { IsVisible = visible; return this; }
-        public IMenuItem SetEnabled(bool enabled) { IsEnabled = enabled; return this; }
-        public IMenuItem SetChecked(bool @checked) { IsChecked = @checked; return this; }
         public IMenuItem SetTitle(string title) { TitleFormatted = title; return this; }
-        public IMenuItem SetTitle(int title) { TitleFormatted = ResourceTable.GetString(title); return this; }
         public IMenuItem SetIcon(int iconRes) { Icon = Drawable.FromResource(iconRes); return this; }
-        public IMenuItem SetIcon(Drawable icon) { Icon = icon; return this; }
         public override string ToString() => TitleFormatted;
     }
 
@@ -599,7 +521,6 @@ namespace Android.Views
         MotionEvent _down;
 
         public GestureDetector(Context context, IOnGestureListener listener) { _listener = listener; }
-        public GestureDetector(IOnGestureListener listener) { _listener = listener; }
 
         /// <summary>Down, then Move (scroll) and Up: a short move is a tap, a long one a fling.</summary>
         public bool OnTouchEvent(MotionEvent e)
@@ -648,10 +569,9 @@ namespace Android.Views
 namespace Android.Views.InputMethods
 {
     [Flags]
-    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1, NotAlways = 2 }
+    public enum HideSoftInputFlags { None = 0, ImplicitOnly = 1 }
     [Flags]
-    public enum ShowFlags { Implicit = 1, Forced = 2 }
-    public enum ImeAction { Unspecified = 0, None = 1, Go = 2, Search = 3, Send = 4, Next = 5, Done = 6 }
+    public enum ShowFlags { Forced = 2 }
 
     /// <summary>The soft keyboard: only whether it is shown.</summary>
     public class InputMethodManager : Java.Lang.Object
