@@ -30,7 +30,6 @@ namespace Android.App
 
         public LifeState State { get; private set; }
         public Intent Intent { get; set; }
-        public Application Application => HostRuntime.Application;
         public bool IsFinishing => FinishingFlag;
         public bool IsDestroyed => State == LifeState.Destroyed;
         public string Title { get; set; }

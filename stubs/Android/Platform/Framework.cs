@@ -208,10 +208,7 @@ namespace Android.Transitions
 
         public interface ITransitionListener : Android.Runtime.IJavaObject
         {
-            void OnTransitionCancel(Transition transition);
             void OnTransitionEnd(Transition transition);
-            void OnTransitionPause(Transition transition);
-            void OnTransitionResume(Transition transition);
             void OnTransitionStart(Transition transition);
         }
     }
@@ -234,10 +231,6 @@ namespace Android.Transitions
 namespace Android.Util
 {
     public interface IAttributeSet : Android.Runtime.IJavaObject
-    {
-    }
-
-    public class DisplayMetrics : Java.Lang.Object
     {
     }
 

@@ -139,7 +139,6 @@ namespace Android.Gms.Maps
     {
         public int MapType { get; private set; } = GoogleMap.MapTypeNormal;
         public bool CompassEnabled { get; private set; }
-        public CameraPosition Camera { get; private set; }
         public GoogleMapOptions InvokeMapType(int mapType) { MapType = mapType; return this; }
         public GoogleMapOptions InvokeCompassEnabled(bool enabled) { CompassEnabled = enabled; return this; }
     }
@@ -234,7 +233,7 @@ namespace Android.Gms.Maps
         internal GoogleMap(GoogleMapOptions options)
         {
             MapType = options?.MapType ?? MapTypeNormal;
-            CameraPosition = options?.Camera ?? new CameraPosition(new LatLng(0, 0), 2, 0, 0);
+            CameraPosition = new CameraPosition(new LatLng(0, 0), 2, 0, 0);
             Current = this;
         }
 
@@ -407,12 +406,9 @@ namespace Android.Gms.Maps.Model
     public class MarkerOptions : Java.Lang.Object
     {
         public LatLng Position { get; private set; }
-        public string Snippet { get; private set; }
         public BitmapDescriptor Icon { get; private set; }
         public float AnchorU { get; private set; } = 0.5f;
         public float AnchorV { get; private set; } = 1f;
-        public float ZIndex { get; private set; }
-        public bool Visible { get; private set; } = true;
         public MarkerOptions SetPosition(LatLng position) { Position = position; return this; }
         public MarkerOptions SetIcon(BitmapDescriptor icon) { Icon = icon; return this; }
         public MarkerOptions Anchor(float u, float v) { AnchorU = u; AnchorV = v; return this; }
@@ -424,7 +420,7 @@ namespace Android.Gms.Maps.Model
         internal Marker(MarkerOptions o)
         {
             Id = "m" + System.Threading.Interlocked.Increment(ref _next);
-            Position = o.Position; Snippet = o.Snippet; Icon = o.Icon; ZIndex = o.ZIndex; Visible = o.Visible;
+            Position = o.Position; Icon = o.Icon;
         }
         public string Id { get; }
         public LatLng Position { get; set; }
@@ -432,8 +428,7 @@ namespace Android.Gms.Maps.Model
         public string Snippet { get; set; }
         public BitmapDescriptor Icon { get; private set; }
         public Java.Lang.Object Tag { get; set; }
-        public bool Visible { get; set; }
-        public float ZIndex { get; set; }
+        public bool Visible { get; set; } = true;
         public bool IsInfoWindowShown { get; private set; }
         public void SetIcon(BitmapDescriptor icon) => Icon = icon;
         public void SetAnchor(float u, float v) { }

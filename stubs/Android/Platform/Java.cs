@@ -18,14 +18,10 @@ namespace Java.Lang
         public static implicit operator Object(string value) => value == null ? null : new Boxed(value);
         internal static Object Wrap(object value) => value == null ? null : value as Object ?? new Boxed(value);
 
-        /// <summary>The .NET value a boxed Java value carries (string, int, ...).</summary>
-        public virtual object Value => this;
-
         sealed class Boxed : Object
         {
             readonly object _value;
             public Boxed(object value) { _value = value; }
-            public override object Value => _value;
             public override string ToString() => _value?.ToString();
             public override bool Equals(object obj) => obj is Boxed b ? Equals(_value, b._value) : Equals(_value, obj);
             public override int GetHashCode() => _value?.GetHashCode() ?? 0;

@@ -29,7 +29,6 @@ namespace Firebase.Iid
 {
     public interface IInstanceIdResult : Android.Runtime.IJavaObject
     {
-        string Id { get; }
         string Token { get; }
     }
 
@@ -37,7 +36,6 @@ namespace Firebase.Iid
     {
         sealed class Result : Java.Lang.Object, IInstanceIdResult
         {
-            public string Id { get; init; }
             public string Token { get; init; }
         }
 
@@ -45,7 +43,7 @@ namespace Firebase.Iid
         public string Id => Android.ResourceTable.StableId("iid:" + HostRuntime.PackageName + System.Environment.MachineName, 11);
         /// <summary>This device's push token: env FIREBASE_TOKEN, else one derived from the package and machine.</summary>
         public string Token => System.Environment.GetEnvironmentVariable("FIREBASE_TOKEN") ?? Id + ":APA91b" + Android.ResourceTable.StableId("fcm:" + HostRuntime.PackageName + System.Environment.MachineName, 64);
-        public Android.Gms.Tasks.Task GetInstanceId() => new Android.Gms.Tasks.Task(new Result { Id = Id, Token = Token }, null);
+        public Android.Gms.Tasks.Task GetInstanceId() => new Android.Gms.Tasks.Task(new Result { Token = Token }, null);
     }
 }
 
@@ -344,7 +342,6 @@ namespace Xamarin.Android.InstallReferrer.Api
     public interface IInstallReferrerStateListener : global::Android.Runtime.IJavaObject
     {
         void OnInstallReferrerSetupFinished(int responseCode);
-        void OnInstallReferrerServiceDisconnected();
     }
 
     public class ReferrerDetails : Java.Lang.Object

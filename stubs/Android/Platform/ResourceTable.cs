@@ -33,7 +33,6 @@ namespace Android
         public sealed class Id
         {
             public const int Content = 0x01020002;
-            public const int Home = 0x0102002c;
             public const int Text1 = 0x01020014;
         }
     }

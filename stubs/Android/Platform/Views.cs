@@ -79,7 +79,6 @@ namespace Android.Views
         internal ViewGroup ParentGroup { get; set; }
         public View RootView { get { var v = this; while (v.ParentGroup != null) v = v.ParentGroup; return v; } }
         public bool IsShown { get { for (var v = this; v != null; v = v.ParentGroup) if (v.Visibility != ViewStates.Visible) return false; return true; } }
-        public bool IsFocused => _focused;
         /// <summary>The observer of the tree this view is in (a detached tree's listeners join the window's when attached).</summary>
         public ViewTreeObserver ViewTreeObserver => RootView == this ? (_observer ??= new ViewTreeObserver()) : RootView.ViewTreeObserver;
         internal ViewTreeObserver OwnObserver { get => _observer; set => _observer = value; }

@@ -38,7 +38,6 @@ namespace Android.Widget
     {
         string _text = "";
 
-        public TextView(Context context) : base(context) { }
         public TextView(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<TextChangedEventArgs> TextChanged;
@@ -88,13 +87,11 @@ namespace Android.Widget
 
     public class EditText : TextView
     {
-        public EditText(Context context) : base(context) { }
         public EditText(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class Button : TextView
     {
-        public Button(Context context) : base(context) { Clickable = true; }
         public Button(Context context, IAttributeSet attrs) : base(context, attrs) { Clickable = true; }
         public override string Describe() => "[" + Text + "]";
     }
@@ -103,7 +100,6 @@ namespace Android.Widget
     {
         bool _checked;
 
-        protected CompoundButton(Context context) : base(context) { }
         protected CompoundButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public event EventHandler<CheckedChangeEventArgs> CheckedChange;
@@ -148,13 +144,11 @@ namespace Android.Widget
 
     public class CheckBox : CompoundButton
     {
-        public CheckBox(Context context) : base(context) { }
         public CheckBox(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
     public class Switch : CompoundButton
     {
-        public Switch(Context context) : base(context) { }
         public Switch(Context context, IAttributeSet attrs) : base(context, attrs) { }
     }
 
@@ -165,7 +159,6 @@ namespace Android.Widget
 
     public class RadioButton : CompoundButton
     {
-        public RadioButton(Context context) : base(context) { }
         public RadioButton(Context context, IAttributeSet attrs) : base(context, attrs) { }
         /// <summary>A radio button is only checked by a tap, never unchecked.</summary>
         public override void Toggle() { if (!Checked) Checked = true; }
@@ -175,7 +168,6 @@ namespace Android.Widget
 
     public class RadioGroup : LinearLayout
     {
-        public RadioGroup(Context context) : base(context) { }
         public RadioGroup(Context context, IAttributeSet attrs) : base(context, attrs) { }
 
         public int CheckedRadioButtonId { get; private set; } = -1;
