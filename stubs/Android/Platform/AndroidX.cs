@@ -1,8 +1,8 @@
 // Stand-in for the AndroidX libraries the app calls: fragments (transactions run the fragment
 // lifecycle and put each fragment's view in its container), AppCompat (activity, action bar,
 // toolbar, AlertDialog, widgets), RecyclerView and ViewPager (every item is bound as a child
-// view), ConstraintLayout (a ConstraintSet carries the visibility of each id), DrawerLayout,
-// CardView, CoordinatorLayout, NestedScrollView, SwipeRefreshLayout, and AndroidX.Core helpers.
+// view), ConstraintLayout (a ConstraintSet carries the visibility of each id), DrawerLayout
+// and AndroidX.Core helpers.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -91,7 +91,7 @@ namespace Android.Graphics
 
 namespace Android.Graphics.Drawables
 {
-    /// <summary>A drawable is its resource name (or colour, or bitmap) and its filter.</summary>
+    /// <summary>A drawable is its resource name (or colour) and its filter.</summary>
     public class Drawable : Java.Lang.Object
     {
         public string Name { get; protected set; }

@@ -1,8 +1,8 @@
 // Stand-in for Google Play services as the app calls them: availability (always available),
 // the API client, fused location (the host's location from env ANDROID_LOCATION="lat,lng", else
 // no fix), tasks, and Maps. The map draws nothing: GoogleMap keeps its markers, polygons,
-// polylines and camera; a nominal 1080x1920 viewport gives the projection and the
-// visible region; OnMapReady comes after GetMapAsync; the host taps markers through ClickMarker.
+// polylines and camera; a nominal 1080x1920 viewport gives the projection and the visible
+// region; OnMapReady comes after GetMapAsync; the host taps markers through ClickMarker.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -391,7 +391,7 @@ namespace Xamarin.Android.InstallReferrer.Api
 
 namespace ImageViews.Photo
 {
-    /// <summary>A zoomable image: its scale is kept.</summary>
+    /// <summary>A zoomable image: here a plain image view.</summary>
     public class PhotoView : ImageView
     {
         public PhotoView(Context context) : base(context) { }

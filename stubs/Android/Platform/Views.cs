@@ -452,7 +452,7 @@ namespace Android.Views
         IMenuItem FindItem(int id);
     }
 
-    /// <summary>A menu read from menu/NAME.xml or built in code.</summary>
+    /// <summary>A menu read from menu/NAME.xml (empty when a view has none).</summary>
     public class Menu : Java.Lang.Object, IMenu
     {
         readonly List<MenuItem> _items = new List<MenuItem>();
