@@ -11,7 +11,6 @@ using System.Threading.Tasks;
 using Android.App;
 using Android.Content;
 using Android.Graphics;
-using Android.OS;
 using Android.Util;
 using Android.Views;
 using Android.Widget;
