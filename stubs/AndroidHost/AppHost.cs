@@ -309,8 +309,6 @@ public static class AppHost
                 sb.Append("-- dialog: ").Append(d.Describe());
                 foreach (var b in d.Buttons) sb.Append(" [").Append(b.Key.ToString().ToLowerInvariant()).Append(": ").Append(b.Value).Append(']');
                 sb.Append('\n');
-                if (d is AlertDialog a && a.Items != null)
-                    for (var i = 0; i < a.Items.Count; i++) sb.Append("   ").Append(i).Append(") ").Append(a.Items[i]).Append('\n');
                 RenderTree(sb, d.ContentView, 1);
             }
         var map = ShownMap;

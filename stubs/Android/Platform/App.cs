@@ -183,8 +183,6 @@ namespace Android.App
         protected internal AlertDialog(Context context, int theme) : base(context, theme) { }
 
         public string Message { get; protected set; }
-        /// <summary>The rows of a list dialog (host); no builder here makes one, so it is null.</summary>
-        public IReadOnlyList<string> Items { get; }
         public void SetMessage(string message) => Message = message;
         public void SetButton(int whichButton, string text, EventHandler<DialogClickEventArgs> handler) => ButtonMap[(DialogButtonType)whichButton] = (text, handler);
 
