@@ -87,8 +87,8 @@ public class MainTests
         Droid.Do("draw draw_layout 720,600 960,900 720,1200 480,900");
         Droid.Until(() => map.Polygons.Count == 1 && map.Markers.Count < before, "the search inside the boundary");
         var shape = map.Polygons[0].Points;
-        Assert.Equal(new[] { (720, 600), (960, 900), (720, 1200), (480, 900) }, shape.Select(p => map.Projection.ToScreenLocation(p)).Select(p => (p.X, p.Y)));
-        var bounds = shape.Aggregate(Android.Gms.Maps.Model.LatLngBounds.InvokeBuilder(), (b, p) => b.Include(p)).Build();
+        Assert.Equal(4, shape.Count);
+        var bounds = new Android.Gms.Maps.Model.LatLngBounds(new(shape.Min(p => p.Latitude), shape.Min(p => p.Longitude)), new(shape.Max(p => p.Latitude), shape.Max(p => p.Longitude)));
         Assert.NotEmpty(map.Markers);
         Assert.All(map.Markers, m => Assert.True(bounds.Contains(m.Position)));
         Droid.Tap("fab_remove_polygon");

@@ -188,13 +188,6 @@ namespace Android.Gms.Maps
             return new LatLng(Lat(y), Lng(x));
         }
 
-        public Point ToScreenLocation(LatLng location)
-        {
-            var size = WorldSize(_camera.Zoom);
-            return new Point((int)Math.Round(Width / 2.0 + (X(location.Longitude) - X(_camera.Target.Longitude)) * size),
-                             (int)Math.Round(Height / 2.0 + (Y(location.Latitude) - Y(_camera.Target.Latitude)) * size));
-        }
-
         public VisibleRegion VisibleRegion
         {
             get
@@ -337,18 +330,6 @@ namespace Android.Gms.Maps.Model
             Southwest.Longitude <= Northeast.Longitude ? (Southwest.Longitude + Northeast.Longitude) / 2 : ((Southwest.Longitude + Northeast.Longitude + 360) / 2) % 360 - (((Southwest.Longitude + Northeast.Longitude + 360) / 2) % 360 > 180 ? 360 : 0));
         public bool Contains(LatLng p) => p.Latitude >= Southwest.Latitude && p.Latitude <= Northeast.Latitude &&
             (Southwest.Longitude <= Northeast.Longitude ? p.Longitude >= Southwest.Longitude && p.Longitude <= Northeast.Longitude : p.Longitude >= Southwest.Longitude || p.Longitude <= Northeast.Longitude);
-        public static Builder InvokeBuilder() => new Builder();
-
-        public class Builder : Java.Lang.Object
-        {
-            readonly List<LatLng> _points = new List<LatLng>();
-            public Builder Include(LatLng point) { _points.Add(point); return this; }
-            public LatLngBounds Build()
-            {
-                if (_points.Count == 0) throw new Java.Lang.IllegalStateException("no included points");
-                return new LatLngBounds(new LatLng(_points.Min(p => p.Latitude), _points.Min(p => p.Longitude)), new LatLng(_points.Max(p => p.Latitude), _points.Max(p => p.Longitude)));
-            }
-        }
     }
 
     public class VisibleRegion : Java.Lang.Object
