@@ -329,9 +329,8 @@ namespace AndroidX.AppCompat.App
 
     public class ActionBar : Java.Lang.Object
     {
-        readonly AndroidX.AppCompat.Widget.Toolbar _toolbar;
         readonly AppCompatActivity _activity;
-        internal ActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar, AppCompatActivity activity) { _toolbar = toolbar; _activity = activity; toolbar.ActionBarOf = this; }
+        internal ActionBar(AndroidX.AppCompat.Widget.Toolbar toolbar, AppCompatActivity activity) { _activity = activity; toolbar.ActionBarOf = this; }
         public bool DisplayHomeAsUp { get; private set; }
         public bool DisplayShowTitle { get; private set; } = true;
         public void SetDisplayHomeAsUpEnabled(bool showHomeAsUp) => DisplayHomeAsUp = showHomeAsUp;
@@ -451,7 +450,6 @@ namespace AndroidX.RecyclerView.Widget
                     {
                         var holder = _adapter.OnCreateViewHolder(this, _adapter.GetItemViewType(i));
                         holder.Position = i;
-                        holder.ItemViewType = _adapter.GetItemViewType(i);
                         _adapter.OnBindViewHolder(holder, i);
                         _holders.Add(holder);
                         holder.ItemView.ParentGroup?.RemoveView(holder.ItemView);
@@ -484,7 +482,6 @@ namespace AndroidX.RecyclerView.Widget
             public View ItemView { get; }
             internal int Position = -1;
             public int LayoutPosition => Position;
-            public int ItemViewType { get; internal set; }
         }
 
         public abstract class LayoutManager : Java.Lang.Object

@@ -35,7 +35,7 @@ namespace Android.App
         public string Title { get; set; }
 
         /// <summary>The window's root view (android:id/content); the content view is its child.</summary>
-        public FrameLayout DecorView => _decor ??= new FrameLayout(this) { Id = Android.Resource.Id.Content, Width = 1080, Height = 2340 };
+        public FrameLayout DecorView => _decor ??= new FrameLayout(this) { Id = Android.Resource.Id.Content, Height = 2340 };
 
         protected virtual void OnCreate(Bundle savedInstanceState) { }
         protected virtual void OnResume() { }

@@ -34,11 +34,8 @@ namespace Android.Graphics
     public class Rect : Java.Lang.Object
     {
         public Rect() { }
-        public int Left { get; set; }
-        public int Top { get; set; }
-        public int Right { get; set; }
         public int Bottom { get; set; }
-        public void Set(int left, int top, int right, int bottom) { Left = left; Top = top; Right = right; Bottom = bottom; }
+        public void Set(int left, int top, int right, int bottom) => Bottom = bottom;
     }
 
     /// <summary>A bitmap is only its size and where it came from (a URL or resource name).</summary>

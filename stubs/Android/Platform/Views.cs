@@ -70,7 +70,6 @@ namespace Android.Views
         public bool Clickable { get; set; }
         public float Alpha { get; set; } = 1;
         public string ContentDescription { get; set; }
-        public int Width { get; set; }
         public int Height { get; set; }
         public ViewGroup.LayoutParams LayoutParameters { get; set; }
         public Drawable Background { get; set; }
@@ -436,7 +435,6 @@ namespace Android.Views
     public interface IMenuItem : Android.Runtime.IJavaObject
     {
         int ItemId { get; }
-        int GroupId { get; }
         string TitleFormatted { get; }
         Drawable Icon { get; }
         bool IsVisible { get; }
@@ -464,33 +462,32 @@ namespace Android.Views
         {
             var menu = new Menu();
             var doc = ResourceTable.LoadXml("menu", "Menu", menuRes);
-            if (doc != null) menu.Fill(doc.Root, 0);
+            if (doc != null) menu.Fill(doc.Root);
             return menu;
         }
 
-        void Fill(XElement el, int group)
+        void Fill(XElement el)
         {
             foreach (var child in el.Elements())
             {
                 var a = new AttributeSet(child);
                 if (child.Name.LocalName == "group")
                 {
-                    var g = ResourceTable.ResolveId(a.Get("id"));
                     int before = _items.Count;
-                    Fill(child, g);
+                    Fill(child);
                     if (a.Get("visible") == "false") foreach (var i in _items.Skip(before)) i.SetVisible(false);
                     continue;
                 }
                 if (child.Name.LocalName != "item") continue;
                 var item = new MenuItem
                 {
-                    ItemId = ResourceTable.ResolveId(a.Get("id")), GroupId = group, TitleFormatted = ResourceTable.ResolveText(a.Get("title")),
+                    ItemId = ResourceTable.ResolveId(a.Get("id")), TitleFormatted = ResourceTable.ResolveText(a.Get("title")),
                     IsVisible = a.Get("visible") != "false", IsEnabled = a.Get("enabled") != "false", IsChecked = a.Get("checked") == "true",
                 };
                 var icon = ResourceTable.ResolveReference(a.Get("icon"));
                 if (icon != 0) item.SetIcon(icon);
                 var sub = child.Element("menu");
-                if (sub != null) { item.Sub = new Menu(); item.Sub.Fill(sub, 0); }
+                if (sub != null) { item.Sub = new Menu(); item.Sub.Fill(sub); }
                 _items.Add(item);
             }
         }
@@ -500,7 +497,6 @@ namespace Android.Views
     {
         internal Menu Sub;
         public int ItemId { get; internal set; }
-        public int GroupId { get; internal set; }
         public string TitleFormatted { get; internal set; }
         public Drawable Icon { get; private set; }
         public bool IsVisible { get; internal set; } = true;
