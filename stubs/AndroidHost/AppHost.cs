@@ -39,12 +39,17 @@ public static class AppHost
         throw new DirectoryNotFoundException("004_TORBEROMobileDroid/Resources not found; set ANDROID_RESOURCES_DIR.");
     }
 
-    /// <summary>Starts the app's [Activity(MainLauncher = true)] and runs the main thread until the app is idle.</summary>
+    /// <summary>
+    /// Starts the app's [Activity(MainLauncher = true)] and runs the main thread until the app is idle
+    /// and its launch routing has left the splash screen (or asks in a dialog there).
+    /// </summary>
     public static void Launch(Android.Content.Intent intent = null)
     {
         HostRuntime.StartMainLauncher(intent);
         // The launch screen's work runs in the background and starts slowly the first time (JIT, databases).
         Settle(1500);
+        for (var wait = System.Diagnostics.Stopwatch.StartNew(); HostRuntime.CurrentActivity is TORBERO.Mobile.Droid.LaunchActivity && TopDialog == null && wait.ElapsedMilliseconds < 60000;)
+            Settle();
     }
 
     /// <summary>

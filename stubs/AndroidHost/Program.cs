@@ -28,9 +28,6 @@ public static class Program
         }) { IsBackground = true }.Start();
 
         AppHost.Launch();
-        // The first command waits until the launch routing has left the splash screen (or asks in a dialog there).
-        for (var wait = System.Diagnostics.Stopwatch.StartNew(); HostRuntime.CurrentActivity is TORBERO.Mobile.Droid.LaunchActivity && AppHost.TopDialog == null && wait.ElapsedMilliseconds < 60000;)
-            AppHost.Settle();
         var last = Print(null);
         while (!HostRuntime.Exited)
         {

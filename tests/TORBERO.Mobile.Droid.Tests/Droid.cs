@@ -88,6 +88,14 @@ public static class Droid
         Assert.IsType<MainActivity>(Screen);
     }
 
+    /// <summary>Switches the main screen to its map and waits for the first markers.</summary>
+    public static Android.Gms.Maps.GoogleMap ShowMap()
+    {
+        Tap("mapButton");
+        Until(() => AppHost.ShownMap?.Markers.Count > 0, "markers");
+        return AppHost.ShownMap;
+    }
+
     public static void Reset()
     {
         HostRuntime.Init();

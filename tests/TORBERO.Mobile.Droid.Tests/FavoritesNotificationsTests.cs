@@ -13,16 +13,14 @@ public class FavoritesNotificationsTests(ApiServer api)
     public void A_favorite_needs_a_sign_in_and_then_shows_in_the_favorites()
     {
         Droid.LaunchSignedOut();
-        Droid.Tap("mapButton");
-        Droid.Until(() => AndroidHost.AppHost.ShownMap?.Markers.Count > 0, "markers");
+        Droid.ShowMap();
         Droid.Do("marker 0");
         var address = Droid.Text("address");
         Droid.Tap("favoriteIcon");
         Droid.At<PropertyTrackerActivity>();
 
         Droid.SignIn(api.NewConsumer());
-        Droid.Tap("mapButton");
-        Droid.Until(() => AndroidHost.AppHost.ShownMap?.Markers.Count > 0, "markers");
+        Droid.ShowMap();
         Droid.Do("marker 0");
         Droid.Tap("favoriteIcon");
         Droid.Do("menu nav_favorite_listings");

@@ -39,9 +39,8 @@ public class MainTests
     public void The_map_shows_markers_and_a_tapped_marker_opens_the_listing_peek_then_the_detail()
     {
         Droid.LaunchToMain();
-        Droid.Tap("mapButton");
+        Droid.ShowMap();
         Assert.True(Droid.Shown("mapFragment"));
-        Droid.Until(() => AndroidHost.AppHost.ShownMap?.Markers.Count > 0, "markers");
         Droid.Do("marker 0");
         Assert.True(Droid.Shown("peekPropertyFragment"));
         var price = Droid.Text("price");
@@ -55,9 +54,7 @@ public class MainTests
     public void Panning_the_map_searches_the_new_area_or_offers_to()
     {
         Droid.LaunchToMain();
-        Droid.Tap("mapButton");
-        Droid.Until(() => AndroidHost.AppHost.ShownMap?.Markers.Count > 0, "markers");
-        var map = AndroidHost.AppHost.ShownMap;
+        var map = Droid.ShowMap();
         bool InView() => map.Markers.Count > 0 && map.Markers.All(m => map.Projection.VisibleRegion.LatLngBounds.Contains(m.Position));
         Droid.Do("pan 47.676,-122.206 15");
         Droid.Until(InView, "the new area's markers");
@@ -77,9 +74,8 @@ public class MainTests
     public void A_boundary_drawn_on_the_map_searches_inside_it()
     {
         Droid.LaunchToMain();
-        Droid.Tap("mapButton");
+        var map = Droid.ShowMap();
         Droid.Do("pan 47.64,-122.19 12");
-        var map = AndroidHost.AppHost.ShownMap;
         Droid.Until(() => map.Markers.Count > 1, "the area's markers");
         var before = map.Markers.Count;
         if (Droid.Shown("fab_remove_polygon")) Droid.Tap("fab_remove_polygon");
