@@ -89,7 +89,7 @@ namespace Torbero.Domain.Models.Attributes
                                 var listGenericType = typeof(List<>).MakeGenericType(genericType);
 
                                 // Properties typed as List<T> or a base of it get a new List<T>;
-                                // other enumerables get an empty T array.
+                                // other enumerables that a T array fits get an empty T array.
                                 if (listGenericType.IsAssignableFrom(propertyType))
                                 {
                                     var list = Activator.CreateInstance(listGenericType);
@@ -97,7 +97,8 @@ namespace Torbero.Domain.Models.Attributes
 
                                     continue;
                                 }
-                                else if (typeof(IEnumerable).IsAssignableFrom(propertyType))
+                                else if (typeof(IEnumerable).IsAssignableFrom(propertyType)
+                                    && propertyType.IsAssignableFrom(genericType.MakeArrayType()))
                                 {
                                     var array = Array.CreateInstance(genericType, 0);
                                     propertyInfo.SetValue(value, array);

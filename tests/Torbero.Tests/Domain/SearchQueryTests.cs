@@ -20,6 +20,7 @@ namespace Torbero.Tests.Domain
             Assert.Equal("SELECT Id FROM vwMapSearch v WHERE PropCategoryId IN (9,3,10) AND IDX = 1 AND ShowMap = 1 AND Beds >= @Beds AND Price BETWEEN @PriceLower AND @PriceUpper AND StatusCategoryName IN (@status0) AND DisplayState = 1 limit 0, 51;",
                 Flat(builder.GenerateSearchQueryIdsOnly()));
             Assert.Equal("allowOverride=0;Beds=3;PriceLower=100000;PriceUpper=500000;status0=Active", string.Join(";", builder.ParameterValues.Select(p => p.Key + "=" + p.Value)));
+            Assert.Equal("1", new ListingSearchCriteria { Options = new[] { "Listing:ShortSale" } }.ToGenericCriteria().Single(c => c.Name == "Listing:ShortSale").Value);
         }
 
         [Fact]
