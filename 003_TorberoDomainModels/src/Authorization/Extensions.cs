@@ -153,7 +153,7 @@ namespace Torbero.Domain.Models.Authorization
                 else
                 {
                     // Entries with null Owners are not filtered out here.
-                    List<int> owners = entry.Owners.Distinct().ToList();
+                    List<int> owners = entry.Owners.ToListEmptyForNull().Distinct().ToList();
 
                     result.Add(entry.Id, owners);
                 }
