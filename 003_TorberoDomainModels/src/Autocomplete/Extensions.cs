@@ -234,7 +234,7 @@ namespace Torbero.Domain.Models.Autocomplete
 			if( value == null ) return new List<JQuerySuggestion>( 0 );
 			return value.Select( l => new JQuerySuggestion
 			{
-				Value = (input.Equals( l.ShortCode.ToString() ) ? "TORBERO# " + l.ShortCode.ToString() : "MLS# " + l.MlsListingId) + (!string.IsNullOrEmpty( l.Address.Street ) ? " [" + l.Address.Street + "]" : " [Undisclosed Address]"),
+				Value = (input.Equals( l.ShortCode.ToString() ) ? "TORBERO# " + l.ShortCode.ToString() : "MLS# " + l.MlsListingId) + (l.ShowAddress != 0 && !string.IsNullOrEmpty( l.Address.Street ) ? " [" + l.Address.Street + "]" : " [Undisclosed Address]"),
 				Data = l.ToSuggestionData(),
 			} );
 		}
@@ -244,7 +244,7 @@ namespace Torbero.Domain.Models.Autocomplete
 			if( value == null ) return new JQuerySuggestion();
 			// Listings with no readable address, including those hidden by ShowAddress, give an
 			// empty suggestion rather than null.
-			if( string.IsNullOrWhiteSpace( value.ToSuggestionAddress() ) ) return new JQuerySuggestion();
+			if( value.ShowAddress == 0 || string.IsNullOrWhiteSpace( value.ToSuggestionAddress() ) ) return new JQuerySuggestion();
 
 			return new JQuerySuggestion
 			{
