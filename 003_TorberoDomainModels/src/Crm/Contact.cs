@@ -181,7 +181,7 @@ namespace Torbero.Domain.Models.Crm
             sb.AppendLine($"{nameof(ValidationScore)}: {ValidationScore}");
             sb.AppendLine($"{nameof(ValidationScoreOverride)}: {ValidationScoreOverride}");
             sb.AppendLine($"{nameof(Status)}: {Status}");
-            // Throws if Emails or Labels is null.
+            // Emails or Labels may be null; a null list prints as empty.
             sb.AppendLine($"{nameof(Emails)}: {Emails.ToCommaSeparatedValues()}");
             sb.AppendLine($"{nameof(Labels)}: {Labels.ToCommaSeparatedValues()}");
 
