@@ -88,9 +88,8 @@ namespace Torbero.Domain.Models.Crm {
 			};
 			result.Total = result.Data.Count();
 
-			// With no sequences the schedules are skipped too, so schedule data alone is never
-			// attached.
-			if (sequenceList.IsNullOrEmpty()) {
+			// With neither sequences nor schedules there is nothing to attach.
+			if (sequenceList.IsNullOrEmpty() && scheduleList.IsNullOrEmpty()) {
 				return result;
 			}
 
