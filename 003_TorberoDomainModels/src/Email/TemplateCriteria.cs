@@ -1,5 +1,4 @@
 using System.Text;
-using Newtonsoft.Json.Converters;
 using System.Text.Json.Serialization;
 
 namespace Torbero.Domain.Models.Email
@@ -12,10 +11,10 @@ namespace Torbero.Domain.Models.Email
         public int OwnerId { get; set; } // Who owns this
 
         /// <summary>
-        /// This attribute comes from System.Text.Json while the converter is Newtonsoft's
-        /// StringEnumConverter, so it only applies if that serializer accepts this converter type.
+        /// This attribute comes from System.Text.Json and uses its JsonStringEnumConverter,
+        /// so the scope is written and read by name.
         /// </summary>
-        [JsonConverter(typeof(StringEnumConverter))]
+        [JsonConverter(typeof(JsonStringEnumConverter))]
         public TemplateScope Scope { get; set; } = TemplateScope.Owner;
 
         /// <summary>
