@@ -122,18 +122,19 @@ namespace Torbero.Domain.Models.GeoJson
 
                 foreach (var point in value)
                 {
+                    var ring = new List<Coordinate>();
                     // original level
                     foreach (var points in point.Values<JArray>().ToListEmptyForNull())
                     {
                         var coordinate = ToPointCoordinate(points);
-                        list.Add(coordinate);
+                        ring.Add(coordinate);
                     }
+                    list.Add(new Coordinate { Coordinates = ring });
                 }
 
-                var listOfCoordiantes = new Coordinate { Coordinates = list };
                 // The flag marks rings from a multipolygon so the converter writes them with the
                 // extra nesting.
-                var listOfListOfCoordinates = new Coordinate { Coordinates = new[] { listOfCoordiantes }, ChildOfMultiPolygon = true };
+                var listOfListOfCoordinates = new Coordinate { Coordinates = list, ChildOfMultiPolygon = true };
 
                 listOfListOfListOfCoordiantes.Add(listOfListOfCoordinates);
             }
@@ -167,9 +168,8 @@ namespace Torbero.Domain.Models.GeoJson
                 if (_geoJSONObjectType != GeoJSONObjectType.Unknown)
                     return _geoJSONObjectType;
 
-                // A point is only recognised with positive latitude and negative longitude; other
-                // points read as Unknown, which breaks inference for the levels above.
-                if (Latitude > 0 && Longitude < 0 && Coordinates.IsNullOrEmpty())
+                // A point is recognised when it carries a non-zero position and has no children.
+                if ((Latitude != 0 || Longitude != 0) && Coordinates.IsNullOrEmpty())
                     return GeoJSONObjectType.Point;
 
                 if (Coordinates.Any() && Coordinates.First().Type == GeoJSONObjectType.Point)
