@@ -6,19 +6,19 @@ using System.Runtime.Serialization;
 namespace Torbero.Domain.Models.RealEstate
 {
     /// <summary>
-    /// Unknown is 0; members have no EnumMember attributes.
+    /// Unknown is 0; members have EnumMember attributes without explicit values.
     /// </summary>
     [JsonConverter(typeof(TolerantEnumConverter<ContactType>))]
     [DataContract]
     public enum ContactType
     {
-        Unknown,
-        HomeNumber,
-        MobileNumber,
-        OfficeNumber,
-        PagerNumber,
-        FaxNumber,
-        SmsNumber,
-        MmsNumber
+        [EnumMember] Unknown,
+        [EnumMember] HomeNumber,
+        [EnumMember] MobileNumber,
+        [EnumMember] OfficeNumber,
+        [EnumMember] PagerNumber,
+        [EnumMember] FaxNumber,
+        [EnumMember] SmsNumber,
+        [EnumMember] MmsNumber
     }
 }
