@@ -395,7 +395,7 @@ namespace Torbero.Domain.Models.RealEstate
         /// <value>
         /// The primary account.
         /// </value>
-        public Account PrimaryAccount => TorberoAccounts.FirstOrDefault();
+        public Account PrimaryAccount => TorberoAccounts?.FirstOrDefault();
 
         /// <summary>
         /// All of the TORBERO security broker ids.
@@ -623,9 +623,8 @@ namespace Torbero.Domain.Models.RealEstate
         [JsonIgnore]
         public override IEnumerable<int> Owners
         {
-            // The owners are only the first account in TorberoAccounts. PrimaryAccount calls
-            // FirstOrDefault on TorberoAccounts, so that collection must be non-null when this is
-            // read.
+            // The owners are only the first account in TorberoAccounts. PrimaryAccount is null
+            // when TorberoAccounts is null or empty, which yields no owners.
             get => PrimaryAccount == null ? new int[0] : new[] { PrimaryAccount.Id };
             // Owners are derived from the accounts, so assignments are ignored.
             set { }
