@@ -110,6 +110,7 @@ namespace Torbero.Domain.Models.Roster
                 FirstName = this.FirstName,
                 MiddleName = this.MiddleName,
                 LastName = this.LastName,
+                DoingBusinessAs = this.DoingBusinessAs,
                 Title = this.Title,
                 TagLine = this.TagLine,
                 Id = this.Id,
