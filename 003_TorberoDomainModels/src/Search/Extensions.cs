@@ -144,7 +144,7 @@ namespace Torbero.Domain.Models.Search
 
                 if (value.Options.Contains("Listing:ShortSale"))
                 {
-                    items.Add(ToCriterion("Listing:ShortSale", EvaluationType.Equals, 0, "ShortSale", "="));
+                    items.Add(ToCriterion("Listing:ShortSale", EvaluationType.Equals, 1, "ShortSale", "="));
                 }
 
                 if (value.Options.Contains("Listing:View"))
