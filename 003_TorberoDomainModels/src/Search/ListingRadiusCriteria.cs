@@ -10,29 +10,33 @@ namespace Torbero.Domain.Models.Search
 {
     public class ListingRadiusCriteria
     {
-        public static readonly DateTimeOffset StartOfLastMonth;
-
-        public static readonly ListingRadiusCriteria SoldLastMonth;
-
         /// <summary>
-        /// Computed once per process, so StartOfLastMonth stays fixed at the month current when the
-        /// type first loaded. For example, loaded on any day in March gives the 1st of February at
-        /// 00:00 UTC.
+        /// Computed on each access, so StartOfLastMonth follows the current month. For example,
+        /// read on any day in March gives the 1st of February at 00:00 UTC.
         /// </summary>
-        static ListingRadiusCriteria()
+        public static DateTimeOffset StartOfLastMonth
         {
-            var lastMonth = DateTimeOffset.UtcNow.AddMonths(-1);
-            StartOfLastMonth = new DateTimeOffset(lastMonth.Year, lastMonth.Month, 1, 0, 0, 0, TimeSpan.Zero);
-
-            // Sold listings are filtered by close date, so the list-date floor that new instances
-            // get by default is cleared here.
-            SoldLastMonth = new ListingRadiusCriteria
+            get
             {
-                Status = new[] {ListingStatus.Sold},
-                MinCloseDate = StartOfLastMonth,
-                MinListDate = null,
-                Limit = 64,
-            };
+                var lastMonth = DateTimeOffset.UtcNow.AddMonths(-1);
+                return new DateTimeOffset(lastMonth.Year, lastMonth.Month, 1, 0, 0, 0, TimeSpan.Zero);
+            }
+        }
+
+        public static ListingRadiusCriteria SoldLastMonth
+        {
+            get
+            {
+                // Sold listings are filtered by close date, so the list-date floor that new instances
+                // get by default is cleared here.
+                return new ListingRadiusCriteria
+                {
+                    Status = new[] {ListingStatus.Sold},
+                    MinCloseDate = StartOfLastMonth,
+                    MinListDate = null,
+                    Limit = 64,
+                };
+            }
         }
 
         public decimal RadiusInMiles { get; set; } = 1.0M;
