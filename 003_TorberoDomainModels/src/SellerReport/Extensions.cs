@@ -209,7 +209,7 @@ namespace Torbero.Domain.Models.SellerReport
 
 		            if (entry != null)
 		            {
-		                entry.Actions = (entry.Actions + reportEntry.Actions);
+		                entry.Actions = reportEntry.Actions.HasValue ? (entry.Actions ?? 0) + reportEntry.Actions : entry.Actions;
 		            }
 		            else
 		            {
