@@ -28,7 +28,7 @@ namespace Torbero.Domain.Models.SiteBuilder
         /// </summary>
         [JsonIgnore]
         public IList<IList<ContentType>> ContentTypes { get; set; }
-        [JsonProperty(PropertyName ="ContentTypes")]
+        [JsonProperty(PropertyName ="ContentTypes", ObjectCreationHandling = ObjectCreationHandling.Replace)]
         public IList<IList<string>> ContentTypeStrings
         {
             get
