@@ -69,9 +69,10 @@ namespace TORBERO.Mobile.Droid
             }
             else
             {
-                // The back callback is not re-attached here, so a restored fragment keeps whatever
-                // BackClicked it had, which may be none.
+                // The back callback is re-attached here, since a restored fragment has no
+                // BackClicked of its own.
                 fragment.Arguments = args;
+                fragment.BackClicked = OnBackClicked;
             }
         }
 
