@@ -71,8 +71,9 @@ namespace TORBERO.Mobile.Droid
             }
             else
             {
-                // A restored fragment gets fresh arguments but not a new BackClicked callback.
+                // A restored fragment gets fresh arguments and a new BackClicked callback.
                 fragment.Arguments = args;
+                fragment.BackClicked = OnBackClicked;
             }
         }
 
