@@ -261,6 +261,12 @@ namespace TORBERO.Mobile.Droid.Fragments
                 await _controller.LoadAccount(_agentId);
             }
 
+            // The fragment may have been detached while the account was loading.
+            if (Context == null)
+            {
+                return;
+            }
+
             var account = _controller.Account;
 
             if (account == null)
