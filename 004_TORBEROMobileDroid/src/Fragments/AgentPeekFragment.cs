@@ -78,11 +78,11 @@ namespace TORBERO.Mobile.Droid.Fragments
         private void EmailLayout_Click(object sender, EventArgs e)
         {
             var props = _controller.LogProperties;
-            props.Add("Agent Id", _brandingAccount.Id.ToString());
+            props.Add("Agent Id", _brandingAccount?.Id.ToString());
             TorberoLogger.Log("Agent Peek Email button was clicked", props);
             var emailIntent = new Intent(Intent.ActionSend);
             emailIntent.SetType("plain/text");
-            emailIntent.PutExtra(Intent.ExtraEmail, new[] { _brandingAccount.Email });
+            emailIntent.PutExtra(Intent.ExtraEmail, new[] { _brandingAccount?.Email });
             if (Listing != null)
             {
                 emailIntent.PutExtra(Intent.ExtraSubject, "Information regarding MLS Listing " + Listing.MlsId);
