@@ -370,7 +370,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                     str += ",";
                 }
 
-                str += $"{lang.Latitude},{lang.Longitude}";
+                str += FormattableString.Invariant($"{lang.Latitude},{lang.Longitude}");
             }
 
             return str;
@@ -605,7 +605,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         /// </summary>
         async void UpdateView(View view)
         {
-            if (view == null || _map == null)
+            if (view == null || _map == null || _mapParameters == null)
             {
                 return;
             }
@@ -672,8 +672,8 @@ namespace TORBERO.Mobile.Droid.Fragments
                     var polygonOption = new PolygonOptions();
                     for (var j = 0; j < coords.Length; j += 2)
                     {
-                        var lat = double.Parse(coords[j]);
-                        var lon = double.Parse(coords[j + 1]);
+                        var lat = double.Parse(coords[j], CultureInfo.InvariantCulture);
+                        var lon = double.Parse(coords[j + 1], CultureInfo.InvariantCulture);
                         polygonOption.Add(new LatLng(lat, lon));
                     }
 
@@ -910,8 +910,8 @@ namespace TORBERO.Mobile.Droid.Fragments
 
                 for (var j = 0; j < coords.Length; j += 2)
                 {
-                    var lat = double.Parse(coords[j]);
-                    var lon = double.Parse(coords[j + 1]);
+                    var lat = double.Parse(coords[j], CultureInfo.InvariantCulture);
+                    var lon = double.Parse(coords[j + 1], CultureInfo.InvariantCulture);
 
                     maxLat = maxLat == null ? lat : Math.Max(maxLat.Value, lat);
                     minLat = minLat == null ? lat : Math.Min(minLat.Value, lat);
