@@ -177,6 +177,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                 FragmentManager.BeginTransaction()
                     .Add(Resource.Id.persistentSearchFragment, _persistentSearchFragment).Commit();
             }
+            _persistentSearchFragment.ItemClick -= PersistentSearchFragmentItemClick;
             _persistentSearchFragment.ItemClick += PersistentSearchFragmentItemClick;
 
             _listViewFragment = (ListViewFragment)FragmentManager.FindFragmentById(Resource.Id.listViewFragment);
