@@ -1998,6 +1998,9 @@ namespace TORBERO.Mobile.Droid
 			// aapt resource value: 0x7f0d00c9
 			public const int saved_searches_container = 2131558601;
 			
+			// aapt resource value: 0x7f0d00ca
+			public const int notification_history_list = 2131558602;
+			
 			static Layout()
 			{
 				global::Android.Runtime.ResourceIdManager.UpdateIdValues();

@@ -47,6 +47,15 @@ public class FavoritesNotificationsTests(ApiServer api)
     }
 
     [Fact]
+    public void The_history_of_a_user_with_no_notifications_stops_its_spinner()
+    {
+        Droid.SignIn(api.NewConsumer());
+        Droid.Do("menu nav_notification_history");
+        Droid.At<NotificationHistoryActivity>();
+        Droid.Until(() => !Droid.Shown("progress_spinner"), "the spinner to stop");
+    }
+
+    [Fact]
     public void The_notification_test_screen_posts_a_local_push_that_opens_the_app()
     {
         Droid.Launch(developerMode: true);

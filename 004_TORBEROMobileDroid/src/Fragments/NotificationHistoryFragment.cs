@@ -35,9 +35,8 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View? OnCreateView(LayoutInflater inflater, ViewGroup? container, Bundle? savedInstanceState)
         {
-            // Reuses the container's first child when it already holds one, so the layout is
-            // inflated only when the container is empty.
-            var view = container!.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.notification_history, container, false);
+            // Inflates a new layout each time the view is created.
+            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.notification_history_list, container, false);
 
             var recyclerView = view.FindViewById<RecyclerView>(Resource.Id.recyclerview);
             var layoutManager = new LinearLayoutManager(view.Context);
@@ -81,10 +80,16 @@ namespace TORBERO.Mobile.Droid.Fragments
 
             var notifications = await _controller.GetNotifications(true);
 
-            // On null or empty results the method returns early, leaving the spinner visible and
-            // the previous list untouched.
-            if (notifications.IsNullOrEmpty()) //null must have failed or no notifications
+            // On a null result the method hides the spinner and returns early, leaving the
+            // previous list untouched.
+            if (notifications == null) //null must have failed
+            {
+                if (loader != null)
+                {
+                    loader.Visibility = ViewStates.Gone;
+                }
                 return;
+            }
 
             //set notifications and update the list
             var recyclerView = view.FindViewById<RecyclerView>(Resource.Id.recyclerview);
