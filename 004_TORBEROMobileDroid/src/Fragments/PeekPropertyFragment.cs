@@ -35,6 +35,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         private List<string>? _imageUrls;
         private GalleryPagerAdapter? _pagerAdapter;
         private CompatListing? _currentListing;
+        private int _galleryRequest;
         public Action? FavoriteChanged { get; set; }
         public EventHandler? FlingDownGesture { get; set; }
 
@@ -218,6 +219,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         private async void LoadGallery(int id)
         {
             //load gallery from Mobile Api and add them to _imageUrls
+            var request = ++_galleryRequest;
             var view = View;
             if (view?.Context == null) return;
             try
@@ -225,7 +227,7 @@ namespace TORBERO.Mobile.Droid.Fragments
                 var images = await _mapController!.GetListingGallery(id);
                 
                 //fill the gallery with all images
-                if (images == null || _pagerAdapter == null)
+                if (images == null || _pagerAdapter == null || request != _galleryRequest)
                     return;
                 
                 // Starts at 1 because the first gallery image is taken to be the main photo
@@ -265,7 +267,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         private void ViewPagerItemClick(int position)
         {
             IDictionary<string, string> properties = _mapController!.LogProperties;
-            // The shared log property dictionary gets a "Listing Id" key added on each click.
+            // LogProperties builds a new dictionary on each read, so the "Listing Id" key is added afresh.
             properties.Add("Listing Id", _currentListing!.Id.ToString());
             TorberoLogger.Log("Map Peek Show Detail was clicked", properties);
             
