@@ -32,8 +32,8 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup? container, Bundle? savedInstanceState)
         {
-            // Reuses an existing child view of the container instead of inflating a second copy.
-            var view = container!.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.persistent_search, container, false);
+            // Inflates the layout without attaching it; the fragment manager adds it to the container.
+            var view = inflater.Inflate(TORBERO.Mobile.Droid.Resource.Layout.persistent_search, container, false);
 
             var recyclerView = view!.FindViewById<RecyclerView>(Resource.Id.recyclerview);
             var layoutManager = new LinearLayoutManager(this.Context);
