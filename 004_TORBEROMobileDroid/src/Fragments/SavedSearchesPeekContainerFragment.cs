@@ -52,11 +52,11 @@ namespace TORBERO.Mobile.Droid.Fragments
 
             // The sort fragment is looked up first so that it is added only once when the view is
             // created again.
-            _sortFragment = (PeekSortFragment)FragmentManager.FindFragmentById(Resource.Id.peekContainer);
+            _sortFragment = (PeekSortFragment)ChildFragmentManager.FindFragmentById(Resource.Id.peekContainer);
             if (_sortFragment == null)
             {
                 _sortFragment = new PeekSortFragment();
-                FragmentManager.BeginTransaction().Add(Resource.Id.peekContainer, _sortFragment).Commit();
+                ChildFragmentManager.BeginTransaction().Add(Resource.Id.peekContainer, _sortFragment).Commit();
             }
 
             return view;
