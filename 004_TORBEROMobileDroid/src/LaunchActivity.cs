@@ -170,12 +170,15 @@ namespace TORBERO.Mobile.Droid
             if (_splashController.IsForceUpgrade)
             {
                 var message = _splashController.ForceUpgradeMessage;
-                var builder = new Android.App.AlertDialog.Builder(new ContextThemeWrapper(this, Resource.Style.AlertDialogTheme));
-                builder.SetTitle(message.Title);
-                builder.SetMessage(message.Message);
-                builder.SetPositiveButton("Go to store", GoToStore);
-                builder.SetNegativeButton("Close app", CloseApp);
-                builder.Show();
+                RunOnUiThread(() =>
+                {
+                    var builder = new Android.App.AlertDialog.Builder(new ContextThemeWrapper(this, Resource.Style.AlertDialogTheme));
+                    builder.SetTitle(message.Title);
+                    builder.SetMessage(message.Message);
+                    builder.SetPositiveButton("Go to store", GoToStore);
+                    builder.SetNegativeButton("Close app", CloseApp);
+                    builder.Show();
+                });
             }
             else if (_showOpenHouse)
             {

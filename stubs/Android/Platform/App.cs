@@ -149,6 +149,8 @@ namespace Android.App
 
         public virtual void Show()
         {
+            // A device throws when a dialog is made off the main thread, and the app crashes.
+            if (!HostRuntime.IsMainThread) { lock (HostRuntime.Errors) HostRuntime.Errors.Add(new Java.Lang.RuntimeException("Can't create handler inside thread that has not called Looper.prepare()")); return; }
             if (IsShowing) return;
             IsShowing = true;
             lock (HostRuntime.Dialogs) HostRuntime.Dialogs.Add(this);
