@@ -340,7 +340,7 @@ namespace TORBERO.Mobile.Droid
             {
                 // Only one permission is requested per call under this code, so the first entry is
                 // the one that was asked for.
-                string permission = permissions[0];
+                string permission = permissions.Length > 0 ? permissions[0] : string.Empty;
                 Log.Info(LogTag, "Received response for " + permission + " permission request.");
 
                 View mainLayout = FindViewById(Resource.Id.mainFragment);
