@@ -125,7 +125,7 @@ namespace TORBERO.Mobile.Droid
 
             // The same request code and notification id every time, so a new push replaces the one
             // shown before it.
-            var pendingIntent = PendingIntent.GetActivity(this, LaunchActivity.NOTIFICATION_ID, intent, PendingIntentFlags.Immutable);
+            var pendingIntent = PendingIntent.GetActivity(this, LaunchActivity.NOTIFICATION_ID, intent, PendingIntentFlags.Immutable | PendingIntentFlags.UpdateCurrent);
 
             var notificationBuilder = new NotificationCompat.Builder(this, LaunchActivity.CHANNEL_ID)
                 .SetSmallIcon(Resource.Drawable.ic_notification)

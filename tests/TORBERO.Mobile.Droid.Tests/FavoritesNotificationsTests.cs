@@ -101,6 +101,17 @@ public class FavoritesNotificationsTests(ApiServer api)
     }
 
     [Fact]
+    public void A_second_push_opens_its_own_listing()
+    {
+        Droid.LaunchToMain();
+        lock (HostRuntime.Notifications) HostRuntime.Notifications.Clear();
+        Droid.Do("push title=Price change body=Now $600,000 listingId=1798000");
+        Droid.Do("push title=Open house body=Sunday 1-4pm listingId=1798037");
+        Droid.Do("notification 0");
+        Assert.Equal(1798037, Droid.At<ListingDetailActivity>().Intent.GetIntExtra("Listing Id", -1));
+    }
+
+    [Fact]
     public void A_new_push_token_is_registered_for_the_signed_in_user()
     {
         var email = api.NewConsumer();

@@ -299,7 +299,7 @@ namespace Android.App
     public enum NotificationImportance { Default = 3 }
 
     [Flags]
-    public enum PendingIntentFlags { Immutable = 0x04000000 }
+    public enum PendingIntentFlags { Immutable = 0x04000000, UpdateCurrent = 0x08000000 }
 
     public class NotificationChannel : Java.Lang.Object
     {
@@ -357,7 +357,17 @@ namespace Android.App
         public int RequestCode { get; }
         public bool IsActivity { get; }
 
-        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, requestCode, true);
+        public static PendingIntent GetActivity(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => Existing(requestCode, intent, flags) ?? new PendingIntent(context, intent, requestCode, true);
+
+        // As on a device, a pending intent still held (here: by a shown notification) with the same request code and an
+        // equal intent is handed back; it keeps its extras unless UpdateCurrent replaces them.
+        static PendingIntent Existing(int requestCode, Intent intent, PendingIntentFlags flags)
+        {
+            PendingIntent live;
+            lock (HostRuntime.Notifications) live = HostRuntime.Notifications.Select(n => n.ContentIntent).FirstOrDefault(p => p != null && p.IsActivity && p.RequestCode == requestCode && p.Intent.FilterEquals(intent));
+            if (live != null && (flags & PendingIntentFlags.UpdateCurrent) != 0) live.Intent.ReplaceExtras(intent);
+            return live;
+        }
         public static PendingIntent GetBroadcast(Context context, int requestCode, Intent intent, PendingIntentFlags flags) => new PendingIntent(context, intent, requestCode, false);
 
         public void Send()

@@ -131,6 +131,11 @@ namespace Android.Content
         public Intent PutExtra(string name, IParcelable value) { Ext.PutParcelable(name, value); return this; }
         public Intent PutExtras(Bundle extras) { Ext.PutAll(extras); return this; }
         public void RemoveExtra(string name) => _extras?.Remove(name);
+        /// <summary>Extras from src replace this intent's own.</summary>
+        public Intent ReplaceExtras(Intent src) { _extras = src._extras == null ? null : new Bundle(src._extras); return this; }
+        /// <summary>Same action, data, type, package, class and categories; extras and flags are not compared.</summary>
+        public bool FilterEquals(Intent other) => other != null && Action == other.Action && Data?.ToString() == other.Data?.ToString() && Type == other.Type
+            && Package == other.Package && ComponentType == other.ComponentType && Categories.OrderBy(c => c).SequenceEqual(other.Categories.OrderBy(c => c));
 
         public string GetStringExtra(string name) => _extras?.GetString(name);
         public int GetIntExtra(string name, int defaultValue) => _extras == null ? defaultValue : _extras.GetInt(name, defaultValue);
