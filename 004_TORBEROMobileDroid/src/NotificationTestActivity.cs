@@ -400,7 +400,7 @@ namespace TORBERO.Mobile.Droid
 
             // The immutable flag is required when targeting Android 12 and later; request code 0
             // means later tests reuse the same pending intent slot.
-            var pendingIntent = stackBuilder.GetPendingIntent(0, (int)Android.App.PendingIntentFlags.Immutable);
+            var pendingIntent = stackBuilder.GetPendingIntent(0, (int)(Android.App.PendingIntentFlags.Immutable | Android.App.PendingIntentFlags.UpdateCurrent));
 
             var builder = new NotificationCompat.Builder(this, CHANNEL_ID)
                 .SetAutoCancel(true)
@@ -445,7 +445,14 @@ namespace TORBERO.Mobile.Droid
 
         private Bitmap ProcessTask(IFutureTarget futureTarget)
         {
-            return (Bitmap)futureTarget.Get();
+            try
+            {
+                return (Bitmap)futureTarget.Get();
+            }
+            catch (Exception)
+            {
+                return null;
+            }
         }
     }
 }
