@@ -24,7 +24,12 @@ namespace TORBERO.Mobile.Droid.Widget
             Divider = itemView.FindViewById(Resource.Id.divider);
             // LayoutPosition is read when clicked, not captured at construction, so a recycled
             // holder reports its current row.
-            itemView.Click += (sender, e) => itemListener(LayoutPosition);
+            itemView.Click += (sender, e) =>
+            {
+                var position = LayoutPosition;
+                if (position != RecyclerView.NoPosition)
+                    itemListener(position);
+            };
         }
     }
 }

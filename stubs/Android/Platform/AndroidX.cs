@@ -412,6 +412,7 @@ namespace AndroidX.RecyclerView.Widget
     /// <summary>A recycler view: every item of its adapter is created and bound as a child view (no recycling, no scrolling).</summary>
     public class RecyclerView : ViewGroup
     {
+        public const int NoPosition = -1;
         Adapter _adapter;
         LayoutManager _layoutManager;
         readonly List<ViewHolder> _holders = new List<ViewHolder>();
