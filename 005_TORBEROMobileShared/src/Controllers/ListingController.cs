@@ -149,8 +149,8 @@ namespace TORBERO.Mobile.Shared.Controllers
             else
             {
                 Listing = listing;
-                // CommunityVideoUrl is not cleared, so a listing without a community keeps the
-                // previous listing's video.
+                // CommunityVideoUrl is cleared, so a listing without a community shows no video.
+                CommunityVideoUrl = null;
                 var communityId = listing.CommunityId;
                 if (communityId != null)
                 {
