@@ -64,10 +64,9 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if (_dataManager.PropertyTrackerHandler?.Token != null)
+                if (_dataManager.PropertyTrackerHandler?.Token != null && _dataManager.PropertyTrackerHandler.Profile != null)
                 {
-                    // A token is assumed to come with a loaded Profile, as in the other
-                    // controllers.
+                    // A token may be present without a loaded Profile, so both are checked.
                     properties.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }
 
