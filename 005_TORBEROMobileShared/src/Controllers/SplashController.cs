@@ -159,8 +159,7 @@ namespace TORBERO.Mobile.Shared.Controllers
                 {
                     Console.WriteLine($"Notification Token:{token}");
                     var deviceId = _dataManager.PreferenceHandler.DeviceId;
-                    // Runs without being awaited, so exceptions from the send do not reach this
-                    // catch.
+                    // Runs without being awaited; the send catches and logs its own exceptions.
                     SendNotificationToken(deviceToken, deviceId);
                 }
             }
@@ -199,7 +198,14 @@ namespace TORBERO.Mobile.Shared.Controllers
             if (_dataManager.PropertyTrackerHandler?.Token == null) return;
 
             var token = _dataManager.PropertyTrackerHandler.Token.AccessToken;
-            await _dataManager.ApiHandler.SendNotificationToken(deviceToken, deviceId, token);
+            try
+            {
+                await _dataManager.ApiHandler.SendNotificationToken(deviceToken, deviceId, token);
+            }
+            catch (Exception e)
+            {
+                TorberoLogger.Log($"Push Notification Token Registration Failed. Caused by: {e}");
+            }
         }
 
         public async Task<int> SaveNotification(string title, string body, string thumbnailUrl = null, Notification.ItemType targetType = Notification.ItemType.None, int targetId = 0, int[] subTargetIds = null)
