@@ -24,6 +24,12 @@ public class StorageTests
         var reread = new PreferenceHandler();
         Assert.Equal(250000, reread.Criteria.MinPrice);
         Assert.Equal(PropertyTypes.SingleFamilyHome | PropertyTypes.Land, reread.Criteria.PropertyTypes);
+
+        var recent = new Stack<Suggestion>();
+        recent.Push(new Suggestion { Caption = "Redmond" });
+        recent.Push(new Suggestion { Caption = "Kirkland" });
+        new PreferenceHandler().RecentSuggestions = recent;
+        Assert.Equal(new[] { "Kirkland", "Redmond" }, new PreferenceHandler().RecentSuggestions.Select(s => s.Caption));
     }
 
     [Fact]

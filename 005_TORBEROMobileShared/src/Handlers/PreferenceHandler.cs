@@ -739,9 +739,10 @@ namespace TORBERO.Mobile.Shared.Handlers
                         // then replaces it with an empty stack.
                         string recentJson = Preferences.Get(KeyRecentSuggestions, string.Empty);
                         // Newtonsoft fills a Stack by pushing items in the order they are listed.
-                        // The JSON order is top first, so a reload may reverse the stack; check
-                        // this before relying on order.
-                        _recentSuggestions = JsonConvert.DeserializeObject<Stack<Suggestion>>(recentJson);
+                        // The JSON order is top first, so the loaded stack is rebuilt to put the
+                        // top item back on top.
+                        Stack<Suggestion> loaded = JsonConvert.DeserializeObject<Stack<Suggestion>>(recentJson);
+                        _recentSuggestions = loaded == null ? null : new Stack<Suggestion>(loaded);
                     }
                     catch (Exception ex)
                     {
