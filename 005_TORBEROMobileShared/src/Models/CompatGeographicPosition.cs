@@ -86,9 +86,9 @@ namespace TORBERO.Mobile.Shared.Models
                         temp += ",";
                     }
 
-                    // The text is built with the current culture, so a comma decimal separator
-                    // would make the numbers ambiguous.
-                    temp += $"{coord.Latitude},{coord.Longitude}";
+                    // The text is built with the invariant culture, so a comma decimal separator
+                    // cannot make the numbers ambiguous.
+                    temp += FormattableString.Invariant($"{coord.Latitude},{coord.Longitude}");
                 }
 
                 points[i] = temp;

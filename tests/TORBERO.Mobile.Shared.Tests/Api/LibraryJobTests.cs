@@ -1,3 +1,4 @@
+using System.Globalization;
 using Newtonsoft.Json.Linq;
 using Torbero.Domain.Models.Mobile;
 using Torbero.Domain.Models.RealEstate;
@@ -261,6 +262,10 @@ public class LibraryJobTests : IAsyncLifetime
         var place = await map.GetPlaceGeography("ChIJkirkland");
         Assert.Equal((47.6775, -122.19), (place.Center.Latitude, place.Center.Longitude));
         Assert.Equal("47.655,-122.21,47.655,-122.17,47.7,-122.17,47.7,-122.21,47.655,-122.21", Assert.Single(place.Polygon));
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Assert.Equal(place.Polygon, (await map.GetPlaceGeography("ChIJkirkland")).Polygon); }
+        finally { CultureInfo.CurrentCulture = culture; }
 
         var school = await map.GetSchoolData(503);
         Assert.Equal(47.689, school.Location.Latitude, 4);
