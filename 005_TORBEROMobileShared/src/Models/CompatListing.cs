@@ -354,7 +354,7 @@ namespace TORBERO.Mobile.Shared.Models
                 builder += $"\n Lot SqFt: {listing.LotSize:N0}";
             }
 
-            builder += "\n County: " + listing.Address.County;
+            builder += "\n County: " + listing.Address?.County;
             builder += $"\n Year Built: {listing.YearBuilt}";
 
             // HOA dues appear only when they are positive. Zero and missing dues are left out.
