@@ -273,6 +273,7 @@ namespace TORBERO.Mobile.Shared.Models
         {
             var compatCriteria = JsonConvert.DeserializeObject<CompatSearchCriteria>(JsonConvert.SerializeObject(criteria));
             Original = compatCriteria.Original;
+            isPolygonNull = compatCriteria.isPolygonNull;
             _propertyTypes = PropertyTypes.None;
             foreach (var propType in Original.PropTypes)
             {

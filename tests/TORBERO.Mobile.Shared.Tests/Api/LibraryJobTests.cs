@@ -234,6 +234,9 @@ public class LibraryJobTests : IAsyncLifetime
         var map = F.CreateMapController(EnvironmentType.Prod);
         await map.SetSavedSearch(saved.Id.ToString(), null);
         Assert.Equal("Eastside 3 beds", map.SavedSearch.Name);
+        var drawnThenCleared = new CompatSearchCriteria { Polygon = null };
+        drawnThenCleared.Copy(new CompatSearchCriteria { Polygon = new[] { "47.6,-122.2,47.7,-122.2,47.7,-122.1" } });
+        Assert.NotNull(drawnThenCleared.Polygon);
 
         Assert.True((await searches.DeleteSearch(saved)).Succeeded);
         await searches.LoadSavedSearch();
