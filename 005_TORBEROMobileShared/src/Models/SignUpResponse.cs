@@ -9,6 +9,7 @@ namespace TORBERO.Mobile.Shared.Models {
 	{
 		[JsonProperty]
 		internal bool Succeeded { get; set; }
+		[JsonProperty]
 		internal List<string> Error = new List<string> { };
 	}
 }
