@@ -103,6 +103,7 @@ namespace Torbero.Tests.Libs
             Assert.Equal(Ev.PriceChange | Ev.Sold, default(Ev).AllFlags().ClearFlag(Ev.NewListing));
             Assert.Equal("Sold!", Ev.Sold.EnumDescription());
             Assert.Equal("PriceChange", Ev.PriceChange.EnumDescription());
+            Assert.Equal("PriceChange, Sold", (Ev.PriceChange | Ev.Sold).EnumDescription());
         }
 
         [Fact]
@@ -134,6 +135,7 @@ namespace Torbero.Tests.Libs
             Assert.Equal("", "abc".SubstringSafe(5));
             Assert.Equal(12, "a1-b2".DigitsToInt64());
             Assert.Equal("JS", "John Q. Smith Jr.".ToInitials());
+            Assert.Equal("AD", "Anne Marie van Dyke".ToInitials());
             Assert.Equal("JS", Torbero.Domain.Models.Crm.Extensions.ExtractInitialsFromName("John Smith"));
             Assert.Equal("900150983cd24fb0d6963f7d28e17f72", "abc".ToMd5());
             Assert.True(" Ab ".EqualsIgnoreCaseTrim("aB"));
@@ -180,6 +182,7 @@ namespace Torbero.Tests.Libs
             Assert.False(typeof(int).IsNullable());
             Assert.Equal("Torbero.Utility.StateHelper,  Torbero", typeof(StateHelper).ToQualifiedString());
             Assert.NotNull(Type.GetType(typeof(StateHelper).ToQualifiedString()));
+            Assert.Equal(typeof(List<StateHelper>), Type.GetType(typeof(List<StateHelper>).ToQualifiedString()));
             Assert.True(((Guid?)null).IsEmpty());
             var assembly = typeof(object).Assembly;
             var name = assembly.GetManifestResourceNames().First();

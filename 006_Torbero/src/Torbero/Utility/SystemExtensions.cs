@@ -154,7 +154,7 @@ namespace Torbero.Utility
 
             // transform every sequence of chars belonging to the class L and preceded by the beginning of the string,
             // an L or an hyphen into upper case (for performance consideration I ignore the difference between uppercase and titlecase)
-            result = Regex.Replace(result, @"^(\p{L})[^\s]*(?:\s+(?:\p{L}+\s+(?=\p{L}))?(?:(\p{L})\p{L}*)?)?$", "$1$2").Trim();
+            result = Regex.Replace(result, @"^(\p{L})[^\s]*(?:\s+(?:\p{L}+\s+(?=\p{L}))*(?:(\p{L})\p{L}*)?)?$", "$1$2").Trim();
 
             // we only need two initials
             if (result.Length > 2)
@@ -173,7 +173,7 @@ namespace Torbero.Utility
         public static string EnumDescription(this Enum value)
         {
             var fi = value.GetType().GetField(value.ToString());
-            var attributes = (DescriptionAttribute[])fi.GetCustomAttributes(typeof(DescriptionAttribute), false);
+            var attributes = (DescriptionAttribute[]?)fi?.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attributes != null && attributes.Length > 0)
             {
                 return attributes[0].Description;
@@ -183,11 +183,17 @@ namespace Torbero.Utility
         }
 
         /// <summary>
-        /// Gives "Namespace.Type, Assembly" without the version, culture and key token. A generic
-        /// type name contains commas, so it gets split in the wrong place.
+        /// Gives "Namespace.Type, Assembly" without the version, culture and key token. A constructed
+        /// generic type has each of its type arguments given the same way.
         /// </summary>
         public static string ToQualifiedString(this Type type)
         {
+            if (type.IsGenericType && !type.IsGenericTypeDefinition)
+            {
+                var arguments = string.Join(",", type.GetGenericArguments().Select(a => $"[{a.ToQualifiedString()}]"));
+                return $"{type.GetGenericTypeDefinition().FullName}[{arguments}], {type.Assembly.GetName().Name}";
+            }
+
             var parts = type.AssemblyQualifiedName?.Split(',');
             if (parts == null || !parts.Any())
             {
