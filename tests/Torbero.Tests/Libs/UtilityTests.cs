@@ -36,7 +36,7 @@ namespace Torbero.Tests.Libs
             Assert.Equal(ValidationMessage.EmailUndeliverable, Res(0.3).ToMessage());
             Assert.Equal("", Res(0.31).ToMessage());
             Assert.Equal(ValidationMessage.EmailUnableToValidate, ((ValidationResult)null).ToMessage());
-            Assert.Equal(ValidationMessage.EmailInvalid, new ValidationResult().ToMessage());
+            Assert.Equal(ValidationMessage.EmailUnableToValidate, new ValidationResult().ToMessage());
             Assert.Equal(ValidationMessage.EmailUnableToValidate, Res(-1).ToMessage());
             Assert.Equal(ValidationMessage.EmailSuggestion + "a@gmail.com", Res(0.9, "Invalid", "a@gmail.com").ToMessage());
             Assert.Equal(ValidationMessage.EmailUndeliverable, Res(0.9, "invalid", bounces: true).ToMessage());

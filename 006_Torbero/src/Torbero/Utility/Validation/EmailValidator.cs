@@ -190,7 +190,7 @@ namespace Torbero.Utility.Validation
 
             if (value.result == null)
             {
-                return ValidationMessage.EmailInvalid;
+                return ValidationMessage.EmailUnableToValidate;
             }
 
             if (string.Equals(value.result.verdict, "invalid", StringComparison.OrdinalIgnoreCase))
