@@ -34,7 +34,7 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if (IsPropertyTrackerEnabled)
+                if (IsPropertyTrackerEnabled && _dataManager.PropertyTrackerHandler.Profile != null)
                 {
                     properties.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }

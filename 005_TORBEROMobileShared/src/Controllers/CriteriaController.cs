@@ -21,7 +21,7 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if (DataManager.PropertyTrackerHandler?.Token != null)
+                if (DataManager.PropertyTrackerHandler?.Token != null && DataManager.PropertyTrackerHandler.Profile != null)
                 {
                     properties.Add("User Id", DataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }

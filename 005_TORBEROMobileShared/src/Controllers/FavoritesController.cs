@@ -20,7 +20,7 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if (IsLoggedIn)
+                if (IsLoggedIn && _manager.PropertyTrackerHandler.Profile != null)
                 {
                     properties.Add("User Id", _manager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }

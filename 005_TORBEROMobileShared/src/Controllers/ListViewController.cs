@@ -37,10 +37,9 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if (IsPropertyTrackerEnabled)
+                if (IsPropertyTrackerEnabled && _dataManager.PropertyTrackerHandler.Profile != null)
                 {
-                    // Assumes a token always comes with a profile; if Profile is null while Token
-                    // is set, this throws.
+                    // A token may be present without a loaded Profile, so both are checked.
                     properties.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }
 

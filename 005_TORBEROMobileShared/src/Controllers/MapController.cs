@@ -58,8 +58,7 @@ namespace TORBERO.Mobile.Shared.Controllers
                 var properties = new Dictionary<string, string>();
                 if (IsPropertyTrackerEnabled)
                 {
-                    // Unlike the other controllers this guards Profile, so a null profile logs a
-                    // null value instead of throwing.
+                    // A null profile logs a null value instead of throwing.
                     properties.Add("User Id", _dataManager.PropertyTrackerHandler.Profile?.RosterAccountId.ToString());
                 }
                 return properties;

@@ -24,7 +24,7 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if(_dataManager.PropertyTrackerHandler?.Token != null)
+                if(_dataManager.PropertyTrackerHandler?.Token != null && _dataManager.PropertyTrackerHandler.Profile != null)
                 {
                     properties.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }

@@ -19,7 +19,7 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if(_dataManager.PropertyTrackerHandler?.Token != null)
+                if(_dataManager.PropertyTrackerHandler?.Token != null && _dataManager.PropertyTrackerHandler.Profile != null)
                 {
                     // Throws if a token is present without a profile.
                     properties.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());

@@ -63,10 +63,9 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if (_manager.PropertyTrackerHandler?.Token != null)
+                if (_manager.PropertyTrackerHandler?.Token != null && _manager.PropertyTrackerHandler.Profile != null)
                 {
-                    // A non-null token is assumed to come with a loaded Profile, since Login sets
-                    // both before any caller can read this.
+                    // A token may be present without a loaded Profile, so both are checked.
                     properties.Add("User Id", _manager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }
 

@@ -48,7 +48,7 @@ namespace TORBERO.Mobile.Shared.Controllers
             get
             {
                 var properties = new Dictionary<string, string>();
-                if (_manager.PropertyTrackerHandler?.Token != null)
+                if (_manager.PropertyTrackerHandler?.Token != null && _manager.PropertyTrackerHandler.Profile != null)
                 {
                     properties.Add("User Id", _manager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }

@@ -86,8 +86,7 @@ internal class FavoritesHandler
                 { "Listing Id", listing.Id.ToString() }
             };
 
-            // Profile is not null-checked here, so a token without a loaded profile would throw.
-            if (_dataManager.PropertyTrackerHandler?.Token != null)
+            if (_dataManager.PropertyTrackerHandler?.Token != null && _dataManager.PropertyTrackerHandler.Profile != null)
                 properties.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
 
             TorberoLogger.Log("Unknown status was used", properties);

@@ -64,7 +64,7 @@ namespace TORBERO.Mobile.Shared.Handlers
 
                     // Profile is read only when a token exists, so the user id is left out for
                     // signed-out users.
-                    if (_dataManager.PropertyTrackerHandler?.Token != null)
+                    if (_dataManager.PropertyTrackerHandler?.Token != null && _dataManager.PropertyTrackerHandler.Profile != null)
                     {
                         param.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                     }
@@ -233,7 +233,7 @@ namespace TORBERO.Mobile.Shared.Handlers
             {
                 Dictionary<string, string> param = new Dictionary<string, string>() { { "Listing Id", newListing.Id.ToString() } };
 
-                if (_dataManager.PropertyTrackerHandler?.Token != null)
+                if (_dataManager.PropertyTrackerHandler?.Token != null && _dataManager.PropertyTrackerHandler.Profile != null)
                 {
                     param.Add("User Id", _dataManager.PropertyTrackerHandler.Profile.RosterAccountId.ToString());
                 }
