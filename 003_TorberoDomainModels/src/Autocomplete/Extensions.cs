@@ -227,14 +227,14 @@ namespace Torbero.Domain.Models.Autocomplete
 
 		/// <summary>
 		/// Shows the TORBERO short code when the input matches it exactly, otherwise the MLS
-		/// number. The result is lazy, and input and Address must not be null.
+		/// number. The result is lazy, and input must not be null.
 		/// </summary>
 		public static IEnumerable<JQuerySuggestion> ToSuggestions( this IEnumerable<Listing> value, string input )
 		{
 			if( value == null ) return new List<JQuerySuggestion>( 0 );
 			return value.Select( l => new JQuerySuggestion
 			{
-				Value = (input.Equals( l.ShortCode.ToString() ) ? "TORBERO# " + l.ShortCode.ToString() : "MLS# " + l.MlsListingId) + (l.ShowAddress != 0 && !string.IsNullOrEmpty( l.Address.Street ) ? " [" + l.Address.Street + "]" : " [Undisclosed Address]"),
+				Value = (input.Equals( l.ShortCode.ToString() ) ? "TORBERO# " + l.ShortCode.ToString() : "MLS# " + l.MlsListingId) + (l.ShowAddress != 0 && !string.IsNullOrEmpty( l.Address?.Street ) ? " [" + l.Address.Street + "]" : " [Undisclosed Address]"),
 				Data = l.ToSuggestionData(),
 			} );
 		}

@@ -637,8 +637,7 @@ namespace Torbero.Domain.Models.RealEstate
         /// <returns>The string representation of this instance.</returns>
         public override string ToString()
         {
-            // Address must be non-null, since it is dereferenced directly.
-            return $"{Id}|{MlsListingId}, {Price} - {this.Address.Street}, {this.Address.City}";
+            return $"{Id}|{MlsListingId}, {Price} - {this.Address?.Street}, {this.Address?.City}";
         }
 
         /// <summary>
