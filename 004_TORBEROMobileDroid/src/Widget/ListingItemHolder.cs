@@ -38,10 +38,10 @@ namespace TORBERO.Mobile.Droid.Widget
             PhotoBackground = itemView.FindViewById<ImageView>(Resource.Id.PhotoBackground);
             // Both clicks read LayoutPosition at tap time so recycled holders report their current
             // row.
-            itemView.Click += (sender, e) => itemListener(LayoutPosition);
+            itemView.Click += (sender, e) => { if (LayoutPosition != RecyclerView.NoPosition) itemListener(LayoutPosition); };
             // The favourite handler gets both icons so it can refresh them after the toggle
             // without a rebind.
-            FavoriteIcon.Click += (sender, e) => favoriteListener(FavoriteIcon, StatusIcon, LayoutPosition);
+            FavoriteIcon.Click += (sender, e) => { if (LayoutPosition != RecyclerView.NoPosition) favoriteListener(FavoriteIcon, StatusIcon, LayoutPosition); };
             DetailGroup = itemView.FindViewById<Group>(Resource.Id.DetailsGroup);
             ProgressBar = itemView.FindViewById<ProgressBar>(Resource.Id.ProgressBar);
         }

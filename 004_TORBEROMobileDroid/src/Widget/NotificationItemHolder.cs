@@ -27,7 +27,7 @@ namespace TORBERO.Mobile.Droid.Widget
             BodyText = itemView.FindViewById<TextView>(Resource.Id.BodyText);
             PhotoBackground = itemView.FindViewById<ImageView>(Resource.Id.PhotoBackground);
             // LayoutPosition is read on each tap so a recycled holder reports its current row.
-            itemView.Click += (sender, e) => itemListener(LayoutPosition);
+            itemView.Click += (sender, e) => { if (LayoutPosition != RecyclerView.NoPosition) itemListener(LayoutPosition); };
             // DetailGroup and ProgressBar swap visibility so a null notification displays as
             // loading.
             DetailGroup = itemView.FindViewById<Group>(Resource.Id.DetailsGroup);

@@ -51,10 +51,10 @@ namespace TORBERO.Mobile.Droid.Widget
             
             // LayoutPosition is read when the click happens, not captured here, so a recycled
             // holder reports its current row.
-            itemView.Click += (sender, e) => itemListener(LayoutPosition);
+            itemView.Click += (sender, e) => { if (LayoutPosition != RecyclerView.NoPosition) itemListener(LayoutPosition); };
             // Long press and the dot image both open the edit action, giving two ways to reach it.
-            itemView.LongClick += (sender, e) => editListener(LayoutPosition);
-            itemView.FindViewById<ImageView>(Resource.Id.ss_layout_item_dot_image).Click += (sender, e) => editListener(LayoutPosition);
+            itemView.LongClick += (sender, e) => { if (LayoutPosition != RecyclerView.NoPosition) editListener(LayoutPosition); };
+            itemView.FindViewById<ImageView>(Resource.Id.ss_layout_item_dot_image).Click += (sender, e) => { if (LayoutPosition != RecyclerView.NoPosition) editListener(LayoutPosition); };
         }
     }
 }
