@@ -56,6 +56,30 @@ public class FavoritesNotificationsTests(ApiServer api)
     }
 
     [Fact]
+    public void A_second_saved_search_notification_shows_its_own_listing_in_the_peek()
+    {
+        Droid.SignIn(api.NewConsumer());
+        var searches = TORBERO.Mobile.Shared.ControllerFactory.Instance.CreateSavedSearchesController();
+        var map = TORBERO.Mobile.Shared.ControllerFactory.Instance.CreateMapController();
+        // Both boundaries hold both listings, so every search the map runs finds the target.
+        foreach (var (listing, boundary) in new[] { (1798000, "47.58,-122.25,47.7,-122.205,47.58,-122.16"), (1798037, "47.57,-122.26,47.71,-122.24,47.71,-122.15,47.57,-122.17") })
+        {
+            var search = searches.CreateNewSavedSearch();
+            search.Name = "Near " + listing;
+            search.Criteria.Polygon = [boundary];
+            Assert.True(Droid.Await(searches.SaveSearch(search)).Succeeded);
+            lock (HostRuntime.Notifications) HostRuntime.Notifications.Clear();
+            Droid.Do($"push title=New listing body=Matches your search savedSearchId={searches.ReturnedSavedSearch.Id} listingId={listing}");
+            Droid.Do("notification 0");
+            var key = Droid.Await(map.GetListingDetail(listing)).IdLine;
+            Droid.Until(() => Droid.Screen is MainActivity && Droid.Shown("galleryStatus") && Droid.Text("listingKey") == key, "the peek of " + listing);
+        }
+        Droid.Settle();
+        Assert.Equal(Droid.Await(map.GetListingDetail(1798037)).IdLine, Droid.Text("listingKey"));
+        Assert.Equal($"1 of {Droid.Await(map.GetListingGallery(1798037)).Count}", Droid.Text("galleryStatus"));
+    }
+
+    [Fact]
     public void The_notification_test_screen_posts_a_local_push_that_opens_the_app()
     {
         Droid.Launch(developerMode: true);

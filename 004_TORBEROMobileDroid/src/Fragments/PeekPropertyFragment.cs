@@ -107,7 +107,11 @@ namespace TORBERO.Mobile.Droid.Fragments
                 return;
 
             // reload the listing details from the server
-            var listingDetails = await _mapController!.GetListingDetail(_currentListing!.Id);
+            var id = _currentListing.Id;
+            var listingDetails = await _mapController!.GetListingDetail(id);
+            // A listing loaded meanwhile stays shown.
+            if (_currentListing?.Id != id)
+                return;
             if (listingDetails != null)
                 _currentListing = listingDetails;
             
