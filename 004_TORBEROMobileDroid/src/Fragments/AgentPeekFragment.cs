@@ -98,7 +98,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         private void MessageLayout_Click(object sender, EventArgs e)
         {
             var props = _controller.LogProperties;
-            props.Add("Agent Id", _brandingAccount.Id.ToString());
+            props.Add("Agent Id", _brandingAccount?.Id.ToString());
             TorberoLogger.Log("Agent Peek Message button was clicked", props);
             var intent = new Intent((sender as View).Context, typeof(ContactActivity));
             if (Listing != null)
