@@ -506,15 +506,14 @@ namespace TORBERO.Mobile.Shared.Handlers
 		{
 			var request = new RestRequest("offices", Method.GET) { Timeout = TimeOut };
 
-			// The coordinates are formatted with the current culture. Under a culture that uses a
-			// comma as the decimal separator, 45.5 is sent as "45,5". The server therefore
-			// receives whatever the device locale produces.
-			request.AddQueryParameter("lat", mapParameters.CenterLatitude.ToString(CultureInfo.CurrentCulture));
-			request.AddQueryParameter("lng", mapParameters.CenterLongitude.ToString(CultureInfo.CurrentCulture));
-			request.AddQueryParameter("bounds.southLatitude", mapParameters.SouthLatitude.ToString(CultureInfo.CurrentCulture));
-			request.AddQueryParameter("bounds.westLongitude", mapParameters.WestLongitude.ToString(CultureInfo.CurrentCulture));
-			request.AddQueryParameter("bounds.northLatitude", mapParameters.NorthLatitude.ToString(CultureInfo.CurrentCulture));
-			request.AddQueryParameter("bounds.eastLongitude", mapParameters.EastLongitude.ToString(CultureInfo.CurrentCulture));
+			// The coordinates are formatted with the invariant culture, so 45.5 is sent as "45.5"
+			// whatever the device locale.
+			request.AddQueryParameter("lat", mapParameters.CenterLatitude.ToString(CultureInfo.InvariantCulture));
+			request.AddQueryParameter("lng", mapParameters.CenterLongitude.ToString(CultureInfo.InvariantCulture));
+			request.AddQueryParameter("bounds.southLatitude", mapParameters.SouthLatitude.ToString(CultureInfo.InvariantCulture));
+			request.AddQueryParameter("bounds.westLongitude", mapParameters.WestLongitude.ToString(CultureInfo.InvariantCulture));
+			request.AddQueryParameter("bounds.northLatitude", mapParameters.NorthLatitude.ToString(CultureInfo.InvariantCulture));
+			request.AddQueryParameter("bounds.eastLongitude", mapParameters.EastLongitude.ToString(CultureInfo.InvariantCulture));
 
 			if (session != null)
 			{
