@@ -1,19 +1,23 @@
+using Torbero.Domain.Models.Json;
+using Newtonsoft.Json;
+
 namespace Torbero.Domain.Models.RealEstate
 {
     /// <summary>
-    /// The values are explicit and not contiguous, so the numbers may be stored. Keep each value
-    /// fixed when adding members.
+    /// Unknown is -1 so SingleFamilyHome is 0, the default.
     /// </summary>
+    [JsonConverter(typeof(TolerantEnumConverter<PropertyType>))]
     public enum PropertyType
     {
-        Unknown = 0,
-        Residential = 1,
-        CommercialSale = 2,
-        CommercialLease = 3,
-        /// <summary>
-        /// Land and Rental sit outside the 0 to 3 range of the other members.
-        /// </summary>
-        Land = 231,
-        Rental = 232
+        Unknown = -1, // Must be 0 or lower
+        SingleFamilyHome,
+        CondoOrTownhouse,
+        Land,
+        Commercial,
+        MultiFamily,
+        Manufactured,
+        BusinessOpportunity,
+        FarmAndRanch,
+        Other
     }
 }
