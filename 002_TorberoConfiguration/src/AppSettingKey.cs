@@ -8,7 +8,7 @@ namespace Torbero.Configuration
     internal static class AppSettingKey
     {
         internal const string AwsAccess = "AWSAccessKey";
-        internal const string AwsSecrey = "AWSSecretKey";
+        internal const string AwsSecret = "AWSSecretKey";
 
         internal const string DefaultApiDomain = "Torbero.Default.ApiDomain";
 

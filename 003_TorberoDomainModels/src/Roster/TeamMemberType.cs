@@ -3,7 +3,6 @@ using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using System.Diagnostics.CodeAnalysis;
 
-using P_TeamMemberType = Torbero.Domain.Models.Roster.PersonaId;
 
 namespace Torbero.Domain.Models.Roster
 {
@@ -14,7 +13,7 @@ namespace Torbero.Domain.Models.Roster
     public enum TeamMemberType
     {
         Unknown = 0,
-        Broker = P_TeamMemberType.Broker,
-        Assistant = P_TeamMemberType.BrokerAssistant
+        Broker = PersonaId.Broker,
+        Assistant = PersonaId.BrokerAssistant
     }
 }

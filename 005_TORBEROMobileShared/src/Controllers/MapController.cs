@@ -221,9 +221,9 @@ namespace TORBERO.Mobile.Shared.Controllers
             return new CompatGeography(geoJson);
         }
 
-        public async Task<CompatSchoolData> GetSchoolData(int scholdId)
+        public async Task<CompatSchoolData> GetSchoolData(int schoolId)
         {
-            School data = await _dataManager.ApiHandler.GetSchoolData(scholdId);
+            School data = await _dataManager.ApiHandler.GetSchoolData(schoolId);
             if (data == null)
             {
                 return null;

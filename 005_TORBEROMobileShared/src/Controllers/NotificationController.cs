@@ -167,7 +167,7 @@ namespace TORBERO.Mobile.Shared.Controllers
             {
                 try
                 {
-                    var newNotificaiton = new Notification()
+                    var newNotification = new Notification()
                     {
                         ID = notification.Id,
                         DateReceived = notification.CreatedUtc,
@@ -197,38 +197,38 @@ namespace TORBERO.Mobile.Shared.Controllers
 
                     if (notificationData.data.ContainsKey("title"))
                     {
-                        newNotificaiton.Title = notificationData.data["title"];
+                        newNotification.Title = notificationData.data["title"];
                     } else
                     {
-                        newNotificaiton.Title = notificationData.notification?.title;
+                        newNotification.Title = notificationData.notification?.title;
                     }
                     if (notificationData.data.ContainsKey("body")) 
                     {
-                        newNotificaiton.Body = notificationData.data["body"];
+                        newNotification.Body = notificationData.data["body"];
                     } else
                     {
                         if (notificationData.notification?.body != null)
                         {
-                            newNotificaiton.Body = notificationData.notification?.body;
+                            newNotification.Body = notificationData.notification?.body;
                         }
                         else
                         {
                             // Body falls back from the data map to the notification block, then to
                             // the aps alert.
-                            newNotificaiton.Body = notificationData.aps?.alert;
+                            newNotification.Body = notificationData.aps?.alert;
                         }
                     }
                     if (notificationData.data.ContainsKey("thumbnailUrl"))
                     {
-                        newNotificaiton.ThumbnailUrl = notificationData.data["thumbnailUrl"];
+                        newNotification.ThumbnailUrl = notificationData.data["thumbnailUrl"];
                     }
                     if(notificationData.data.ContainsKey("listingId"))
                     {
                         var listingId = notificationData.data["listingId"];
                         // A listing id that does not parse becomes 0.
                         int.TryParse(listingId, out var result);
-                        newNotificaiton.TargetId = result;
-                        newNotificaiton.TargetType = Notification.ItemType.Listing;
+                        newNotification.TargetId = result;
+                        newNotification.TargetType = Notification.ItemType.Listing;
                     }
                     if(notificationData.data.ContainsKey("savedSearchId"))
                     {
@@ -236,21 +236,21 @@ namespace TORBERO.Mobile.Shared.Controllers
                         // When both ids are present, the listing id becomes the single sub-target
                         // and the saved search becomes the main target. For example listingId 5
                         // and savedSearchId 9 give TargetId 9 and SubTargetIds "[5]".
-                        var serialized = JsonConvert.SerializeObject(new[] { newNotificaiton.TargetId });
-                        newNotificaiton.SubTargetIds = serialized;
+                        var serialized = JsonConvert.SerializeObject(new[] { newNotification.TargetId });
+                        newNotification.SubTargetIds = serialized;
                         int.TryParse(savedSearchId, out var result);
-                        newNotificaiton.TargetId = result;
-                        newNotificaiton.TargetType = Notification.ItemType.SavedSearch;
+                        newNotification.TargetId = result;
+                        newNotification.TargetType = Notification.ItemType.SavedSearch;
                     }
                     if(notificationData.data.ContainsKey("listingIds"))
                     {
                         var listingIds = notificationData.data["listingIds"];
                         // An explicit listingIds value replaces the sub-targets set above; it is
                         // stored as given.
-                        newNotificaiton.SubTargetIds = listingIds;
+                        newNotification.SubTargetIds = listingIds;
                     }
 
-                    await _dataManager.NotificationData.SaveNotificationAsync(newNotificaiton);
+                    await _dataManager.NotificationData.SaveNotificationAsync(newNotification);
                     count++;
                 }
                 catch(Exception e)

@@ -45,7 +45,7 @@ namespace TORBERO.Mobile.Shared.Handlers
         private const string KeyLocationLatitude = "Location latitude";
         private const string KeyLocationLongitude = "Location longitude";
         private const string KeyZoomLevel = "Location zoom level";
-        private const string KeyLastFirstFunCheck = "Last first run check";
+        private const string KeyLastFirstRunCheck = "Last first run check";
         private const string KeyDeviceId = "Device Id";
         private const string KeyDeviceToken = "Device Token";
         private const string KeyThemeType = "Theme Type";
@@ -623,7 +623,7 @@ namespace TORBERO.Mobile.Shared.Handlers
             {
                 try
                 {
-                    return Preferences.Get(KeyLastFirstFunCheck, DateTime.Now);
+                    return Preferences.Get(KeyLastFirstRunCheck, DateTime.Now);
                 }
                 catch (Exception ex)
                 {
@@ -637,7 +637,7 @@ namespace TORBERO.Mobile.Shared.Handlers
             {
                 try
                 {
-                    Preferences.Set(KeyLastFirstFunCheck, value);
+                    Preferences.Set(KeyLastFirstRunCheck, value);
                 }
                 catch (Exception ex)
                 {
