@@ -52,7 +52,7 @@ namespace Torbero.Domain.Models.RealEstate
 
         public static Uri GalleryFix(this Uri value, GalleryType type)
         {
-            // Case 69665 Band-aid support, manually entered media urls
+            // Band-aid support, manually entered media urls
             //             sometimes have silly things appended to the url
             //             If found on a per-gallery basis for a particular provider, remove them here.
 
@@ -151,7 +151,7 @@ namespace Torbero.Domain.Models.RealEstate
                 return GalleryType.Matterport;
             }
 
-            // YouTube check (case 56240 - support youtu.be short links)
+            // YouTube check (support youtu.be short links)
             if (value.Host.EndsWith(domainYouTube, StringComparison.OrdinalIgnoreCase) ||
                 value.Host.EndsWith(domainYouTubeShort, StringComparison.OrdinalIgnoreCase))
             {
@@ -251,7 +251,7 @@ namespace Torbero.Domain.Models.RealEstate
                 return LinkType.Unknown;
             }
 
-            // YouTube check (case 56240 - support youtu.be short links)
+            // YouTube check (support youtu.be short links)
             if (value.Host.EndsWith(domainYouTube, StringComparison.OrdinalIgnoreCase) ||
                 value.Host.EndsWith(domainYouTubeShort, StringComparison.OrdinalIgnoreCase))
             {
@@ -301,7 +301,7 @@ namespace Torbero.Domain.Models.RealEstate
 
         public static ListingPhoto ToMainPhoto(this IEnumerable<GalleryMedia> value)
         {
-            // Case 40615 - return first 'active' photo AFTER photos have been
+            // Return first 'active' photo AFTER photos have been
             // ordered by Display Order
 
             var media = 

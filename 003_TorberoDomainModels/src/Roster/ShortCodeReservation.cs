@@ -10,12 +10,12 @@ namespace Torbero.Domain.Models.Roster
     public class ShortCodeReservation : ShortCodeAssignment
     {
         /// <summary>
-        /// Will return DateTime.Now on insert... why? see MDS-804
+        /// Will return DateTime.Now on insert.
         /// </summary>
         public DateTime Created { get; set; } = DateTime.Now;
 
         /// <summary>
-        /// Will return DateTime.Now on insert... why? see MDS-804
+        /// Will return DateTime.Now on insert.
         /// </summary>
         public DateTime Modified { get; set; } = DateTime.Now;
 

@@ -8,7 +8,7 @@ namespace Torbero.Domain.Models.Roster
 
     /// <summary>
     /// Mapped to facebook, linkedin, twitter, instagram, tumblr, youtube
-    /// and any others shown by SRES-246
+    /// and any others
     /// </summary>
     [DataContract]
     public class SocialMedia
@@ -33,7 +33,7 @@ namespace Torbero.Domain.Models.Roster
         }
 
         /// <summary>
-        /// SRES-246, SocialType includes Tumblr which should not appear on profiles,
+        /// SocialType includes Tumblr which should not appear on profiles,
         /// any links with this type will not be returned external account members,
         /// and must be purged when we have a SocialType implementation to store
         /// then stakeholders can prioritize
