@@ -1,6 +1,7 @@
 using System.Threading.Tasks;
 using TORBERO.Mobile.Shared.Interfaces;
 using TORBERO.Mobile.Shared.Models;
+using TORBERO.Mobile.Shared.Resources;
 using System.Collections.Generic;
 
 namespace TORBERO.Mobile.Shared.Controllers
@@ -25,7 +26,7 @@ namespace TORBERO.Mobile.Shared.Controllers
         /// <summary>
         /// Throws when Account is null, so load an account first.
         /// </summary>
-        public bool ShowConnectedSwitch => Account.Id != 300001053;
+        public bool ShowConnectedSwitch => Account.Id != Globals.DefaultId;
         public bool IsDarkMode => _dataManager.PreferenceHandler.IsDarkMode;
 
         public CompatAccount Account { get; private set; }

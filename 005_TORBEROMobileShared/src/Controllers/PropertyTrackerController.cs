@@ -6,6 +6,7 @@ using TORBERO.Mobile.Shared.Interfaces;
 using TORBERO.Mobile.Shared.Models;
 using Torbero.Domain.Models.Roster;
 using TORBERO.Mobile.Shared.Tools;
+using TORBERO.Mobile.Shared.Resources;
 
 namespace TORBERO.Mobile.Shared.Controllers
 {
@@ -38,9 +39,9 @@ namespace TORBERO.Mobile.Shared.Controllers
 
         /// <summary>
         /// Disambiguation is needed only when both accounts exist, they differ, and the profile's
-        /// account is not 300001053, which is treated as having no agent of its own.
+        /// account is not Globals.DefaultId, which is treated as having no agent of its own.
         /// </summary>
-        public bool IsDisambiguation => LocalBranding != null && BrandingAccount != null && BrandingAccount.Id != 300001053 && LocalBranding.Id != BrandingAccount.Id;
+        public bool IsDisambiguation => LocalBranding != null && BrandingAccount != null && BrandingAccount.Id != Globals.DefaultId && LocalBranding.Id != BrandingAccount.Id;
 
         public CompatAccount LocalBranding
         {
@@ -88,9 +89,9 @@ namespace TORBERO.Mobile.Shared.Controllers
             var profile = await _manager.ApiHandler.GetAccountProfile(token);
             _manager.PropertyTrackerHandler.Profile = profile;
 
-            // A profile with no account, or with 300001053, takes over the local branding and
+            // A profile with no account, or with Globals.DefaultId, takes over the local branding and
             // writes it back to the server; any other account id is fetched instead.
-            if (LocalBranding != null && (!profile.RosterAccountId.HasValue || profile.RosterAccountId == 300001053))
+            if (LocalBranding != null && (!profile.RosterAccountId.HasValue || profile.RosterAccountId == Globals.DefaultId))
             {
                 await _manager.PropertyTrackerHandler.UpdateBrandingAccount(LocalBranding);
                 BrandingAccount = LocalBranding;

@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using TORBERO.Mobile.Shared.Models;
+using TORBERO.Mobile.Shared.Resources;
 
 namespace TORBERO.Mobile.Shared.Handlers;
 
@@ -76,7 +77,7 @@ internal class BrandingHandler
     private async Task InitializeAsync()
     {
         //Grab branding accounts
-        var customerServiceAccount = await _dataManager.ApiHandler.GetAccount(300001053);
+        var customerServiceAccount = await _dataManager.ApiHandler.GetAccount(Globals.DefaultId);
         // A failed lookup leaves CustomerServiceAccount null, so ClearBrandingAccount can later
         // assign null even when signed in.
         if (customerServiceAccount == null)
@@ -169,7 +170,7 @@ internal class BrandingHandler
     {
         // The customer service id is never persisted as the local account; passing it has the same
         // effect as passing null.
-        if (account == null || account.Id == 300001053)
+        if (account == null || account.Id == Globals.DefaultId)
         {
             LocalAccount = null;
             _dataManager.PreferenceHandler.LocalBrandingAccount = -1;
@@ -191,7 +192,7 @@ internal class BrandingHandler
     {
         // Same rule as the Roster overload, so both entry points store either -1 or a
         // non-customer-service id.
-        if (account == null || account.Id == 300001053)
+        if (account == null || account.Id == Globals.DefaultId)
         {
             LocalAccount = null;
             _dataManager.PreferenceHandler.LocalBrandingAccount = -1;

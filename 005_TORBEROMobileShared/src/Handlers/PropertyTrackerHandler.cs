@@ -1,6 +1,7 @@
 using System;
 using System.Threading.Tasks;
 using TORBERO.Mobile.Shared.Models;
+using TORBERO.Mobile.Shared.Resources;
 using Torbero.Domain.Models.Consumer;
 using Torbero.Domain.Models.Web.PublicApi;
 
@@ -67,13 +68,13 @@ namespace TORBERO.Mobile.Shared.Handlers
                 };
             }
 
-            // A null account resets the profile to the fixed roster account 300001053; if the
+            // A null account resets the profile to the fixed roster account Globals.DefaultId; if the
             // profile already has the requested account, no request is sent.
             if (account == null)
             {
-                if (Profile.RosterAccountId == 300001053) return new ApiResponse() { Succeeded = true };
+                if (Profile.RosterAccountId == Globals.DefaultId) return new ApiResponse() { Succeeded = true };
 
-                Profile.RosterAccountId = 300001053;
+                Profile.RosterAccountId = Globals.DefaultId;
             }
             else
             {
