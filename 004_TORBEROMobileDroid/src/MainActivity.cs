@@ -496,8 +496,8 @@ namespace TORBERO.Mobile.Droid
 
         protected override void OnActivityResult(int requestCode, [GeneratedEnum] Result resultCode, Intent data)
         {
-            // Request code 4 with OK needs no action here.
-            if (requestCode == 4 && resultCode == Result.Ok)
+            // The favorite click's request code with OK needs no action here.
+            if (requestCode == (int)RequestCode.FavoriteClick && resultCode == Result.Ok)
             {
                 return;
             }

@@ -382,8 +382,8 @@ namespace Torbero.Domain.Models.Roster
         {
             if (value?.Personas == null)
                 return false;
-            // Persona Id 1 is the one treated as broker by IsPublic.
-            return value.Personas.ToList().Where(p => p.Id == 1).Any();
+            // The broker persona is the one treated as broker by IsPublic.
+            return value.Personas.ToList().Where(p => p.Id == (int)PersonaId.Broker).Any();
         }
 
         public static bool IsType(this Office value, OfficeTypeId officeType)

@@ -117,7 +117,7 @@ namespace Torbero.Domain.Models.Search
             if (!value.Mls.IsNullOrEmpty())
                 items.Add(ToCriterion("Listing:Mls", EvaluationType.InCollection, value.Mls, "MLS", "IN"));
 
-            items.AddRange(ToRange("Listing:Price", "Price", value.PriceFrom, value.PriceTo, 2100000000));
+            items.AddRange(ToRange("Listing:Price", "Price", value.PriceFrom, value.PriceTo, Constants.SearchCriteria.MaxPrice));
 
             if (value.YearBuilt > 0)
             {

@@ -296,7 +296,7 @@ namespace TORBERO.Mobile.Droid.Fragments
             }
 
             // API level 24 is Android N, where the overload with flags was introduced.
-            if ((int)Build.VERSION.SdkInt >= 24)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
             {
                 // FROM_HTML_MODE_LEGACY is the behaviour that was used for versions below android N
                 // we are using this flag to give a consistent behaviour

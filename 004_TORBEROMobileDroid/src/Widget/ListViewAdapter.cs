@@ -165,7 +165,7 @@ namespace TORBERO.Mobile.Droid.Widget
         private ISpanned FromHtml(string html)
         {
             // API 24 is Android N, the first level with the mode flag overload.
-            if ((int)Build.VERSION.SdkInt >= 24)
+            if (Build.VERSION.SdkInt >= BuildVersionCodes.N)
             {
                 // FROM_HTML_MODE_LEGACY is the behaviour that was used for versions below android N
                 // we are using this flag to give a consistent behaviour on all api versions

@@ -95,7 +95,7 @@ namespace TORBERO.Mobile.Droid.Widget
         {
             // API 24 and above take a mode flag; legacy mode keeps the older parsing so both paths
             // render alike.
-            return (int)Build.VERSION.SdkInt >= 24
+            return Build.VERSION.SdkInt >= BuildVersionCodes.N
                 ? Html.FromHtml(html, FromHtmlOptions.ModeLegacy)
                 : Html.FromHtml(html);
         }

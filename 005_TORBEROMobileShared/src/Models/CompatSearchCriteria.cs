@@ -258,7 +258,7 @@ namespace TORBERO.Mobile.Shared.Models
             Active = true;
             Pending = false;
             Sold = false;
-            MaxPrice = 2100000000;
+            MaxPrice = Torbero.Domain.Models.Constants.SearchCriteria.MaxPrice;
             SoldRange = 180;
             // By default every property type is selected except Other.
             PropertyTypes = PropertyTypes.None.AllFlags().ClearFlag(PropertyTypes.Other);

@@ -89,7 +89,7 @@ namespace TORBERO.Mobile.Shared.Models
             Sold = false;
             // The default max price is 2,100,000,000, close to int.MaxValue, so with no max every
             // price still matches.
-            MaxPrice = 2100000000;
+            MaxPrice = Torbero.Domain.Models.Constants.SearchCriteria.MaxPrice;
             SoldRange = 180;
             // Every property type except Other is selected by default.
             PropertyTypes = default(PropertyTypes).AllFlags().ClearFlag(PropertyTypes.Other);
