@@ -50,7 +50,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
             // Both arrows are tinted with the brand green once and reused whenever the sort
             // direction changes.
-            var mainColor = (int)ResourcesCompat.GetColor(Resources, Resource.Color.torberoDarkGreen, null);
+            var mainColor = ResourcesCompat.GetColor(Resources, Resource.Color.torberoDarkGreen, null);
             Color mainColorFilter = new Color(mainColor);
 
 			_upArrow = Resources.GetDrawable(Resource.Drawable.ic_arrow_drop_up_black_24dp, null);
@@ -95,7 +95,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
 		void CriteriaChip_Click(object sender, EventArgs e)
 		{
-			var properties = ((ILogger)_mapController).LogProperties;
+			var properties = _mapController.LogProperties;
 			TorberoLogger.Log("Criteria Bar Detail Button was clicked", properties);
 
 			Intent intent = new Intent(Context, typeof(CriteriaActivity));
@@ -112,7 +112,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
 		void ActiveChip_Click(object sender, EventArgs e)
 		{
-			var properties = ((ILogger)_mapController).LogProperties;
+			var properties = _mapController.LogProperties;
 			TorberoLogger.Log("Criteria Active Button was clicked", properties);
 
 			// The toggle is saved even when it was undone by EnsureAtLeastActiveIsSelected, so
@@ -147,7 +147,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
 		void PendingChip_Click(object sender, EventArgs e)
 		{
-			var properties = ((ILogger)_mapController).LogProperties;
+			var properties = _mapController.LogProperties;
 			TorberoLogger.Log("Criteria Pending Button was clicked", properties);
 
 			Criteria.Pending = !Criteria.Pending;
@@ -178,7 +178,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
 		void SoldChip_Click(object sender, EventArgs e)
 		{
-			var properties = ((ILogger)_mapController).LogProperties;
+			var properties = _mapController.LogProperties;
 			TorberoLogger.Log("Criteria Sold Button was clicked", properties);
 
 			Criteria.Sold = !Criteria.Sold;

@@ -751,8 +751,8 @@ namespace TORBERO.Mobile.Droid.Fragments
             // set.
             _mapController.CameraLocation = new LatLong()
             {
-                Latitude = (double) (decimal) _mapParameters.CenterLatitude,
-                Longitude = (double) (decimal) _mapParameters.CenterLongitude
+                Latitude = (double) _mapParameters.CenterLatitude,
+                Longitude = (double) _mapParameters.CenterLongitude
             };
 
             var logProperties = _mapController.LogProperties;

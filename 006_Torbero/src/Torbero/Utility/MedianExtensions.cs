@@ -157,12 +157,12 @@ namespace Torbero.Utility
             if (array.Length % 2 == 0)
             {
                 // count is even, average two middle elements
-                return ((float)array[array.Length / 2 - 1] + (float)array[array.Length / 2]) / 2.0f;
+                return (array[array.Length / 2 - 1] + array[array.Length / 2]) / 2.0f;
             }
             else
             {
                 // count is odd, return the middle element
-                return (float)array[array.Length / 2];
+                return array[array.Length / 2];
             }
         }
 
@@ -186,12 +186,12 @@ namespace Torbero.Utility
             if (array.Length % 2 == 0)
             {
                 // count is even, average two middle elements
-                return ((float)array[array.Length / 2 - 1] + (float)array[array.Length / 2]) / 2.0f;
+                return (array[array.Length / 2 - 1] + array[array.Length / 2]) / 2.0f;
             }
             else
             {
                 // count is odd, return the middle element
-                return (float)array[array.Length / 2];
+                return array[array.Length / 2];
             }
         }
 
@@ -216,12 +216,12 @@ namespace Torbero.Utility
             if (array.Length % 2 == 0)
             {
                 // count is even, average two middle elements
-                return ((double)array[array.Length / 2 - 1] + (double)array[array.Length / 2]) / 2.0d;
+                return (array[array.Length / 2 - 1] + array[array.Length / 2]) / 2.0d;
             }
             else
             {
                 // count is odd, return the middle element
-                return (double)array[array.Length / 2];
+                return array[array.Length / 2];
             }
         }
 
@@ -245,12 +245,12 @@ namespace Torbero.Utility
             if (array.Length % 2 == 0)
             {
                 // count is even, average two middle elements
-                return ((double)array[array.Length / 2 - 1] + (double)array[array.Length / 2]) / 2.0d;
+                return (array[array.Length / 2 - 1] + array[array.Length / 2]) / 2.0d;
             }
             else
             {
                 // count is odd, return the middle element
-                return (double)array[array.Length / 2];
+                return array[array.Length / 2];
             }
         }
 
@@ -275,12 +275,12 @@ namespace Torbero.Utility
             if (array.Length % 2 == 0)
             {
                 // count is even, average two middle elements
-                return ((decimal)array[array.Length / 2 - 1] + (decimal)array[array.Length / 2]) / 2.0m;
+                return (array[array.Length / 2 - 1] + array[array.Length / 2]) / 2.0m;
             }
             else
             {
                 // count is odd, return the middle element
-                return (decimal)array[array.Length / 2];
+                return array[array.Length / 2];
             }
         }
 
@@ -304,12 +304,12 @@ namespace Torbero.Utility
             if (array.Length % 2 == 0)
             {
                 // count is even, average two middle elements
-                return ((decimal)array[array.Length / 2 - 1] + (decimal)array[array.Length / 2]) / 2.0m;
+                return (array[array.Length / 2 - 1] + array[array.Length / 2]) / 2.0m;
             }
             else
             {
                 // count is odd, return the middle element
-                return (decimal)array[array.Length / 2];
+                return array[array.Length / 2];
             }
         }
 
