@@ -106,7 +106,6 @@ namespace Torbero.Domain.Models.Geography
 					vtp = vt;
 					vtx = vty;
 					vppx = vpp;
-					vppy = vppy;
 				}
 				else
 				{

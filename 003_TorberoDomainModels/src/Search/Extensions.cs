@@ -334,7 +334,7 @@ namespace Torbero.Domain.Models.Search
         {
             string val = value.ToSearchString();
             var gr = GeoRectangle.Parse(val);
-            var criteria = new SearchCriterion()
+            return new SearchCriterion()
             {
                 ValueObject = gr,
                 Value = val,
@@ -343,7 +343,6 @@ namespace Torbero.Domain.Models.Search
                 ColumnName = "Rectangle",
                 ComparisonOperator = "="
             };
-            return criteria;
         }
 
         private static IEnumerable<SearchCriterion> ToRange(String name, String columnname, decimal from, decimal to = 0)

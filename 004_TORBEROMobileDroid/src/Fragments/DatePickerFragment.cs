@@ -37,15 +37,13 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override Dialog OnCreateDialog(Bundle savedInstanceState)
         {
-            var dialog = new DatePickerDialog(
+            return new DatePickerDialog(
                 Activity,
                 Resource.Style.DialogTheme,
                 this,
                 _currentDateTime.Year,
                 _currentDateTime.Month - 1,
                 _currentDateTime.Day);
-            
-            return dialog;
         }
 
         public void OnDateSet(DatePicker view, int year, int monthOfYear, int dayOfMonth)

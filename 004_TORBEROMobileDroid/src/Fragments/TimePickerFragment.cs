@@ -35,9 +35,7 @@ namespace TORBERO.Mobile.Droid.Fragments
         {
             // Follows the device's 12- or 24-hour setting.
             var systemSupportsMilitaryTime = DateFormat.Is24HourFormat(Activity); // fetch the device time format
-            var timePicker = new TimePickerDialog(Activity, Resource.Style.TORBEROTimePicker, this, _currentDateTime.Hour, _currentDateTime.Minute, systemSupportsMilitaryTime);
-
-            return timePicker;
+            return new TimePickerDialog(Activity, Resource.Style.TORBEROTimePicker, this, _currentDateTime.Hour, _currentDateTime.Minute, systemSupportsMilitaryTime);
         }
 
         void SetTimePickerMinuteInterval(TimePickerDialog dialog, int interval)

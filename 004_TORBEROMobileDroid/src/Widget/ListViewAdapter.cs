@@ -158,8 +158,7 @@ namespace TORBERO.Mobile.Droid.Widget
         public async Task<ApiResponse> ToggleFavorite(int position)
         {
             CompatListing listing = _listings[position];
-            var favoriteResult = await _controller.ToggleFavorite(listing);
-            return favoriteResult;
+            return await _controller.ToggleFavorite(listing);
         }
 
         private ISpanned FromHtml(string html)

@@ -37,8 +37,7 @@ namespace TORBERO.Mobile.Droid.Widget
         {
             get
             {
-                var result = _notifications != null ? _notifications.Count : 0;
-                return result;
+                return _notifications != null ? _notifications.Count : 0;
             }
         }
 
@@ -83,8 +82,7 @@ namespace TORBERO.Mobile.Droid.Widget
 
         public override RecyclerView.ViewHolder OnCreateViewHolder(ViewGroup parent, int viewType)
         {
-            NotificationItemHolder item = new NotificationItemHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_notification, parent, false), OnClick);
-            return item;
+            return new NotificationItemHolder(LayoutInflater.From(parent.Context).Inflate(Resource.Layout.item_notification, parent, false), OnClick);
         }
         /// <summary>
         /// Clears the thumbnail so reused rows do not show a stale image.

@@ -247,8 +247,7 @@ namespace TORBERO.Mobile.Shared.Controllers
         public async Task<PolygonValidResponse> IsPolygonValid(string points)
         {
             var geometry = new CompatGeometry(points);
-            var isPolygonValid = await _dataManager.ApiHandler.IsPolygonValid(geometry);
-            return isPolygonValid;
+            return await _dataManager.ApiHandler.IsPolygonValid(geometry);
         }
 
         public async Task<string> OptimizeGooglePolygon(string points)

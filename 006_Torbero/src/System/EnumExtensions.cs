@@ -4,11 +4,9 @@ using System.Linq;
 namespace System {
     public static class EnumExtensions {
         public static T AllFlags<T>(this T value) where T : Enum {
-            var all = Enum.GetValues(typeof(T))
+            return Enum.GetValues(typeof(T))
                 .Cast<T>()
                 .Aggregate(default(T), (e1, e2) => (T)(object)((int)(object)e1 | (int)(object)e2));
-
-            return all;
         }
 
         public static T SetFlag<T>(this T source, T flagToSet) where T : Enum {
