@@ -23,7 +23,7 @@ public static class AppHost
         if (Interlocked.Exchange(ref _subscribed, 1) == 0) System.Diagnostics.DiagnosticListener.AllListeners.Subscribe(new RequestCounter());
     }
 
-    /// <summary>004's Resources: copied beside the binary, or found walking up from it or the current folder.</summary>
+    /// <summary>The app's Resources: copied beside the binary, or found walking up from it or the current folder.</summary>
     public static string FindResources()
     {
         foreach (var start in new[] { AppContext.BaseDirectory, Directory.GetCurrentDirectory() })
@@ -32,11 +32,11 @@ public static class AppHost
             if (Directory.Exists(Path.Combine(beside, "layout"))) return beside;
             for (var dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
             {
-                var candidate = Path.Combine(dir.FullName, "004_TORBEROMobileDroid", "Resources");
+                var candidate = Path.Combine(dir.FullName, "TORBERO.Mobile.Droid", "Resources");
                 if (Directory.Exists(candidate)) return candidate;
             }
         }
-        throw new DirectoryNotFoundException("004_TORBEROMobileDroid/Resources not found; set ANDROID_RESOURCES_DIR.");
+        throw new DirectoryNotFoundException("TORBERO.Mobile.Droid/Resources not found; set ANDROID_RESOURCES_DIR.");
     }
 
     /// <summary>

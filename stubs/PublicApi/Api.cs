@@ -410,7 +410,7 @@ public static class Api
             }
         });
         app.MapGet("validation/email", (string value) => Json(Email.Message(Email.Score(value)) ?? ""));
-        // SendGrid's e-mail validation, as 006's EmailValidator calls it.
+        // SendGrid's e-mail validation, as the utilities' EmailValidator calls it.
         app.MapPost("v3/validations/email", async (HttpContext c) =>
         {
             var auth = c.Request.Headers.Authorization.ToString();
