@@ -93,9 +93,8 @@ namespace Torbero.Domain.Models.Search
 
             ParameterValues["allowOverride"] = allowOverride;
 
-            // AND segments are emitted first, opening the WHERE clause. OR segments follow, and
-            // DisplayState is added last, so with SQL precedence it binds only to the final OR
-            // term.
+            // AND segments are emitted first, opening the WHERE clause. DisplayState joins that
+            // AND chain before the OR segments, as in the search body.
             var andStatements = StatementSegments.Where(x => x.SetOperator == "AND").ToList();
             var first = true;
             foreach (var statementSegment in andStatements)
@@ -110,16 +109,16 @@ namespace Torbero.Domain.Models.Search
                     builder.AppendLine(" " + statementSegment.SetOperator + " " + statementSegment.Statement + " ");
             }
 
+            // When no AND segment has started a WHERE clause, this condition opens it itself.
+            if (complianceLevel == ComplianceLevelType.All)
+                builder.AppendLine(first ? " WHERE DisplayState = 1 " : " AND DisplayState = 1 ");
+
             var orStatements = StatementSegments.Where(x => x.SetOperator == "OR").ToList();
 
             foreach (var statementSegment in orStatements)
             {
                 builder.AppendLine(statementSegment.SetOperator + " " + statementSegment.Statement);
             }
-
-            // When no AND segment has started a WHERE clause, this condition opens it itself.
-            if (complianceLevel == ComplianceLevelType.All)
-                builder.AppendLine(first ? " WHERE DisplayState = 1 " : " AND DisplayState = 1 ");
 
             if (OrderingSegments.Count > 0)
             {
@@ -231,7 +230,11 @@ namespace Torbero.Domain.Models.Search
             builder.Append(" SELECT count(*) ");
             builder.Append(allowOverrides ? MapSearchOverrideFrom() : MapSearchNoOverrideFrom());
 
+            // The count is a single row, so paging is left out of it: a later page would skip it.
+            var paging = Paging;
+            Paging = null;
             builder.Append(GenerateSearchBody(ComplianceLevelType.All));
+            Paging = paging;
             return builder.ToString();
         }
 
@@ -326,9 +329,8 @@ namespace Torbero.Domain.Models.Search
                     builder.AppendLine(statementSegment.SetOperator + " " + statementSegment.Statement);
             }
 
-            // The leading AND is requested whenever any segment exists, including when only OR
-            // segments are present. In that case no AND clause precedes it.
-            builder.AppendLine(BuildStatusStatement(StatementSegments.Count > 0));
+            // The leading AND is requested only when an AND segment precedes it.
+            builder.AppendLine(BuildStatusStatement(andStatements.Count > 0));
 
             if (complianceLevel == ComplianceLevelType.All)
                 builder.Append(string.Format($"{(andStatements.Count > 0 || StatusList.Count > 0 ? "AND " : "")}{SearchFields.ListingColumns.DisplayState} = 1 "));

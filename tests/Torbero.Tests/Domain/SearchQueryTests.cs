@@ -49,6 +49,22 @@ namespace Torbero.Tests.Domain
             Assert.Equal(new[] { "Active", "Pending", "Sold" }, new[] { "status0", "status1", "status2" }.Select(k => builder.ParameterValues[k].ToString()).OrderBy(s => s));
             Assert.Equal(new[] { ListingStatus.Active, ListingStatus.Pending, ListingStatus.Sold }, criteria.ToGenericCriteria().ToListingStatus().OrderBy(s => s));
             Assert.StartsWith("SELECT count(*) FROM vwMapSearch v", Flat(criteria.ToGenericCriteria().ToQueryBuilder().GenerateCountForSearch()));
+            var paged = criteria.ToGenericCriteria().ToQueryBuilder();
+            paged.SetPaging(20, 20);
+            Assert.DoesNotContain("limit 20", Flat(paged.GenerateCountForSearch()));
+            Assert.EndsWith("limit 20, 20;", Flat(paged.GenerateSearchQueryIdsOnly()));
+        }
+
+        [Fact]
+        public void OrSegmentsFollowTheWholeAndChain()
+        {
+            var search = new QueryBuilder { StatusList = { "Active" } };
+            search.StatementSegments.Add(new StatementSegment("Beds >= 3", "OR"));
+            Assert.Equal("SELECT Id FROM vwMapSearch v WHERE StatusCategoryName IN (@status0) AND DisplayState = 1 OR Beds >= 3", Flat(search.GenerateSearchQueryIdsOnly()));
+            var detail = new QueryBuilder();
+            detail.StatementSegments.Add(new StatementSegment("City = @city"));
+            detail.StatementSegments.Add(new StatementSegment("Zip = @zip", "OR"));
+            Assert.EndsWith("WHERE City = @city AND DisplayState = 1 OR Zip = @zip", Flat(detail.GenerateGenericDetailQuery()));
         }
 
         [Fact]
