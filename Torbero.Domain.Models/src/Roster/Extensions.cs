@@ -1111,7 +1111,7 @@ namespace Torbero.Domain.Models.Roster
 
         /// <summary>
         /// Removes the first "description" in the name and maps a few fixed names to display text;
-        /// this changes the group's Name in place.
+        /// the group's Name is left as it is.
         /// </summary>
         private static string ToDisplayName(this FeatureGroup value)
         {
@@ -1119,6 +1119,7 @@ namespace Torbero.Domain.Models.Roster
             if (string.IsNullOrWhiteSpace(value?.Name))
                 return string.Empty;
             var name = value.Name.ToLowerInvariant().Trim();
+            var displayName = value.Name;
             foreach (var s in search)
             {
                 // A name that is only "description" is kept as it is.
@@ -1129,8 +1130,8 @@ namespace Torbero.Domain.Models.Roster
                 {
                     // "Fireplace Description" becomes "Fireplace"; "HotWaterDescription" becomes
                     // "HotWater" and then "Hot Water" below.
-                    value.Name = value.Name.Remove(index, s.Length).Trim();
-                    name = value.Name.ToLowerInvariant();
+                    displayName = value.Name.Remove(index, s.Length).Trim();
+                    name = displayName.ToLowerInvariant();
                     break;
                 }
             }
@@ -1144,11 +1145,10 @@ namespace Torbero.Domain.Models.Roster
             {
                 if (string.Equals(name, key))
                 {
-                    value.Name = dictionary[key];
-                    return value.Name;
+                    return dictionary[key];
                 }
             }
-            return value.Name;
+            return displayName;
         }
 
         private static bool GroupAsName(this FeatureGroup value, Feature feature)

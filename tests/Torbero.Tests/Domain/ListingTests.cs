@@ -3,7 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using Torbero.Domain.Models.Extensions.RealEstate;
 using Torbero.Domain.Models.RealEstate;
+using Torbero.Domain.Models.RealEstate.Legacy;
 using Torbero.Domain.Models.RealEstate.Media;
+using Torbero.Domain.Models.Roster;
 using Torbero.Domain.Models.ThirdParty.BearPrinting;
 using Xunit;
 
@@ -83,6 +85,14 @@ namespace Torbero.Tests.Domain
             Assert.Equal(ListingIconKey.OpenHouse, l.IconKey);
             l.IconKeyOverride = ListingIconKey.Pending;
             Assert.Equal(ListingIconKey.Pending, l.IconKey);
+        }
+
+        [Fact]
+        public void EveryFeatureOfAGroupIsNamedFromTheGroupAsGiven()
+        {
+            var group = new FeatureGroup { Name = "Fireplace Description", Features = new List<Feature> { new Feature { Name = "2" }, new Feature { Name = "Wood" } } };
+            Assert.Equal(new[] { "2 Fireplace", "Wood Fireplace" }, group.ToLegacyFeatures(LegacyFeatureType.Common).Select(f => f.Name));
+            Assert.Equal("Fireplace Description", group.Name);
         }
     }
 }
