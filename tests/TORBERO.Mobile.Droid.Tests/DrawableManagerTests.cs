@@ -19,7 +19,7 @@ public class DrawableManagerTests
     }
 
     [Theory]
-    [InlineData(CompatListing.Status.ActiveShow, "icon_marker_active_solid_green", "icon_marker_new_selected_grey")]
+    [InlineData(CompatListing.Status.ActiveShow, "icon_marker_active_solid_yellow", "icon_marker_new_selected_grey")]
     [InlineData(CompatListing.Status.NewContingentShow, "icon_marker_new_solid_cyan", "icon_marker_new_selected_grey")]
     [InlineData(CompatListing.Status.ChangeShow, "icon_marker_changed_solid_yellow", "icon_marker_changed_selected_grey")]
     [InlineData(CompatListing.Status.ActiveUnderContract, "icon_marker_undercontract_solid_yellow", "icon_marker_undercontract_selected_grey")]

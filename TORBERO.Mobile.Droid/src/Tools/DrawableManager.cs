@@ -266,11 +266,11 @@ namespace TORBERO.Mobile.Droid.Tools
             switch (status)
             {
                 case CompatListing.Status.ActiveWithContingencyShow:
-                    return Resource.Drawable.icon_marker_active_solid_yellow;
+                    return Resource.Drawable.icon_marker_active_solid_green;
                 case CompatListing.Status.ActiveContingentShow:
                     return Resource.Drawable.icon_marker_active_solid_cyan;
                 case CompatListing.Status.ActiveShow:
-                    return Resource.Drawable.icon_marker_active_solid_green;
+                    return Resource.Drawable.icon_marker_active_solid_yellow;
                 case CompatListing.Status.NewShow:
                     return Resource.Drawable.icon_marker_new_solid_yellow;
                 case CompatListing.Status.NewContingentShow:
