@@ -34,21 +34,8 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View rootView;
+            View rootView = inflater.Inflate(Resource.Layout.fragment_favorite_listings, container, false);
 
-            // I had to add this to prevent the fragment from disappearing when coming out of the map.  It was happening because we were recreating this layout.
-            // Since this layout has the same id as the credential layout, something got mixed up.
-
-            if (container.ChildCount > 0)
-            {
-                // Reuses the layout already in the container instead of inflating a second copy.
-                rootView = container.GetChildAt(0);
-            }
-            else
-            {
-                rootView = inflater.Inflate(Resource.Layout.fragment_favorite_listings, container, false);
-            }
-            
             var recyclerView = rootView.FindViewById<RecyclerView>(Resource.Id.ListingsRecyclerView);
             var layoutManager = new LinearLayoutManager(rootView.Context);
             recyclerView.SetLayoutManager(layoutManager);

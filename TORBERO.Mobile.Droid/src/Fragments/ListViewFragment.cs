@@ -34,9 +34,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            // Reuses a child view the container already has instead of inflating a second one;
-            // that child must contain recyclerView.
-            var rootView = container.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(Resource.Layout.listview_fragment, container, false);
+            var rootView = inflater.Inflate(Resource.Layout.listview_fragment, container, false);
             var recyclerView = rootView.FindViewById<RecyclerView>(Resource.Id.recyclerView);
 
             var layoutManager = new LinearLayoutManager(Context);

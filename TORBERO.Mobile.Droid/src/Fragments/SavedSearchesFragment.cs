@@ -36,8 +36,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            // Reuses a view already in the container instead of inflating a second copy.
-            var view = container.ChildCount > 0 ? container.GetChildAt(0) : inflater.Inflate(Resource.Layout.saved_searches, container, false);
+            var view = inflater.Inflate(Resource.Layout.saved_searches, container, false);
 
             view.FindViewById(Resource.Id.loadingProgressBar).Visibility = ViewStates.Visible;
 
