@@ -380,10 +380,8 @@ public static class Api
                 if (me == null) return Results.Unauthorized();
                 var since = DateTime.MinValue;
                 var text = c.Request.Query["lastSyncDate"].ToString();
-                // The client sends its local time in its own culture; this replacement runs beside it.
-                if (text.Length > 0 && (DateTime.TryParse(text, CultureInfo.CurrentCulture, DateTimeStyles.AssumeLocal, out since)
-                                        || DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out since)
-                                        || DateTime.TryParse(text, new CultureInfo("en-US"), DateTimeStyles.AssumeLocal, out since)))
+                // The client sends its local time in the invariant culture; this replacement runs beside it.
+                if (text.Length > 0 && DateTime.TryParse(text, CultureInfo.InvariantCulture, DateTimeStyles.AssumeLocal, out since))
                     since = since.ToUniversalTime();
                 return Json(new JArray(me.Notifications.Where(n => (DateTime)n["createdUtc"] > since)));
             }

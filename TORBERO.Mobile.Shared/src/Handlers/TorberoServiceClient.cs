@@ -988,9 +988,9 @@ namespace TORBERO.Mobile.Shared.Handlers
 				request.AddHeader("x-apisession", session.Id.ToString());
 			}
 
-			// For a GET, AddParameter sends lastSyncDate as a query parameter. It uses RestSharp's
-			// default DateTime formatting.
-			request.AddParameter("lastSyncDate", lastSyncDate);
+			// For a GET, AddParameter sends lastSyncDate as a query parameter, formatted in the
+			// invariant culture whatever the device locale.
+			request.AddParameter("lastSyncDate", lastSyncDate.ToString(CultureInfo.InvariantCulture));
 
 			var restResponse = await _restClient.ExecuteAsync(request);
 

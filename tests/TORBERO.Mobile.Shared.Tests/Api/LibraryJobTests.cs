@@ -398,7 +398,10 @@ public class LibraryJobTests : IAsyncLifetime
         var notifications = F.CreateNotificationController(EnvironmentType.Prod);
         Assert.Equal(2, await notifications.SyncNotifications(true));
         await sender.SendPushNotificationRequest(id, 0, ListingEvent.OpenHouseChange, TargetSource.Services);
-        Assert.Equal(1, await notifications.SyncNotifications());
+        var culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+        try { Assert.Equal(1, await notifications.SyncNotifications()); }
+        finally { CultureInfo.CurrentCulture = culture; }
         var stored = await notifications.GetNotifications(false);
         Assert.Contains(stored, n => n.Title == "Price change" && n.TargetType == Notification.ItemType.Listing && n.TargetId == id);
         Assert.Contains(stored, n => n.Title == "New results for Everything" && n.TargetType == Notification.ItemType.SavedSearch && n.SubTargetIds.StartsWith("["));
