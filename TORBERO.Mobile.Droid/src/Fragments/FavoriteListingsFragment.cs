@@ -34,7 +34,7 @@ namespace TORBERO.Mobile.Droid.Fragments
 
         public override View OnCreateView(LayoutInflater inflater, ViewGroup container, Bundle savedInstanceState)
         {
-            View rootView = inflater.Inflate(Resource.Layout.fragment_favorite_listings, container, false);
+            var rootView = inflater.Inflate(Resource.Layout.fragment_favorite_listings, container, false);
 
             var recyclerView = rootView.FindViewById<RecyclerView>(Resource.Id.ListingsRecyclerView);
             var layoutManager = new LinearLayoutManager(rootView.Context);
